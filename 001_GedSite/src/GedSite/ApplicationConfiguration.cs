@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+namespace GedSite
+{
+  internal static class ApplicationConfiguration
+  {
+    public static void Initialize()
+    {
+      // These calls must run before any form is created.
+      Application.EnableVisualStyles();
+      Application.SetCompatibleTextRenderingDefault(false);
+      // High DPI is turned off, so Windows scales the forms as bitmaps.
+      Application.SetHighDpiMode(HighDpiMode.DpiUnaware);
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace GedSite.Charts;
+
+/// <summary>
+/// Chooses whether a chart's color legend renders above or below it.
+/// </summary>
+public enum ChartLegendPosition
+{
+    Top,
+    Bottom,
+}
