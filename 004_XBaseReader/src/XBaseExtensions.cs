@@ -121,7 +121,7 @@ public static class XBaseExtensions
 			fieldLength--;
 		if (fieldLength == 0)
 			return string.Empty;
-		return new string(bytes.Slice(0, fieldLength));
+		return new string(bytes.Slice(0, fieldLength).ToArray());
 	}
 
 	/// <summary>

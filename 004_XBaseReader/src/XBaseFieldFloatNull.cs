@@ -46,7 +46,7 @@ public sealed class XBaseFieldFloatNull : XBaseField<float?>
 		}
 		// Decoded as ASCII, so bytes above 0x7F become '?' and the parse fails. Unlike the decimal
 		// types, text that does not parse gives null instead of throwing; "  1.5e3" gives 1500.
-		if (float.TryParse(Encoding.ASCII.GetString(fieldBytes), NumberStyles.Float, FloatNumberFormat, out float result))
+		if (float.TryParse(Encoding.ASCII.GetString(fieldBytes.ToArray()), NumberStyles.Float, FloatNumberFormat, out float result))
 		{
 			Value = result;
 			return;

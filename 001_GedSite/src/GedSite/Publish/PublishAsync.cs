@@ -446,7 +446,7 @@ namespace GedSite.Publish
 
             foreach (FtpItem remoteItem in remoteItems)
             {
-                if (remoteItem.Type == FtpItem.ItemType.Folder &&
+                if (remoteItem.Type == FtpItem.ItemType.Directory &&
                     IsGroupFolder(remoteItem.Name) &&
                     !Directory.Exists(Path.Combine(localFolderPath, remoteItem.Name)))
                 {
@@ -574,9 +574,9 @@ namespace GedSite.Publish
             foreach (FileInfo fileInfo in directory.EnumerateFiles())
             {
                 // A file is sent if the server lacks it or the status document does not mark it
-                // Uploaded. Files already listed remotely and marked Uploaded are skipped.
+                // UpToDate. Files already listed remotely and marked UpToDate are skipped.
                 if (!remoteDirectory.ContainsKey(fileInfo.Name) ||
-                    _statusDocument.GetFileStatusCode(fileInfo.FullName) != PublishStatus.FileStatusCode.Uploaded)
+                    _statusDocument.GetFileStatusCode(fileInfo.FullName) != PublishStatus.FileStatusCode.UpToDate)
                 {
                     ShowMessageByCode("ui.publish-uploading-file", fileInfo.Name);
 
