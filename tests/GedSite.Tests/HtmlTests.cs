@@ -1,0 +1,60 @@
+using CalnoVia.Html;
+using Xunit;
+
+namespace GedSite.Tests;
+
+public class HtmlTests
+{
+	[Fact]
+	public void NestedTagsCloseInOrderAndVoidElementsFollowTheMode()
+	{
+		var html = new HtmlBuilder();
+		html.TagOpen("div", HtmlUtility.GetIdAttribute("c1"), "", HtmlUtility.GetClassAttribute("a", "", "b"))
+			.TagOpenStart("ul").AttributeStart("class", "x").AttributeAdd("").AttributeEnd("y", " ").TagOpenEnd()
+			.Tag("li", "one")
+			.TagOpenStart("img").AttributeSrc("p.jpg").TagOpenEnd()
+			.TagClose()
+			.TagClose();
+		Assert.Equal("<div id=\"c1\" class=\"a b\"><ul class=\"x y\"><li>one</li><img src=\"p.jpg\"></ul></div>", html.ToString());
+
+		var xhtml = new HtmlBuilder { IsXHtml = true };
+		xhtml.Tag("br", "ignored").TagOpen("p").Tag("script", "", HtmlUtility.GetAttribute("src", "s.js")).TagClose();
+		Assert.Equal("<br /><p><script src=\"s.js\"></script></p>", xhtml.ToString());
+	}
+
+	[Fact]
+	public void EmptyAttributesAreSkippedButAnEmptyTitleIsWritten()
+	{
+		var html = new HtmlBuilder();
+		html.TagOpenStart("a").AttributeClass("", " ").AttributeId("").AttributeStyle("").AttributeTitle("").TagOpenEnd().TagClose();
+		Assert.Equal("<a title=\"\"></a>", html.ToString());
+		Assert.Equal(string.Empty, HtmlUtility.GetClassAttribute("", " "));
+		Assert.Equal(string.Empty, HtmlUtility.GetStyleAttribute(HtmlUtility.GetStyleParameter("width", "", "px")));
+	}
+
+	[Fact]
+	public void LengthRollsBackToAnEarlierPoint()
+	{
+		var html = new HtmlBuilder();
+		html.TagOpen("div");
+		int before = html.Length;
+		html.TagOpen("p").Append("dropped").TagClose();
+		html.Length = before;
+		html.Append("kept").TagClose();
+		Assert.Equal("<div>kept</div>", html.ToString());
+	}
+
+	[Fact]
+	public void AttributeStringsEscapeQuotesOnlyAndCarryATrailingSpace()
+	{
+		Assert.Equal("href=\"a.htm?x=1&amp;y=&quot;2&quot;\" ", HtmlUtility.GetHRefAttribute("a.htm?x=1&amp;y=\"2\""));
+		Assert.Equal("<td class=\"c\" rowspan=\"2\" ></td>", $"<td class=\"c\"{HtmlUtility.GetAttribute(" rowspan", "2")}></td>");
+		Assert.Equal("title=\"Mary Smith\" ", HtmlUtility.GetTitleAttribute("<b>Mary</b>\n Smith"));
+		Assert.Equal("class=\"gs-i gs-i-left\" ", "gs-i gs-i-left".GetClassAttribute());
+		Assert.Equal("style=\"width:10px;height:5px;\" ",
+			HtmlUtility.GetStyleAttribute(HtmlUtility.GetStyleParameter("width", "10", "px"), HtmlUtility.GetStyleParameter("height", "5", "px")));
+		Assert.Equal("<script src=\"m.js?a=1&amp;b=2\" async defer></script>", HtmlUtility.GetScriptTag("m.js?a=1&amp;b=2", "async defer"));
+		Assert.Equal("<p>one<br />two</p><p>three</p>", "one\r\ntwo\r\n\r\nthree".TextToHtml("p"));
+		Assert.Equal("a<br>b", HtmlBuilder.TextToHtml("a\nb", "<br>"));
+	}
+}
