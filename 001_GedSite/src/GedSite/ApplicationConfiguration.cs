@@ -10,7 +10,8 @@ namespace GedSite
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
       // High DPI is turned off, so Windows scales the forms as bitmaps.
-      Application.SetHighDpiMode(HighDpiMode.DpiUnaware);
+      // net48 has no Application.SetHighDpiMode: a process whose manifest does not declare DPI
+      // awareness is DPI-unaware already.
     }
   }
 }

@@ -1,0 +1,37 @@
+using System.Reflection;
+using CalnoVia.Utility;
+
+namespace GedSite
+{
+    /// <summary>
+    /// The main window. It is split into partial files, one for each group of commands; this part
+    /// holds the window itself and what start-up asked for on the command line.
+    /// </summary>
+    public partial class FormMain : Form
+    {
+        private static readonly ILogger log = LogManager.GetLogger(MethodBase.GetCurrentMethod()!);
+
+        /// <summary>
+        /// The command line: the settings file to open (Files) and whether to make the site
+        /// (MakePending) and then exit (ExitPending). The jobs that act on them clear the flags.
+        /// </summary>
+        private readonly Startup _startup;
+
+        public FormMain()
+        {
+            InitializeComponent();
+            Text = ApplicationInformation.ApplicationName;
+
+            _startup = new Startup();
+            log.Info("Main window created");
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // Program closes the splash from the Load event; the splash runs on its own thread and
+            // may not have its window yet.
+            FormSplash.WaitUntilCreated(TimeSpan.FromSeconds(10));
+            base.OnLoad(e);
+        }
+    }
+}

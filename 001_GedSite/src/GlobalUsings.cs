@@ -1,0 +1,2 @@
+global using CalnoVia.Properties;
+global using System.Windows.Forms;
