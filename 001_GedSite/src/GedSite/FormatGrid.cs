@@ -1,4 +1,3 @@
-using AvsAn;
 using CalnoVia.Genealogy;
 using CalnoVia.Text;
 using System;

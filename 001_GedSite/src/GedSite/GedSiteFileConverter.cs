@@ -1,6 +1,5 @@
 using System.Reflection;
 using System.Xml;
-using AvsAn;
 using CalnoVia.Genealogy;
 using CalnoVia.Properties;
 using CalnoVia.Text;

@@ -188,7 +188,7 @@ namespace GedSite {
 
         private void InitializeColumns(System.Xml.XmlElement itemElement) {
             _tableColumns = new List<TableColumn>();
-            List<System.Xml.XmlNode> nodes = itemElement.GetNodeList(
+            System.Xml.XmlNodeList nodes = itemElement.GetNodeList(
                 "p[@k='pe-item-tag-set-columns']/p[@k='pe-item-tag-set-column']"
                 );
             foreach(System.Xml.XmlElement columnElement in nodes) {

@@ -2,6 +2,7 @@ using System.Xml;
 using CalnoVia.Html;
 using CalnoVia.Properties;
 using CalnoVia.Text;
+using CalnoVia.Xml;
 using JetBrains.Annotations;
 
 namespace GedSite

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Xml;
-using AvsAn;
 using CalnoVia.Scripting;
 using CalnoVia.Text;
 using CalnoVia.Xml;
