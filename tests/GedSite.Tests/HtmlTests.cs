@@ -57,4 +57,16 @@ public class HtmlTests
 		Assert.Equal("<p>one<br />two</p><p>three</p>", "one\r\ntwo\r\n\r\nthree".TextToHtml("p"));
 		Assert.Equal("a<br>b", HtmlBuilder.TextToHtml("a\nb", "<br>"));
 	}
+
+	[Fact]
+	public void BareUrlsAndAddressesBecomeLinksButMarkupIsLeftAlone()
+	{
+		string Linkify(string url) => $"<a href=\"{url}\">{url}</a>";
+		string text = ReplaceUrl.ReplaceUrls("See https://x.org/a?b=1. Or <a href=\"http://y.org\">http://y.org</a> <img src=\"http://z.org/i.png\">", Linkify);
+		Assert.Equal("See <a href=\"https://x.org/a?b=1\">https://x.org/a?b=1</a>. Or <a href=\"http://y.org\">http://y.org</a> <img src=\"http://z.org/i.png\">", text);
+		Assert.Equal("Mail <a href=\"mailto:ann@x.org\">ann@x.org</a>, <a href=\"mailto:bob@y.org\">Bob</a>",
+			EmailReplace.ReplaceEmails("Mail ann@x.org, <a href=\"mailto:bob@y.org\">Bob</a>"));
+		Assert.Equal("<link rel=\"canonical\" href=\"https://s.org/g3/p1.htm\" />", new CanonicalUrl(true, "https://s.org/").GetLink("g", 3, "p1.htm"));
+		Assert.Equal(string.Empty, new CanonicalUrl(false, "https://s.org").GetLink("u", "x.htm"));
+	}
 }
