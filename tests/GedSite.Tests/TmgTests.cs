@@ -1,0 +1,196 @@
+using System.Text;
+using CalnoVia.TMG;
+using Xunit;
+
+namespace GedSite.Tests;
+
+/// <summary>
+/// Writes a small TMG project (a few tables, two data sets) with a minimal VFP table writer.
+/// </summary>
+internal sealed class TmgTestProject : IDisposable
+{
+	public TmgTestProject()
+	{
+		Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gs-tmg-" + Guid.NewGuid().ToString("N"))).FullName;
+		PjcPath = Path.Combine(Folder, "Sample__.pjc");
+		File.WriteAllText(PjcPath, "[Stamp]\r\nPjcVersion=11.0\r\n");
+		const string d = "100000000030000000000";
+		Table("D", "DSID I4,DSNAME C20,DSENABLED L1", new object[] { 1, "First", true }, new object[] { 2, "Second", true });
+		Table("$", "PER_NO I4,FATHER I4,MOTHER I4,DSID I4,REF_ID I4,PBIRTH C30,PDEATH C30,SEX C1,LIVING C1,FLAG1 C1",
+			new object[] { 1, 0, 0, 1, 1, "118500312030000000000", "119200000040000000000", "M", "N", "Y" },
+			new object[] { 2, 0, 0, 1, 2, d, d, "F", "N", "N" },
+			new object[] { 3, 1, 2, 1, 3, d, d, "F", "Y", "N" },
+			new object[] { 4, 0, 0, 2, 1, d, d, "M", "N", "N" });
+		Table("C", "FLAGLABEL C20,FLAGFIELD C10,FLAGVALUE C20,SEQUENCE I4,ACTIVE L1,FLAGID I4,DSID I4",
+			new object[] { "Printed", "FLAG1", "N,Y", 1, true, 1, 1 });
+		Table("N", "NPER I4,ALTYPE I4,PRIMARY L1,NNOTE M4,RECNO I4,NDATE C30,SRTDATE C30,DSID I4,STYLEID I4,SRNAMEDISP C40",
+			new object[] { 1, 10, true, "", 1, d, d, 1, 0, "Smith, John" },
+			new object[] { 2, 10, true, "", 2, d, d, 1, 0, "Brown, Mary" },
+			new object[] { 3, 10, true, "", 3, d, d, 1, 0, "Smith, Ann" },
+			new object[] { 1, 11, false, "", 5, d, d, 1, 0, "Smyth, Johnny" },
+			new object[] { 4, 10, true, "", 4, d, d, 2, 0, "Other, Otto" });
+		Table("ND", "UID I4,VALUE M4", new object[] { 1, "Smith" }, new object[] { 2, "John" }, new object[] { 3, "Brown" },
+			new object[] { 4, "Mary" }, new object[] { 5, "Ann" }, new object[] { 6, "Smyth" }, new object[] { 7, "Johnny" },
+			new object[] { 8, "Other" }, new object[] { 9, "Otto" });
+		Table("NPT", "ID I4,VALUE C20,TYPE I4,DSID I4", new object[] { 1, "Surname", 5, 0 }, new object[] { 2, "Given", 3, 0 });
+		Table("NPV", "RECNO I4,UID I4,TYPE I4,ID I4,DSID I4",
+			new object[] { 1, 1, 5, 1, 1 }, new object[] { 1, 2, 3, 2, 1 }, new object[] { 2, 3, 5, 1, 1 }, new object[] { 2, 4, 3, 2, 1 },
+			new object[] { 3, 1, 5, 1, 1 }, new object[] { 3, 5, 3, 2, 1 }, new object[] { 5, 6, 5, 1, 1 }, new object[] { 5, 7, 3, 2, 1 },
+			new object[] { 4, 8, 5, 1, 2 }, new object[] { 4, 9, 3, 2, 2 });
+		const string sentences = "[LABELS:][RL=00001][L=ENGLISH]Principal[RL=00002][L=ENGLISH]Witness[:LABELS]" +
+			"[L=ENGLISH][R=00001][P] was born <[D]> <[L]>[R=00002][W] was present at the birth of [P]";
+		Table("T", "DSID I4,ACTIVE L1,ETYPENUM I4,ORIGETYPE I4,ADMIN N2,ETYPENAME C20,GEDCOM_TAG C4,TSENTENCE M4,ABBREV C4,PASTTENSE C20,PROPERTIES M4",
+			new object[] { 1, true, 2, 2, 4, "Birth", "BIRT", sentences, "Birt", "born", "" },
+			new object[] { 1, true, 4, 4, 6, "Marriage", "MARR", "", "Marr", "married", "" },
+			new object[] { 1, true, 10, 0, 1, "NAME", "NAME", "", "Name", "named", "" },
+			new object[] { 1, true, 11, 0, 1, "Name-Var", "NAME", "", "NaVa", "named", "" },
+			new object[] { 1, true, 80, 80, 2, "Father-Biological", "", "", "FaBi", "", "" },
+			new object[] { 1, true, 81, 81, 2, "Mother-Biological", "", "", "MoBi", "", "" },
+			new object[] { 2, true, 2, 2, 4, "Birth", "BIRT", "", "Birt", "born", "" },
+			new object[] { 2, true, 10, 0, 1, "NAME", "NAME", "", "Name", "named", "" });
+		Table("G", "ETYPE I4,DSID I4,PER1SHOW L1,PER2SHOW L1,PER1 I4,PER2 I4,EDATE C30,PLACENUM I4,EFOOT M4,RECNO I4,SENTENCE M4,SRTDATE C30",
+			new object[] { 2, 1, true, false, 1, 0, "118500312030000000000", 2, "Born at [ITAL:]home[:ITAL]", 1, "", d },
+			new object[] { 4, 1, true, true, 1, 2, "118800000020000000000", 0, "", 2, "", d },
+			new object[] { 2, 1, true, false, 3, 0, "0Easter Sunday", 2, "", 3, "", d },
+			new object[] { 2, 2, true, false, 4, 0, d, 0, "", 4, "", d });
+		Table("E", "EPER I4,GNUM I4,PRIMARY L1,WSENTENCE M4,ROLE C5,DSID I4,NAMEREC I4,WITMEMO M4,SEQUENCE I4",
+			new object[] { 1, 1, true, "", "00001", 1, 1, "", 1 },
+			new object[] { 2, 1, false, "", "00002", 1, 0, "", 2 },
+			new object[] { 1, 2, true, "", "00001", 1, 0, "", 1 },
+			new object[] { 2, 2, true, "", "00001", 1, 0, "", 2 },
+			new object[] { 3, 3, true, "", "00001", 1, 0, "", 1 },
+			new object[] { 4, 4, true, "", "00001", 2, 0, "", 1 });
+		Table("F", "PRIMARY L1,CHILD I4,PARENT I4,PTYPE I4,PNOTE M4,RECNO I4,DSID I4",
+			new object[] { true, 3, 1, 80, "", 1, 1 }, new object[] { true, 3, 2, 81, "", 2, 1 });
+		Table("P", "RECNO I4,STYLEID I4,DSID I4,COMMENT M4,SHORTPLACE M4", new object[] { 2, 0, 1, "", "" });
+		Table("PD", "UID I4,VALUE M4", new object[] { 1, "Springfield" }, new object[] { 2, "Kent" }, new object[] { 3, "England" });
+		Table("PPT", "ID I4,TYPE I4,VALUE C20,DSID I4", new object[] { 3, 3, "City", 0 }, new object[] { 4, 4, "County", 0 }, new object[] { 6, 6, "Country", 0 });
+		Table("PPV", "RECNO I4,UID I4,TYPE I4,ID I4,DSID I4",
+			new object[] { 2, 1, 3, 3, 1 }, new object[] { 2, 2, 4, 4, 1 }, new object[] { 2, 3, 6, 6, 1 });
+	}
+
+	public string Folder { get; }
+	public string PjcPath { get; }
+
+	/// <summary>
+	/// Writes Sample_&lt;suffix&gt;.dbf (and .fpt when a column is a memo). Columns are given as
+	/// "NAME Tn" with the type letter and width.
+	/// </summary>
+	public void Table(string suffix, string columns, params object[][] rows)
+	{
+		var cols = columns.Split(',').Select(c => c.Split(' ')).Select(p => (Name: p[0], Type: p[1][0], Length: int.Parse(p[1].Substring(1)))).ToList();
+		string dbf = Path.Combine(Folder, "Sample_" + suffix + ".dbf");
+		var memo = new MemoryStream();
+		var memoWriter = new BinaryWriter(memo);
+		memoWriter.Write(new byte[] { 0, 0, 0, 0, 0, 0, 0, 64 });
+		memoWriter.Write(new byte[504]);
+		using var w = new BinaryWriter(File.Create(dbf));
+		w.Write((byte)0x30);
+		w.Write(new byte[] { 124, 1, 1 });
+		w.Write(rows.Length);
+		w.Write((ushort)(32 + cols.Count * 32 + 1));
+		w.Write((ushort)(1 + cols.Sum(c => c.Length)));
+		w.Write(new byte[20]);
+		foreach (var c in cols)
+		{
+			var n = new byte[11];
+			Encoding.ASCII.GetBytes(c.Name).CopyTo(n, 0);
+			w.Write(n);
+			w.Write((byte)c.Type);
+			w.Write(new byte[4]);
+			w.Write((byte)c.Length);
+			w.Write(new byte[15]);
+		}
+		w.Write((byte)0x0D);
+		foreach (var row in rows)
+		{
+			w.Write((byte)' ');
+			for (int i = 0; i < cols.Count; i++)
+			{
+				switch (cols[i].Type)
+				{
+					case 'I': w.Write((int)row[i]); break;
+					case 'L': w.Write((byte)((bool)row[i] ? 'T' : 'F')); break;
+					case 'M':
+						string text = (string)row[i];
+						if (text.Length == 0) { w.Write(0); break; }
+						w.Write((int)(memo.Length / 64));
+						byte[] bytes = Encoding.GetEncoding(1252).GetBytes(text);
+						memoWriter.Write(new byte[] { 0, 0, 0, 1 });
+						memoWriter.Write(new byte[] { 0, 0, (byte)(bytes.Length >> 8), (byte)bytes.Length });
+						memoWriter.Write(bytes);
+						memoWriter.Write(new byte[(64 - (8 + bytes.Length) % 64) % 64]);
+						break;
+					default: w.Write(Encoding.ASCII.GetBytes(Convert.ToString(row[i])!.PadLeft(cols[i].Type == 'N' ? cols[i].Length : 0).PadRight(cols[i].Length))); break;
+				}
+			}
+		}
+		if (cols.Any(c => c.Type == 'M'))
+			File.WriteAllBytes(Path.ChangeExtension(dbf, ".fpt"), memo.ToArray());
+	}
+
+	public void Dispose() => Directory.Delete(Folder, true);
+}
+
+public class TmgTests
+{
+	[Fact]
+	public void ReadsOnlyTheChosenDataSetsRecords()
+	{
+		using var project = new TmgTestProject();
+		var first = new TmgTables(project.PjcPath, 1);
+		int steps = 0;
+		first.Load(n => steps = n);
+		Assert.Equal(TmgTables.kTableCount, steps);
+		Assert.Equal(new[] { 1, 2, 3 }, first.People.Select(p => p.PersonId));
+		Assert.Equal(4, first.Names.Count);
+		Assert.Equal(3, first.Events.Count);
+		Assert.Equal(5, first.Witnesses.Count);
+		Assert.Equal(6, first.TagTypes.Count);
+		Assert.Equal("Smith", first.NameDictionary[1]);
+		Assert.Equal(2, first.NamePartTypes.Count);
+		Assert.Equal("Y", first.People[0].GetFlagValue("FLAG1"));
+
+		var second = new TmgTables(project.PjcPath, 2);
+		second.Load(null);
+		Assert.Equal(4, second.People.Single().PersonId);
+		Assert.Equal("Other, Otto", second.Names.Single().SurnameFirstDisplay);
+		Assert.Empty(second.Witnesses.Where(w => w.Dsid != 2));
+	}
+
+	[Fact]
+	public void ParsesTmgDatesOfEachKind()
+	{
+		var exact = TmgDate.Parse("118500312030000000000");
+		Assert.True(exact.IsRegular);
+		Assert.Equal((1850, 3, 12, TmgDateQualifier.Exact), (exact.Year1, exact.Month1, exact.Day1, exact.Qualifier));
+
+		var dual = TmgDate.Parse("117120100130000000000");
+		Assert.True(dual.OldStyle1);
+		Assert.Equal((1712, 1, 0), (dual.Year1, dual.Month1, dual.Day1));
+
+		var between = TmgDate.Parse("119420000051943000000");
+		Assert.Equal(TmgDateQualifier.Between, between.Qualifier);
+		Assert.Equal((1942, 1943), (between.Year1, between.Year2));
+
+		var doubtful = TmgDate.Parse("119610924000000000001");
+		Assert.Equal(TmgDateQualifier.Before, doubtful.Qualifier);
+		Assert.True(doubtful.Doubtful);
+
+		var text = TmgDate.Parse("0Third Monday in January");
+		Assert.False(text.IsRegular);
+		Assert.Equal("Third Monday in January", text.Text);
+
+		Assert.True(TmgDate.Parse("100000000030000000000").IsEmpty);
+		Assert.True(TmgDate.Parse("   ").IsEmpty);
+		Assert.Equal(1900, TmgDate.Parse("11900000003000000000").Year1);
+	}
+
+	[Fact]
+	public void HtmlPrinterCodesReplaceFormattingAndDropHiddenText()
+	{
+		var codes = new HtmlPrinterCodes();
+		Assert.Equal("a <i>b</i> <b>c</b><br>d <a href=\"http://x.org\">http://x.org</a>",
+			codes.Convert("a [ITAL:]b[:ITAL] [BOLD:]c[:BOLD][CR:]d[HID:]secret[:HID] [URL:]http://x.org[:URL]"));
+	}
+}
