@@ -1,0 +1,32 @@
+using CalnoVia.VariableFormatter;
+
+namespace CalnoVia.VariableExpression.Expressions;
+
+/// <summary>
+/// A call of a function with its argument expressions. In a template by itself it emits through
+/// the function's CallOuter.
+/// </summary>
+public sealed class FunctionCall(IFunction function, List<IExpression> parameters) : IExpression, IEmitter
+{
+    public IFunction Function { get; } = function;
+
+    public List<IExpression> Parameters { get; } = parameters;
+
+    public ExpressionType ExpressionType => Function.ExpressionType;
+
+    public string GetIdentifierName(FormatterContext context) => Function.CallString(context, Parameters);
+
+    public string EvaluateString(FormatterContext context) =>
+        Function.ExpressionType == ExpressionType.Integer
+            ? Function.CallInteger(context, Parameters).ToString()
+            : Function.CallString(context, Parameters);
+
+    public int EvaluateInteger(FormatterContext context) =>
+        Function.ExpressionType == ExpressionType.Integer
+            ? Function.CallInteger(context, Parameters)
+            : int.TryParse(Function.CallString(context, Parameters), out int value) ? value : 0;
+
+    public bool EvaluateBoolean(FormatterContext context) => Function.CallBoolean(context, Parameters);
+
+    public bool Emit(FormatterContext context) => Function.CallOuter(context, Parameters);
+}

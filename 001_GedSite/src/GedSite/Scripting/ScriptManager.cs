@@ -1,0 +1,100 @@
+using System.Reflection;
+using System.Text;
+using CalnoVia.Utility;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
+
+namespace GedSite.Scripting
+{
+    /// <summary>
+    /// Compiles the C# scripts of templates, themes, menus, layouts and page sections at run time
+    /// (each wrapped in its template by a PrepareWithTemplate), caches the compiled types by their
+    /// source, and holds the stack of contexts the running scripts read.
+    /// </summary>
+    public static class ScriptManager
+    {
+        private static readonly ILogger log = LogManager.GetLogger(MethodBase.GetCurrentMethod()!);
+
+        /// <summary>
+        /// Assemblies of the framework that scripts may use besides those already loaded.
+        /// </summary>
+        private static readonly string[] kFrameworkAssemblies =
+        [
+            "System.dll", "System.Core.dll", "System.Xml.dll", "System.Xml.Linq.dll", "System.Drawing.dll",
+            "System.Web.dll", "Microsoft.CSharp.dll", "Facades/netstandard.dll", "Facades/System.Runtime.dll",
+        ];
+
+        private static readonly Dictionary<string, Type> _typesBySource = new(StringComparer.Ordinal);
+        private static readonly object _lock = new();
+        private static int _assemblyCount;
+
+        /// <summary>
+        /// Gives the type named <paramref name="typeName"/> compiled from <paramref name="source"/>;
+        /// a source compiled before is not compiled again. Compiler errors throw, naming the script.
+        /// </summary>
+        internal static Type GetScriptType(string source, string typeName, string scriptName)
+        {
+            lock (_lock)
+            {
+                if (_typesBySource.TryGetValue(source, out Type type))
+                    return type;
+
+                Assembly assembly = Compile(source, scriptName);
+                type = assembly.GetType(typeName)
+                    ?? throw new InvalidOperationException($"Script '{scriptName}' does not define class '{typeName}'");
+                _typesBySource.Add(source, type);
+                return type;
+            }
+        }
+
+        private static Assembly Compile(string source, string scriptName)
+        {
+            SyntaxTree tree = CSharpSyntaxTree.ParseText(source, new CSharpParseOptions(LanguageVersion.Latest), path: scriptName, encoding: Encoding.UTF8);
+            var compilation = CSharpCompilation.Create(
+                $"GedSiteScript{++_assemblyCount}",
+                [tree],
+                GetReferences(),
+                new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary, nullableContextOptions: NullableContextOptions.Disable));
+
+            using var stream = new MemoryStream();
+            var result = compilation.Emit(stream);
+            if (!result.Success)
+            {
+                var sb = new StringBuilder();
+                sb.Append($"Errors compiling script '{scriptName}':");
+                foreach (var diagnostic in result.Diagnostics.Where(d => d.Severity == DiagnosticSeverity.Error))
+                    sb.AppendLine().Append(diagnostic.ToString());
+                log.Error(sb.ToString());
+                throw new InvalidOperationException(sb.ToString());
+            }
+
+            return Assembly.Load(stream.ToArray());
+        }
+
+        /// <summary>
+        /// The loaded assemblies that have a file (the program's among them) and the framework's
+        /// common ones.
+        /// </summary>
+        private static List<MetadataReference> GetReferences()
+        {
+            var paths = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic || string.IsNullOrEmpty(assembly.Location))
+                    continue;
+                paths[assembly.GetName().Name] = assembly.Location;
+            }
+
+            string frameworkFolder = Path.GetDirectoryName(typeof(object).Assembly.Location);
+            foreach (var file in kFrameworkAssemblies)
+            {
+                string path = Path.Combine(frameworkFolder, file);
+                string name = Path.GetFileNameWithoutExtension(path);
+                if (!paths.ContainsKey(name) && File.Exists(path))
+                    paths[name] = path;
+            }
+
+            return paths.Values.Select(p => (MetadataReference)MetadataReference.CreateFromFile(p)).ToList();
+        }
+    }
+}
