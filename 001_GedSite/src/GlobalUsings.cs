@@ -1,2 +1,3 @@
 global using CalnoVia.Properties;
+global using PropertyValueChangedEventArgs = CalnoVia.Properties.PropertyValueChangedEventArgs;
 global using System.Windows.Forms;
