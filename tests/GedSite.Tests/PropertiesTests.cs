@@ -1,0 +1,120 @@
+using System.Xml;
+using CalnoVia.Properties;
+using Xunit;
+
+namespace GedSite.Tests;
+
+public class PropertiesTests
+{
+	private const string kDefinitions =
+		"<definitions><group k='names'>" +
+		"<property k='names.suffix-delimiter' class='text' default=', ' name='Suffix delimiter'/>" +
+		"<property k='people.exclude-living' class='boolean' default='1'/>" +
+		"<property k='item-box-geometry.width' class='int' default='150'/>" +
+		"</group></definitions>";
+
+	private const string kFile =
+		"<gsfile version='5.15.0.0'>" +
+		"<p k='names.name-links' v='all-references'/>" +
+		"<p k='people.exclude-living' v='0'/>" +
+		"<p k='item.url-fixed'>../s/s1.htm</p>" +
+		"<p k='user-items.user-items' v=''>" +
+		"<p k='item-page'><p k='item.title' v='Main'/><p k='item-box-geometry.width' v='200'/><p k='item.enabled' v='1'/></p>" +
+		"</p>" +
+		"<p k='pageset-default.layout' v='standard'/>" +
+		"<p k='pageset-personpage.layout' v='Inherit'/>" +
+		"<p k='pageset-sourcepage.layout' v='wide'/>" +
+		"</gsfile>";
+
+	private static PropertyFile NewFile(out PropertyDefinitions definitions)
+	{
+		var document = new XmlDocument();
+		document.LoadXml(kDefinitions);
+		definitions = new PropertyDefinitions();
+		definitions.Load(document.DocumentElement!);
+
+		string path = Path.Combine(Path.GetTempPath(), "gs-props-" + Guid.NewGuid().ToString("N") + ".gsfile");
+		File.WriteAllText(path, kFile);
+		var file = new PropertyFile(path);
+		File.Delete(path);
+		file.Definitions = definitions;
+		return file;
+	}
+
+	[Fact]
+	public void GettersReadTheFileAndTakeDefinitionDefaultsOnlyForMissingKeysWhenAsked()
+	{
+		var file = NewFile(out _);
+		XmlElement page = file.GetValueElement(file.GetValueElement("user-items.user-items")!, "item-page")!;
+
+		// Present keys: the file's value wins over the default; old files keep the value as text.
+		Assert.Equal("all-references", file.GetValueString("names.name-links"));
+		Assert.False(file.GetValueBoolean("people.exclude-living"));
+		Assert.Equal("../s/s1.htm", file.GetValueString("item.url-fixed"));
+		Assert.Equal("Main", file.GetValueString(page, "item.title"));
+		Assert.Equal(200, file.GetValueInt(page, "item-box-geometry", "width"));
+		Assert.True(file.GetValueBoolean(page, "item.enabled", false));
+
+		// Absent keys: the definition's default unless the caller passes false; never null.
+		Assert.Equal(", ", file.GetValueString("names.suffix-delimiter"));
+		Assert.Equal("", file.GetValueString("names.suffix-delimiter", false));
+		Assert.Equal("", file.GetPropertyValue("names.suffix-delimiter"));
+		Assert.Equal(150, file.GetValueInt(file.DocumentElement, "item-box-geometry", "width"));
+		Assert.Equal(0, file.GetValueInt("item-box-geometry.width", false));
+		Assert.Equal("", file.GetValueString("no-such.key"));
+		Assert.Null(file.GetValueElement("user-styles"));
+
+		// Writing marks the file changed only when the value really changes; a clone is separate.
+		Assert.False(file.Changed);
+		file.SetPropertyValue("names.name-links", "all-references");
+		Assert.False(file.Changed);
+		var copy = file.Clone();
+		copy.SetPropertyValue("names.suffix-delimiter", "; ");
+		Assert.True(copy.Changed);
+		Assert.Equal(", ", file.GetValueString("names.suffix-delimiter"));
+		Assert.Equal(new Version(5, 15, 0, 0), copy.Version);
+	}
+
+	[Fact]
+	public void GetInheritedValueFollowsInheritOnceToTheDefaultGroup()
+	{
+		var file = NewFile(out _);
+		Assert.Equal("standard", file.GetInheritedValue("layout", "pageset-personpage", "pageset-default"));
+		Assert.Equal("wide", file.GetInheritedValue("layout", "pageset-sourcepage", "pageset-default"));
+		file.SetPropertyValue("pageset-default.layout", "inherit");
+		Assert.Equal("inherit", file.GetInheritedValue("layout", "pageset-personpage", "pageset-default"));
+	}
+
+	[Fact]
+	public void StringsLookupsTakeAGroupAndAnIndex()
+	{
+		var file = NewFile(out var definitions);
+		var pc = new PropertiesContext(file, definitions, null!);
+		var document = new XmlDocument();
+		document.LoadXml("<p k='strings'>" +
+			"<p k='strings-generations.choice' v='{0} generation||{0} generations||{0} generations in all'/>" +
+			"<p k='strings-dates-months.m01' v='January||Jan'/>" +
+			"</p>");
+		pc.SetStrings(new StringsCatalog(document), "en-us");
+		var names = new XmlDocument();
+		names.LoadXml("<p k='ui'><p k='ui.menu-tag-filter-wizard-01' v='Events'/></p>");
+		pc.Names = new StringsCatalog(names);
+
+		Assert.Equal("{0} generations", pc.GetStringsValue("strings-generations.choice", 1));
+		Assert.Equal("{0} generations in all", pc.GetStringsValue("strings-generations", "choice", 7));
+		Assert.Equal("January", pc.GetStringsValue("strings-dates-months", "m01", 0));
+		Assert.Equal("January||Jan", pc.GetStringsValue("strings-dates-months", "m01"));
+
+		// Unknown keys come back as the key, or the definition's name.
+		Assert.Equal("strings-none.x", pc.GetStringsValue("strings-none.x"));
+		Assert.Equal("Events", pc.GetName("ui.menu-tag-filter-wizard-01"));
+		Assert.Equal("ui.menu-tag-filter-wizard-05", pc.GetName("ui.menu-tag-filter-wizard-05"));
+		Assert.Equal("Suffix delimiter", pc.GetName("names.suffix-delimiter"));
+
+		// A shallow copy shares the catalogs but has its own current element.
+		var copy = pc.ShallowCopy();
+		copy.ParentElement = file.GetValueElement("user-items.user-items")!;
+		Assert.Same(file.DocumentElement, pc.ParentElement);
+		Assert.Equal("Events", copy.GetName("ui.menu-tag-filter-wizard-01"));
+	}
+}
