@@ -26,6 +26,11 @@ namespace GedSite
             log.Info("Main window created");
         }
 
+        /// <summary>
+        /// The handler of TMG source text shown in this window, or null when none is shown.
+        /// </summary>
+        public TmgSourceTextHandler? TmgSourceTextHandler { get; set; }
+
         protected override void OnLoad(EventArgs e)
         {
             // Program closes the splash from the Load event; the splash runs on its own thread and
