@@ -154,4 +154,36 @@ public class TextTests
 		new EndOfSentenceForCitations(",;:", ".!?").AddEndingText(sb, "<sup>1</sup>");
 		Assert.Equal("born 1900.<sup>1</sup>", sb.ToString());
 	}
+
+	private sealed class Entry : IPagerByGroupsKey
+	{
+		public Entry(string key) => GroupKey = key;
+		public string GroupKey { get; }
+	}
+
+	private sealed class PageLog : IPagedItemHandler<Entry>
+	{
+		public readonly List<string> Pages = new();
+		public int ItemsPerPage => 4;
+		public int Reserve => 2;
+		public void CollectionStart(IPager<Entry> pager, IEnumerable<Entry> collection) { }
+		public void CollectionEnd(IPager<Entry> pager, IEnumerable<Entry> collection) { }
+		public void PageStart(IPager<Entry> pager, IEnumerable<Entry> collection, int pageNumber, int firstItem, int lastItem)
+			=> Pages.Add($"{pageNumber}:{firstItem}-{lastItem} prev{pager.PreviousPage} next{pager.NextPage} {pager.Item.GroupKey}:");
+		public void PageEnd(IPager<Entry> pager, IEnumerable<Entry> collection, int pageNumber, int firstItem, int lastItem) { }
+		public void RenderItem(IPager<Entry> pager, IEnumerable<Entry> collection, Entry item) => Pages[Pages.Count - 1] += item.GroupKey;
+	}
+
+	[Fact]
+	public void PagesKeepGroupStartsOffFullPagesAndGroupsMayRunOn()
+	{
+		var log = new PageLog();
+		var items = "a a a b c c c c c".Split(' ').Select(k => new Entry(k));
+		new PagerByGroups<Entry>(items, log, System.Globalization.CultureInfo.InvariantCulture).RenderCollection();
+		// "b" would start with one place left (reserve 2), so it opens page 2; "c" runs on to page 3.
+		Assert.Equal(new[] { "1:1-3 prev0 next2 a:aaa", "2:4-7 prev1 next3 b:bccc", "3:8-9 prev2 next0 c:cc" }, log.Pages);
+
+		var grouped = new PagerByGrouping<int>(new[] { 7, 2, 4 }.GroupBy(n => n));
+		Assert.Equal((2, 7, 2, 7, 0), (grouped.FirstPage, grouped.LastPage, grouped.PreviousPage(4), grouped.NextPage(4), grouped.NextPage(7)));
+	}
 }
