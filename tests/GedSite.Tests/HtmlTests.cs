@@ -69,4 +69,16 @@ public class HtmlTests
 		Assert.Equal("<link rel=\"canonical\" href=\"https://s.org/g3/p1.htm\" />", new CanonicalUrl(true, "https://s.org/").GetLink("g", 3, "p1.htm"));
 		Assert.Equal(string.Empty, new CanonicalUrl(false, "https://s.org").GetLink("u", "x.htm"));
 	}
+
+	[Fact]
+	public void PreferencesWrittenAsXmlReadBack()
+	{
+		var preferences = new PreferenceValues();
+		var element = preferences.Load();
+		Assert.Equal("preferences", element.GetAttribute("k"));
+		Assert.Equal(3, element.ChildNodes.Count);
+		string period = GedSite.Properties.Settings.Default.upgrade_query_period;
+		preferences.Save(element);
+		Assert.Equal(period, GedSite.Properties.Settings.Default.upgrade_query_period);
+	}
 }
