@@ -89,7 +89,7 @@ public class PropertiesTests
 	public void StringsLookupsTakeAGroupAndAnIndex()
 	{
 		var file = NewFile(out var definitions);
-		var pc = new PropertiesContext(file, definitions, null!);
+		var pc = new PropertiesContext(file, definitions, null!, null!);
 		var document = new XmlDocument();
 		document.LoadXml("<p k='strings'>" +
 			"<p k='strings-generations.choice' v='{0} generation||{0} generations||{0} generations in all'/>" +

@@ -27,11 +27,17 @@ public class PropertiesContext
     private SharedState _shared = new();
     private XmlElement? _parentElement;
 
-    public PropertiesContext(PropertyFile file, PropertyDefinitions definitions, IRelativePaths paths)
+    /// <summary>
+    /// The names and strings catalogs are read from the "Properties" folder of the folder set.
+    /// </summary>
+    public const string kCatalogFolder = "Properties";
+
+    public PropertiesContext(PropertyFile file, PropertyDefinitions definitions, IRelativePaths paths, FolderSet folderSet)
     {
         File = file;
         Definitions = definitions;
         Paths = paths;
+        FolderSet = folderSet;
         file.Definitions ??= definitions;
     }
 
@@ -43,6 +49,11 @@ public class PropertiesContext
     public PropertyDefinitions Definitions { get; }
 
     public IRelativePaths Paths { get; }
+
+    /// <summary>
+    /// The runtime folders searched for templates, themes, menus, layouts, scripts and catalogs.
+    /// </summary>
+    public FolderSet FolderSet { get; }
 
     /// <summary>
     /// The element settings are read from and written to: an edited item, or the file's root
@@ -126,6 +137,9 @@ public class PropertiesContext
     /// </summary>
     public string GetStringsValue(string key)
     {
+        // Strings read before a build applied them (by the editor) come from the site language.
+        if (_shared.Strings == null && FolderSet != null)
+            new PropertyStrings().ApplyStrings(this, File.GetValueString("language.site-language"));
         if (_shared.Strings != null && _shared.Strings.TryGetValue(key, out string value))
             return value;
         return GetName(key);
@@ -147,6 +161,31 @@ public class PropertiesContext
     public string GetStringsValue(string group, string subKey) => GetStringsValue(PropertyKey.Combine(group, subKey));
 
     public string GetStringsValue(string group, string subKey, int index) => GetStringsValue(PropertyKey.Combine(group, subKey), index);
+
+    /// <summary>
+    /// Reads the names catalog ("Properties/ui-&lt;language&gt;.xml") of the user interface language;
+    /// en-us when the language has none.
+    /// </summary>
+    public void LoadNames(string language)
+    {
+        string path = GetCatalogPath("ui", language);
+        if (path.Length > 0)
+            Names = StringsCatalog.Load(path);
+    }
+
+    /// <summary>
+    /// The path of a catalog ("&lt;prefix&gt;-&lt;language&gt;.xml") in the folder set, falling back to
+    /// en-us; "" when there is none.
+    /// </summary>
+    public string GetCatalogPath(string prefix, string language)
+    {
+        if (string.IsNullOrEmpty(language))
+            language = "en-us";
+        string path = FolderSet.GetFilePath(Path.Combine(kCatalogFolder, prefix + "-" + language.ToLowerInvariant() + ".xml"));
+        if (path.Length == 0)
+            path = FolderSet.GetFilePath(Path.Combine(kCatalogFolder, prefix + "-en-us.xml"));
+        return path;
+    }
 
     /// <summary>
     /// Uses the catalog as the strings of the language.
