@@ -1,5 +1,6 @@
 using System.Text;
 using CalnoVia.Scripting;
+using CalnoVia.Utility;
 using CalnoVia.VariableFormatter;
 using Xunit;
 
@@ -7,34 +8,15 @@ namespace GedSite.Tests;
 
 public class FormatterTests
 {
-	/// <summary>
-	/// Answers variables from a table; a name not in it emits nothing.
-	/// </summary>
-	sealed class TableDispatcher(Dictionary<string, string> values) : IVariableDispatcher, IVariableHandler
-	{
-		public object AppContext => null;
-		public void SetAppContext(object obj) { }
-		public int HandlerCount => values.Count;
-		public ITextHandler TextHandler => null;
-		public bool UsePartHandler { get; set; }
-		public void RegisterHandler(string code, Type handlerType) { }
-		public IVariableHandler GetItemHandler(FormatterContext context, string parameters) => this;
-		public ISwitchHandler GetSwitchHandler(FormatterContext context, EmitSwitchStart emitter) => null;
-		public IVariableHandler Handler => this;
-		public bool IncludePrefix { get; set; }
-		public bool Emit(FormatterContext context, string parameters)
-		{
-			if (!values.TryGetValue(parameters, out var value) || value.Length == 0)
-				return false;
-			context.StringBuilder.Append(value);
-			return true;
-		}
-	}
-
 	static string Format(Parser parser, string template, Dictionary<string, string> values, bool removeEscapes = true)
 	{
+		var parts = new NamedParts();
+		foreach (var pair in values)
+			parts[pair.Key] = pair.Value;
+		var dispatcher = new PartsOnlyDispatcher();
+		dispatcher.SetParts("default", parts);
 		var sb = new StringBuilder("> ");
-		new Formatter(PunctuationHandlerFactory.GetHandler("en")).Format(new TableDispatcher(values), parser.ParseFormat(template), sb, removeEscapes);
+		new Formatter(PunctuationHandlerFactory.GetHandler("en")).Format(dispatcher, parser.ParseFormat(template), sb, removeEscapes);
 		return sb.ToString();
 	}
 
@@ -53,6 +35,21 @@ public class FormatterTests
 		Assert.Equal("<>", Assert.Throws<UnbalancedException>(() => new Parser().ParseFormat("a <[S:N]")).Message);
 		Assert.Equal("[]", Assert.Throws<UnbalancedException>(() => new Parser().ParseFormat("a [S:N")).Message);
 		Assert.IsAssignableFrom<ParserException>(new UnsupportedException("x"));
+	}
+
+	[Fact]
+	public void FamilyHistorianTemplateMapsToVariables()
+	{
+		var parser = new GedSite.Variables.FamilyHistorianParser(addNoteTokens: false);
+		var items = parser.ParseFormat("{individual:GIVEN} was born< {date}>< {place}><br>{%CUR_PRIN.NAME[2]:SURNAME%} {unknown} {=Sex(%CUR_PRIN%,\"he\",\"she\")}");
+		Assert.Equal(["S:N:NAMEUSED", "D:WP", "L:IN", "C:NAMES:2:N:SURNAME", @"LIT:\{unknown\}", "stop"],
+			items.OfType<EmitVariable>().Select(v => v.VariableText));
+		Assert.IsType<EmitEnd>(items[^1]);
+
+		var values = new Dictionary<string, string> { ["S:N:NAMEUSED"] = "John", ["D:WP"] = "in 1850", ["C:GENDER:RAW"] = "F", ["stop"] = "." };
+		Assert.Equal("> John was born in 1850<br> she.", Format(parser, "{individual:GIVEN} was born< {date}>< {place}><br> {=Sex(%CUR_PRIN%,\"he\",\"she\")}", values));
+		Assert.Throws<UnsupportedException>(() => parser.ParseFormat("{%CUR_PRIN.NOSUCH.THING%}"));
+		Assert.Throws<UnsupportedException>(() => parser.ParseFormat("{=NoSuchFunction(1)}"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Text;
+using CalnoVia.Utility;
 
 namespace CalnoVia.VariableFormatter;
 
@@ -60,6 +61,16 @@ public interface IVariableDispatcher
     void RegisterHandler(string code, Type handlerType);
 
     IVariableHandler GetItemHandler(FormatterContext context, string parameters);
+
+    /// <summary>
+    /// The parts of a group ("default", "Repository"); null when none are set.
+    /// </summary>
+    INamedParts GetParts(string group);
+
+    /// <summary>
+    /// Sets the parts of a group; null clears them.
+    /// </summary>
+    void SetParts(string group, INamedParts parts);
 
     ISwitchHandler GetSwitchHandler(FormatterContext context, EmitSwitchStart emitter);
 }

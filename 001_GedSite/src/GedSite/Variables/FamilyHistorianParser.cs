@@ -59,12 +59,12 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
    /// having no initializer, because static initializers run in text order and one here would
    /// overwrite the lookup built while variableMap is created.
    /// </summary>
-   private static Dictionary<string, VariableMapInfo>.AlternateLookup<ReadOnlySpan<char>> variableMapLookup;
+   private static Dictionary<string, VariableMapInfo> variableMapLookup;
    private FamilyHistorian.Lexer _functionLexer;
    private CalnoVia.VariableExpression.Parser _functionParser;
    private IAdapter _adaptor;
    private readonly bool _addNoteTokens;
-   private readonly SearchValues<char> _variableTokenDelimiters = SearchValues.Create(['.', '>']);
+   private static readonly char[] _variableTokenDelimiters = ['.', '>'];
 
    #endregion Private Fields
 
@@ -172,24 +172,13 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
    {
       // The separator avoids a doubled ':' when the variable already ends with one.
       string separator = variable.EndsWith(kOptionDelimiterString) ? string.Empty : kOptionDelimiterString;
-      var segmentCount = 0;
-      var lastSegment = ReadOnlySpan<char>.Empty;
-
       // Empty segments, such as the one after a trailing '>', are not counted. For example,
       // "CUR_PRIN.FAMC>HUSB>" with option "GIVEN" gives "HUSB:GIVEN".
-      foreach (Range range in variable.AsSpan().SplitAny(_variableTokenDelimiters))
-      {
-         ReadOnlySpan<char> segment = variable.AsSpan(range);
-         if (!segment.IsEmpty)
-         {
-            segmentCount++;
-            lastSegment = segment;
-         }
-      }
+      var segments = variable.Split(_variableTokenDelimiters, StringSplitOptions.RemoveEmptyEntries);
 
       // A single-segment variable yields an empty string.
-      return segmentCount > 1
-         ? $"{lastSegment}{separator}{option}"
+      return segments.Length > 1
+         ? $"{segments[segments.Length - 1]}{separator}{option}"
          : string.Empty;
    }
 
@@ -250,7 +239,7 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
       // Anything left over is rejected with UnsupportedException.
       ReadOnlySpan<char> trimmedText = text.RemoveQuotesAsSpan(kDataReferenceChar);
 
-      if (variableMapLookup.TryGetValue(trimmedText, out VariableMapInfo? existingVmi))
+      if (variableMapLookup.TryGetValue(trimmedText.ToString(), out VariableMapInfo? existingVmi))
          return existingVmi;
 
       SplitAtAsSpanResult datum = trimmedText.SplitAtAsSpan(kOptionDelimiter);
@@ -258,7 +247,7 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
       // The base variable is known and only its options differ. The options after ':' are carried
       // as-is into a copy of the base entry. An empty option part returns the shared base entry
       // itself.
-      if (variableMapLookup.TryGetValue(datum.Left, out VariableMapInfo? basePersonVmi))
+      if (variableMapLookup.TryGetValue(datum.Left.ToString(), out VariableMapInfo? basePersonVmi))
       {
          return datum.Right.IsEmpty
             ? basePersonVmi
@@ -324,7 +313,7 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
       if (flagFragment.StartsWith("__"))
          flagFragment = flagFragment[2..];
 
-      string variable = $"{mappedPerson}:ATTRIBUTE:{flagFragment}";
+      string variable = $"{mappedPerson}:ATTRIBUTE:{flagFragment.ToString()}";
       return new VariableMapInfo(variable, variable, false);
    }
 
@@ -591,9 +580,8 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
       AddVariableMapInfo(variableMap, new("CUR~CITN.DATA.DATE", "EntryDate:Date", false));
       AddVariableMapInfo(variableMap, new("CUR~CITN.DATA.TEXT", "TEXT", false));
 
-      // The span lookup lets GetDataReferenceVmi search with trimmed spans without allocating
-      // strings. It shares the map's case-insensitive comparer.
-      variableMapLookup = variableMap.GetAlternateLookup<ReadOnlySpan<char>>();
+      // The lookup GetDataReferenceVmi searches; it shares the map's case-insensitive comparer.
+      variableMapLookup = variableMap;
 
       return variableMap;
    }
