@@ -118,3 +118,45 @@ public class PropertiesTests
 		Assert.Equal("Events", copy.GetName("ui.menu-tag-filter-wizard-01"));
 	}
 }
+
+public class GedSiteFileConverterTests
+{
+	private static PropertyFile LoadFile(string xml)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "gs-conv-" + Guid.NewGuid().ToString("N") + ".gsfile");
+		File.WriteAllText(path, xml);
+		var file = new PropertyFile(path);
+		File.Delete(path);
+		return file;
+	}
+
+	[Fact]
+	public void ConverterUpgradesAnOldFileAndLeavesACurrentOneAlone()
+	{
+		const string kBody =
+			"<p k='citation-repositories' v=''><p k='citation-repository' v=''/></p>" +
+			"<p k='language.site-language' v='en-uk'/>" +
+			"<p k='media.use-shared-libraries' v='1'/>" +
+			"<p k='user-items.user-items' v=''><p k='item-link-fixed'><p k='item.url-fixed'>../s/s1.htm</p></p></p>";
+		var paths = new GedSitePaths { BasePath = Path.Combine(Path.GetTempPath(), "gs-conv-none", "site.gsfile") };
+
+		var old = LoadFile("<gsfile version='0.0.14.0'>" + kBody + "</gsfile>");
+		int changes = new GedSiteFileConverter(old).Convert(paths);
+		Assert.True(changes > 0);
+		// The beta-era value held as text is moved into "v" and the text removed.
+		var url = (XmlElement)old.DocumentElement.SelectSingleNode("//p[@k='item.url-fixed']")!;
+		Assert.Equal("../sp/s1.htm", url.GetAttribute("v"));
+		Assert.Equal("", url.InnerText);
+		// A renamed key, a copied value and a changed default.
+		Assert.Null(old.GetValueElement("media.use-shared-libraries"));
+		Assert.True(old.GetValueBoolean("publish.use-shared-libraries", false));
+		Assert.Equal("en-uk", old.GetValueString("language.sentence-language", false));
+		Assert.Equal("all-references", old.GetValueString("names.name-links", false));
+
+		var current = LoadFile("<gsfile version='" + ProgramVersion.Version + "'>" + kBody + "</gsfile>");
+		string before = current.DocumentElement.OuterXml;
+		Assert.Equal(0, new GedSiteFileConverter(current).Convert(paths));
+		Assert.Equal(before, current.DocumentElement.OuterXml);
+		Assert.False(current.Changed);
+	}
+}
