@@ -81,4 +81,14 @@ public class HtmlTests
 		preferences.Save(element);
 		Assert.Equal(period, GedSite.Properties.Settings.Default.upgrade_query_period);
 	}
+
+	[Fact]
+	public void ImageContainerWrapsTheLightboxLinkAndCaption()
+	{
+		var image = new HtmlImage { HRef = "t.jpg", FullSizeHRef = "f.jpg", Width = 20, Height = 10, Caption = "Ann", CaptionClass = "gs-caption", ContainerClass = "gs-img", ScaleClass = "gs-img-scale" };
+		var html = new HtmlBuilder { IsXHtml = true };
+		image.AddContainerTag(html, new CalnoVia.Imaging.ImageOptions { AllowScaling = true, ShowLightbox = true });
+		Assert.Equal("<div class=\"gs-img\" style=\"width:20px\"><a href=\"f.jpg\" class=\"gs-lightbox\">"
+			+ "<img src=\"t.jpg\" width=\"20\" height=\"10\" alt=\"\" class=\"gs-img-scale\" /></a><div class=\"gs-caption\">Ann</div></div>", html.ToString());
+	}
 }

@@ -53,7 +53,7 @@ namespace GedSite
                     log.Info($"Making page \"{page.Title}\" (\"{page.FileName}\")");
                     formProgress.Message = userPagesMessage + page.Title;
 
-                    uip.EmitContent(page, page.Html);
+                    uip.EmitContent(page, (CalnoVia.Html.HtmlBuilder)page.Html);
 
                     (page.PageSet as PageSet).RenderPage(page);
 

@@ -92,13 +92,20 @@ public class HtmlImage : IHtmlImage
     }
 
     /// <summary>
-    /// Writes the image element, in a link to <see cref="ImageOptions.LinkHRef"/> when there is one.
+    /// Writes the image element in a link: to <see cref="ImageOptions.LinkHRef"/> when there is one
+    /// (opened in the lightbox when the image is in a gallery), else to the full-size image in the
+    /// lightbox when <see cref="ImageOptions.ShowLightbox"/>, else with no link.
     /// </summary>
     public void AddImageTag(HtmlBuilder html, ImageOptions options)
     {
-        var hasLink = !string.IsNullOrEmpty(options.LinkHRef);
-        if (hasLink)
-            html.TagOpen("a", HtmlUtility.GetHRefAttribute(options.LinkHRef));
+        var lightboxClass = options.ClassPrefix + "-lightbox";
+        var hasLink = true;
+        if (!string.IsNullOrEmpty(options.LinkHRef))
+            html.TagOpenStart("a").AttributeHRef(options.LinkHRef).AttributeClass(options.InGallery ? lightboxClass : string.Empty).TagOpenEnd();
+        else if (options.ShowLightbox)
+            html.TagOpenStart("a").AttributeHRef(GetFullSizeHRef()).AttributeClass(lightboxClass).TagOpenEnd();
+        else
+            hasLink = false;
         WriteImage(html, options.AltText.Length > 0 ? options.AltText : AltAttribute,
             options.AllowScaling ? ScaleClass : string.Empty, options.SuppressImageDimensions);
         if (hasLink)
@@ -114,28 +121,27 @@ public class HtmlImage : IHtmlImage
     }
 
     /// <summary>
-    /// Writes the buttons over the image: "open" shows the full-size image in the lightbox (all of
-    /// a gallery's images when <see cref="ImageOptions.InGallery"/>), and "link" follows
-    /// <see cref="ImageOptions.LinkHRef"/>. Nothing is written when there is no lightbox.
+    /// Writes the open button over the image, which shows the full-size image: in the lightbox when
+    /// <see cref="ImageOptions.ShowLightbox"/> and the image itself links elsewhere, or as a plain
+    /// link when the options give the button an id. Nothing is written otherwise.
     /// </summary>
     public void AddButtons(HtmlBuilder html, ImageOptions options)
     {
-        if (!options.ShowLightbox && !options.InGallery)
+        var lightbox = options.ShowLightbox && !string.IsNullOrEmpty(options.LinkHRef);
+        if (!lightbox && string.IsNullOrEmpty(options.OpenButtonID))
             return;
-        var prefix = options.ClassPrefix + "-button";
+        var button = options.ClassPrefix + "-button";
         html.TagOpen("div", HtmlUtility.GetClassAttribute(options.ClassPrefix + "-buttons"));
         html.TagOpenStart("a")
             .AttributeId(options.OpenButtonID)
-            .AttributeClass(prefix, prefix + "-open", options.InGallery ? prefix + "-gallery" : string.Empty)
-            .AttributeHRef(FullSizeHRef.Length > 0 ? FullSizeHRef : HRef)
+            .AttributeClass(button, button + "-open", lightbox ? options.ClassPrefix + "-lightbox" : string.Empty)
+            .AttributeHRef(GetFullSizeHRef())
             .AttributeTitle(HtmlUtility.GetPageTitleValue(Caption))
             .TagOpenEnd().TagClose();
-        if (!string.IsNullOrEmpty(options.LinkHRef) && options.LinkHRef != FullSizeHRef)
-        {
-            html.TagOpenStart("a").AttributeClass(prefix, prefix + "-link").AttributeHRef(options.LinkHRef).TagOpenEnd().TagClose();
-        }
         html.TagClose();
     }
+
+    private string GetFullSizeHRef() => FullSizeHRef.Length > 0 ? FullSizeHRef : HRef;
 
     private void WriteImage(HtmlBuilder html, string alt, string cssClass, bool suppressDimensions)
     {
