@@ -186,4 +186,12 @@ public class TextTests
 		var grouped = new PagerByGrouping<int>(new[] { 7, 2, 4 }.GroupBy(n => n));
 		Assert.Equal((2, 7, 2, 7, 0), (grouped.FirstPage, grouped.LastPage, grouped.PreviousPage(4), grouped.NextPage(4), grouped.NextPage(7)));
 	}
+
+	[Fact]
+	public void KeywordsBecomeOptionalSentenceGroups()
+	{
+		Assert.Equal("<[T:D:NP]><[+:, ][T:L:NP:NS]>", GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence("date place"));
+		Assert.Equal("[SENTENCE]", GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence("Sentence"));
+		Assert.Throws<ArgumentException>(() => GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence("date  place"));
+	}
 }

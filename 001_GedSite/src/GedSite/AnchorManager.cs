@@ -25,10 +25,14 @@ namespace GedSite
         public void Add(string name, string href)
         {
             // The first href registered under a name wins; later ones are only logged.
-            if (!_anchors.TryAdd(name, href))
+            if (_anchors.ContainsKey(name))
             {
                 // Anchor already exists
                 log.Error("Duplicate Anchor name={0}, href '{1}' ignored", name, href);
+            }
+            else
+            {
+                _anchors.Add(name, href);
             }
         }
 

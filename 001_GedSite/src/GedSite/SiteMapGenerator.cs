@@ -69,7 +69,7 @@ namespace GedSite
                 if (!AllowedExtensions.Contains(extension))
                     continue;
 
-                var relative = Path.GetRelativePath(_rootFolder, file).Replace("\\", "/");
+                var relative = file.Substring(_rootFolder.Length).TrimStart('\\', '/').Replace("\\", "/");
 
                 if (_mapIndexToFolder)
                 {

@@ -13,7 +13,7 @@ internal static class KeywordVariables
     /// initializers run in textual order, so one placed there would run after InitializeKeywords
     /// and replace the lookup.
     /// </summary>
-    private static Dictionary<string, string>.AlternateLookup<ReadOnlySpan<char>> _keywordViaSpan;
+    private static Dictionary<string, string> _keywordViaSpan;
     private static readonly Dictionary<string, string> _keywordToVariable = InitializeKeywords();
 
     private static Dictionary<string, string> InitializeKeywords()
@@ -78,9 +78,8 @@ internal static class KeywordVariables
                 { "year-death", "[S:PD:D:Y:R:NP]" },
             };
 
-        // The span lookup lets each slice of the input be looked up without allocating a string
-        // for it.
-        _keywordViaSpan = dictionary.GetAlternateLookup<ReadOnlySpan<char>>();
+        // The same dictionary serves the lookup of each keyword of the input.
+        _keywordViaSpan = dictionary;
 
         return dictionary;
     }
@@ -101,15 +100,13 @@ internal static class KeywordVariables
 
         try
         {
-            ReadOnlySpan<char> keywordsStringSpan = keywordsString.AsSpan();
-
             // An empty segment is not skipped: it fails the IsEmpty test and throws. Such a
             // segment comes from a leading, trailing or doubled space, or from empty input.
-            foreach (Range keywordRange in keywordsStringSpan.Split(' '))
+            foreach (string keywordPart in keywordsString.Split(' '))
             {
-                ReadOnlySpan<char> keywordSpan = keywordsStringSpan[keywordRange].Trim();
+                string keywordSpan = keywordPart.Trim();
 
-                if (!keywordSpan.IsEmpty && _keywordViaSpan.TryGetValue(keywordSpan, out string? variable))
+                if (keywordSpan.Length != 0 && _keywordViaSpan.TryGetValue(keywordSpan, out string? variable))
                 {
                     stringBuilder.Append('<');
                     // Length is 1 only after the first '<', so the first keyword gets no
