@@ -159,7 +159,7 @@ namespace GedSite.Charts
 
 		protected void ChartOpen(string chartTypeClass)
 			{
-			Html.AppendLine($"<div id=\"c{HtmlID}\"" +
+			Html.AppendLine($"<div id=\"c{HtmlID}\" " +
 				HtmlUtility.GetClassAttribute("gs-cf", chartTypeClass, _useChartColors ? "iccolored" : "", cssClass) + ">");
 
 			Html.Append("<div id=\"tc" + HtmlID + "\" class=\"iccontrols iccontrols-top\">");
