@@ -1,6 +1,8 @@
 using System.Reflection;
 using System.Text;
+using CalnoVia.Scripting;
 using CalnoVia.Utility;
+using GedSite.ScriptLibrary;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 
@@ -24,15 +26,93 @@ namespace GedSite.Scripting
             "System.Web.dll", "Microsoft.CSharp.dll", "Facades/netstandard.dll", "Facades/System.Runtime.dll",
         ];
 
+        /// <summary>
+        /// Namespace of the classes the script templates make.
+        /// </summary>
+        private const string kScriptNamespace = "GedSite.Scripts";
+        private const int kMaximumClassNameLength = 48;
+
         private static readonly Dictionary<string, Type> _typesBySource = new(StringComparer.Ordinal);
         private static readonly object _lock = new();
         private static int _assemblyCount;
 
         /// <summary>
+        /// The contexts of the scripts running; a script given no context of its own uses the top.
+        /// </summary>
+        public static Stack<ScriptContext> Context { get; } = new();
+
+        /// <summary>
+        /// Gives the script the context, or the top of <see cref="Context"/> when none is given.
+        /// </summary>
+        public static void ApplyContext(object script, ScriptContext context = null)
+        {
+            if (script is ScriptBase scriptBase)
+                scriptBase.ApplyContext(context ?? Context.Peek());
+        }
+
+        /// <summary>
+        /// A script from inline code (statements or an expression, as the template takes it).
+        /// </summary>
+        public static IScriptText GetTextScript(string code, PrepareWithTemplate preparer, string name)
+        {
+            return Create<IScriptText>(code, preparer, name);
+        }
+
+        /// <summary>
+        /// A script from a file (page sections, the place page).
+        /// </summary>
+        public static IScriptText GetTextFileScript(string path, PrepareWithTemplate preparer)
+        {
+            return Create<IScriptText>(File.ReadAllText(path), preparer, path);
+        }
+
+        public static IScriptMenu GetMenuScript(string path, PrepareWithTemplate preparer)
+        {
+            return Create<IScriptMenu>(File.ReadAllText(path), preparer, path);
+        }
+
+        public static IScriptLayout GetLayoutScript(string path, PrepareWithTemplate preparer)
+        {
+            return Create<IScriptLayout>(File.ReadAllText(path), preparer, path);
+        }
+
+        /// <summary>
+        /// Wraps the code in the template, compiles it (once for the same source) and makes an
+        /// instance of the class.
+        /// </summary>
+        private static T Create<T>(string code, PrepareWithTemplate preparer, string name)
+        {
+            string className = GetClassName(name);
+            string source = preparer.Prepare(code, className);
+            Type type = GetScriptType(source, $"{kScriptNamespace}.{className}", name);
+            return (T)Activator.CreateInstance(type);
+        }
+
+        /// <summary>
+        /// A class name made from the script's name, for messages and stack traces.
+        /// </summary>
+        private static string GetClassName(string name)
+        {
+            var sb = new StringBuilder("Script_");
+            name ??= string.Empty;
+            name = name.Substring(name.LastIndexOfAny(['\\', '/']) + 1);
+            foreach (char c in name)
+            {
+                if (c == '.')
+                    break;
+                if (sb.Length >= kMaximumClassNameLength)
+                    break;
+                if (c < 128 && char.IsLetterOrDigit(c))
+                    sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
         /// Gives the type named <paramref name="typeName"/> compiled from <paramref name="source"/>;
         /// a source compiled before is not compiled again. Compiler errors throw, naming the script.
         /// </summary>
-        internal static Type GetScriptType(string source, string typeName, string scriptName)
+        private static Type GetScriptType(string source, string typeName, string scriptName)
         {
             lock (_lock)
             {
