@@ -51,29 +51,6 @@ public enum ImageCaptionPreference
 }
 
 /// <summary>
-/// The part of an image a cropped exhibit shows, in pixels of the image file.
-/// </summary>
-public sealed class CropArea
-{
-	public CropArea(int x, int y, int width, int height)
-	{
-		X = x;
-		Y = y;
-		Width = width;
-		Height = height;
-	}
-
-	public int X { get; }
-	public int Y { get; }
-	public int Width { get; }
-	public int Height { get; }
-
-	public Rectangle ToRectangle() => new Rectangle(X, Y, Width, Height);
-
-	public override string ToString() => $"{X}_{Y}_{Width}_{Height}";
-}
-
-/// <summary>
 /// A multimedia object: a file (image, document, sound, video), a link, or text held in the database.
 /// </summary>
 public class Exhibit
@@ -218,7 +195,10 @@ public sealed partial class ImageExhibit : Exhibit
 	/// </summary>
 	public string RawFilePath { get; set; } = string.Empty;
 
-	public CropArea? CropArea { get; set; }
+	/// <summary>
+	/// The part of the image file the exhibit shows, in pixels; null for the whole image.
+	/// </summary>
+	public Rectangle? CropArea { get; set; }
 
 	public bool IsCropped => CropArea != null;
 
@@ -226,7 +206,7 @@ public sealed partial class ImageExhibit : Exhibit
 	/// The name the cropped image is saved under: the file name with the area added.
 	/// </summary>
 	public string CroppedFileName => CropArea == null ? Path.GetFileName(RawFilePath)
-		: Path.GetFileNameWithoutExtension(RawFilePath) + "_crop_" + CropArea + Path.GetExtension(RawFilePath);
+		: Path.GetFileNameWithoutExtension(RawFilePath) + $"_crop_{CropArea.Value.X}_{CropArea.Value.Y}_{CropArea.Value.Width}_{CropArea.Value.Height}" + Path.GetExtension(RawFilePath);
 
 	public int CroppedWidth => CropArea?.Width ?? Width();
 
