@@ -119,7 +119,7 @@ public class GenDateFormatInformation : IGenDateFormatInformation
 /// </summary>
 public sealed class GenDateFormat
 {
-	public const string kDefaultPattern = "d MMM yyyy";
+	public const string kDefaultPattern = "d MMM yyy";
 
 	public static readonly GenDateFormat Default = new GenDateFormat(kDefaultPattern);
 

@@ -171,12 +171,26 @@ public sealed class GenDateRange : IComparable<GenDateRange>
 				return regular ? 1 : -1;
 			return string.Compare(Text, other.Text, StringComparison.OrdinalIgnoreCase);
 		}
-		int result = SortValue.CompareTo(other.SortValue);
-		if (result == 0)
-			result = SortOrder.CompareTo(other.SortOrder);
+		int result = SortKey.CompareTo(other.SortKey);
 		if (result == 0)
 			result = Date2.CompareTo(other.Date2);
 		return result;
+	}
+
+	/// <summary>
+	/// The first date with what is not known of an after-date taken as the end of the period
+	/// ("after 1850" comes after every day of 1850), and before-dates ahead of exact ones.
+	/// </summary>
+	private (int Year, int Month, int Day, int Order) SortKey
+	{
+		get
+		{
+			GenDateValue value = SortValue;
+			int order = SortOrder;
+			if (order > 0)
+				return (value.SignedYear, value.Month == 0 ? 13 : value.Month, value.Day == 0 ? 32 : value.Day, order);
+			return (value.SignedYear, value.Month, value.Day, order);
+		}
 	}
 
 	private GenDateValue SortValue => Date1.IsEmpty ? Date2 : Date1;
