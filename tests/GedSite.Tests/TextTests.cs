@@ -194,4 +194,14 @@ public class TextTests
 		Assert.Equal("[SENTENCE]", GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence("Sentence"));
 		Assert.Throws<ArgumentException>(() => GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence("date  place"));
 	}
+
+	[Fact]
+	public void GendexNamesSkipEmptyPartsWithTheirSeparators()
+	{
+		var parts = new NamedParts { ["Given"] = "John", ["Nickname"] = "Jack", ["PreSurname"] = "van", ["Surname"] = "Dyke", ["Suffix"] = "Jr" };
+		var gendex = new FormatNameForGendex("_____", "?");
+		Assert.Equal("John (\"Jack\") van /Dyke/, Jr", gendex.Format(parts));
+		Assert.Equal("van Dyke, John, Jr (\"Jack\")", gendex.Format(parts, PartsFormatType.SortTogetherAlphabetically));
+		Assert.Equal("? /_____/", gendex.Format(new NamedParts()));
+	}
 }
