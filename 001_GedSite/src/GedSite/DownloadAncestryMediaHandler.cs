@@ -218,7 +218,7 @@ namespace GedSite
                         var ancestryUrl = kUrlPrefix + exhibit.Key;
                         byte[] imageBytes = await client.GetByteArrayAsync(ancestryUrl);
 
-                        await File.WriteAllBytesAsync(filePath, imageBytes);
+                        File.WriteAllBytes(filePath, imageBytes);
 
                         Interlocked.Increment(ref _downloaded);
 

@@ -44,7 +44,7 @@ namespace GedSite
                 log.Info("Runnng command  \"" + file + "\" " + args);
                 // A path that starts with '.' is resolved against the output folder, not the
                 // application's current directory.
-                if (file.StartsWith('.'))
+                if (file.StartsWith("."))
                 {
                     file = Path.GetFullPath(Path.Combine(outputFolder, file));
                     log.Info("Resolved path is \"" + file + "\"");
