@@ -1,5 +1,6 @@
 using System.Reflection;
 using CalnoVia.Utility;
+using CalnoVia.Windows;
 
 namespace GedSite
 {
@@ -36,7 +37,34 @@ namespace GedSite
             // Program closes the splash from the Load event; the splash runs on its own thread and
             // may not have its window yet.
             FormSplash.WaitUntilCreated(TimeSpan.FromSeconds(10));
+
+            // The window opens where the user left it.
+            var settings = Properties.Settings.Default;
+            if (settings.form_main_placement.Length > 0)
+            {
+                WindowPlacement.SetPlacement(Handle, settings.form_main_placement);
+                WindowVisible.EnsureVisible(this, 50, 50);
+            }
+
+            propertiesControl.SplitterDistance = settings.form_main_splitter;
             base.OnLoad(e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            var settings = Properties.Settings.Default;
+            settings.form_main_placement = WindowPlacement.GetPlacement(Handle);
+            settings.form_main_splitter = propertiesControl.SplitterDistance;
+            try
+            {
+                settings.Save();
+            }
+            catch (Exception ex)
+            {
+                log.Error("Saving the user settings failed: {0}", ex.Message);
+            }
+
+            base.OnFormClosed(e);
         }
     }
 }
