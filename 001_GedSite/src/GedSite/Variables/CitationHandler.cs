@@ -85,7 +85,7 @@ namespace GedSite.Variables
         {
             foreach (var c in text)
             {
-                if (!char.IsAsciiDigit(c) && c != ':')
+                if (!(c >= '0' && c <= '9') && c != ':')
                 {
                     return (kNotFound, kNotFound);
                 }

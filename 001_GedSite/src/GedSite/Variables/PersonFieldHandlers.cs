@@ -1,0 +1,186 @@
+using CalnoVia.Genealogy;
+using CalnoVia.Text;
+using CalnoVia.Utility;
+using CalnoVia.VariableFormatter;
+
+namespace GedSite.Variables;
+
+/// <summary>
+/// N: the person's name, linked to the person's page. Options: SF surname first; GIVEN, Given,
+/// NAMEUSED or FIRST the given names (FIRST only the first); SURNAME or Surname the surname; NS
+/// and NP are accepted for the callers that mark a name as not to be replaced.
+/// </summary>
+internal sealed class PersonNameHandler : PersonValueHandler
+{
+    private enum NamePart { Full, Given, First, Surname }
+
+    private readonly NamePart _part;
+    private readonly PartsFormatType _formatType = PartsFormatType.Normal;
+
+    public PersonNameHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        var cp = new CodeAndParameters(parameters);
+        while (cp.Code.Length > 0)
+        {
+            switch (cp.Code.ToUpperInvariant())
+            {
+                case "SF":
+                    _formatType = PartsFormatType.SurnameFirst;
+                    break;
+                case "GIVEN":
+                case "NAMEUSED":
+                    _part = NamePart.Given;
+                    break;
+                case "FIRST":
+                    _part = NamePart.First;
+                    break;
+                case "SURNAME":
+                    _part = NamePart.Surname;
+                    break;
+            }
+            cp.Reset(cp.Parameters);
+        }
+    }
+
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        TagName name = participant.Name ?? participant.Person.Name;
+        if (name is null)
+            return string.Empty;
+
+        string text = _part switch
+        {
+            NamePart.Given => name.Given,
+            NamePart.First => name.Given.Split(' ').FirstOrDefault() ?? string.Empty,
+            NamePart.Surname => name.Surname,
+            _ => name.Format(null, _formatType),
+        };
+
+        ((VariableContext)context.AppContext).LastNamed = participant.Person;
+        return GetLinkedName(context, participant, text);
+    }
+}
+
+/// <summary>
+/// PS, PP and PO: the subject, possessive or object pronoun of the people selected (he, his,
+/// him), from the "strings-pronouns" strings.
+/// </summary>
+internal sealed class PronounHandler : PersonValueHandler
+{
+    private readonly string _kind;
+    private readonly string _code;
+
+    public PronounHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        _code = context.CurrentCode;
+        string field = _code.Substring(_code.LastIndexOf(':') + 1).ToUpperInvariant();
+        _kind = field switch
+        {
+            "PP" => "possessive",
+            "PO" => "object",
+            _ => "subject",
+        };
+    }
+
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        var vc = (VariableContext)context.AppContext;
+        string gender = PersonSelector.Select(vc, _code).Count > 1
+            ? "multiple"
+            : participant.Person.Gender switch
+            {
+                'M' or 'm' => "male",
+                'F' or 'f' => "female",
+                _ => "unknown",
+            };
+        return vc.PropertiesContext.GetStringsValue($"strings-pronouns.{_kind}-pronoun-{gender}");
+    }
+
+    protected override List<Participant> GetParticipants(FormatterContext context, VariableContext vc)
+    {
+        // One pronoun stands for all the people selected.
+        return [.. base.GetParticipants(context, vc).Take(1)];
+    }
+}
+
+/// <summary>
+/// GENDER: the gender in words ("strings-gender"), or the raw code (M, F, U) with RAW.
+/// </summary>
+internal sealed class PersonGenderHandler : PersonValueHandler
+{
+    private readonly bool _raw;
+
+    public PersonGenderHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        _raw = parameters.EqualsIgnoreCase("RAW");
+    }
+
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        string code = char.ToUpperInvariant(participant.Person.Gender) switch
+        {
+            'M' => "M",
+            'F' => "F",
+            _ => "U",
+        };
+        if (_raw)
+            return code;
+        return ((VariableContext)context.AppContext).PropertiesContext.GetStringsValue($"strings-gender.{code.ToLowerInvariant()}");
+    }
+}
+
+/// <summary>
+/// ID: the person's number.
+/// </summary>
+internal sealed class PersonIdHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+{
+    public override string GetPersonValue(FormatterContext context, Participant participant) => participant.Person.ID.ToString();
+}
+
+/// <summary>
+/// RL: the person's role label in the tag.
+/// </summary>
+internal sealed class PersonRoleHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+{
+    public override string GetPersonValue(FormatterContext context, Participant participant) =>
+        string.IsNullOrEmpty(participant.Label) ? participant.Role : participant.Label;
+}
+
+/// <summary>
+/// ATTRIBUTE:name: a flag or attribute of the person.
+/// </summary>
+internal sealed class PersonAttributeHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+{
+    private readonly string _name = parameters;
+
+    public override string GetPersonValue(FormatterContext context, Participant participant) =>
+        participant.Person.Attributes.TryGetValue(_name, out var value) ? value : string.Empty;
+}
+
+/// <summary>
+/// LSP: the lifespan, "(birth year–death year)"; with B, without the parentheses.
+/// </summary>
+internal sealed class LifespanHandler : PersonValueHandler
+{
+    private readonly bool _bare;
+
+    public LifespanHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        _bare = parameters.EqualsIgnoreCase("B");
+    }
+
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        int birth = participant.Person.Birth?.Date.Year ?? 0;
+        int death = participant.Person.Death?.Date.Year ?? 0;
+        if (birth == 0 && death == 0)
+            return string.Empty;
+
+        string span = $"{(birth == 0 ? string.Empty : birth.ToString())}–{(death == 0 ? string.Empty : death.ToString())}";
+        return _bare ? span : $"({span})";
+    }
+}

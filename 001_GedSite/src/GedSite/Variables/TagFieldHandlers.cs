@@ -1,0 +1,109 @@
+using CalnoVia.Genealogy;
+using CalnoVia.Text;
+using CalnoVia.VariableFormatter;
+
+namespace GedSite.Variables;
+
+/// <summary>
+/// D: the tag's date, by default with its preposition ("on 3 May 1850", "in 1850"). Options: NP
+/// no preposition; WP with it; Y the year only.
+/// </summary>
+internal sealed class TagDateHandler : TagValueHandler
+{
+    private readonly bool _preposition = true;
+    private readonly bool _yearOnly;
+
+    public TagDateHandler(FormatterContext context, string parameters)
+    {
+        var cp = new CodeAndParameters(parameters);
+        while (cp.Code.Length > 0)
+        {
+            switch (cp.Code.ToUpperInvariant())
+            {
+                case "NP":
+                    _preposition = false;
+                    break;
+                case "WP":
+                    _preposition = true;
+                    break;
+                case "Y":
+                    _yearOnly = true;
+                    break;
+            }
+            cp.Reset(cp.Parameters);
+        }
+    }
+
+    public override string GetTagValue(FormatterContext context, Participant participant, Tag tag)
+    {
+        GenDateRange date = tag.Date;
+        if (date is null || date.IsEmpty)
+            return string.Empty;
+
+        if (_yearOnly)
+            return date.Year == 0 ? string.Empty : date.Year.ToString();
+
+        var oc = ((VariableContext)context.AppContext).OutputContext;
+        IGenDateFormatInformation information = oc.Date1FormatInformation ?? GenDateFormatInformation.English;
+        string text = date.Format(oc.GenDateFormat ?? GenDateFormat.Default, information, oc.Date2FormatInformation ?? information);
+        if (!_preposition || date.RangeType != GenDateRangeType.Exact || text.Length == 0)
+            return text;
+
+        string preposition = date.Date1.Day != 0 ? information.BeforeDay
+            : date.Date1.Month != 0 ? information.BeforeMonth
+            : information.BeforeYear;
+        return preposition.Wrap(string.Empty, " ") + text;
+    }
+}
+
+/// <summary>
+/// L: the tag's place. Options: IN with the "in" prefix of the place strings; NP without (the
+/// default).
+/// </summary>
+internal sealed class TagPlaceHandler : TagValueHandler
+{
+    private readonly bool _prefix;
+
+    public TagPlaceHandler(FormatterContext context, string parameters)
+    {
+        var cp = new CodeAndParameters(parameters);
+        while (cp.Code.Length > 0)
+        {
+            if (cp.Code.EqualsIgnoreCase("IN"))
+                _prefix = true;
+            else if (cp.Code.EqualsIgnoreCase("NP"))
+                _prefix = false;
+            cp.Reset(cp.Parameters);
+        }
+    }
+
+    public override string GetTagValue(FormatterContext context, Participant participant, Tag tag)
+    {
+        string place = tag.Place?.Format() ?? string.Empty;
+        if (place.Length == 0 || !_prefix)
+            return place;
+
+        var pc = ((VariableContext)context.AppContext).PropertiesContext;
+        return pc.GetStringsValue("strings-places.prefix-in").Wrap(string.Empty, " ") + place;
+    }
+}
+
+/// <summary>
+/// M[:part]: a part of the tag's memo, "Text" by default (Text2…, Note, Cause, …).
+/// </summary>
+internal sealed class TagMemoHandler : TagValueHandler
+{
+    private readonly string _part = Tag.kMemoText;
+
+    public TagMemoHandler(FormatterContext context, string parameters)
+    {
+        var cp = new CodeAndParameters(parameters);
+        if (cp.Code.Length > 0)
+            _part = cp.Code;
+    }
+
+    public override string GetTagValue(FormatterContext context, Participant participant, Tag tag)
+    {
+        return tag.Memo[_part] ?? string.Empty;
+    }
+}
