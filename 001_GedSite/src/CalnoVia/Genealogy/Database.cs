@@ -21,6 +21,11 @@ public static class Database
 	public static List<Exhibit> Exhibits { get; private set; } = new();
 
 	/// <summary>
+	/// The source templates the data file holds, by name.
+	/// </summary>
+	public static Dictionary<string, SourceTemplate> SourceTemplates { get; private set; } = new(StringComparer.OrdinalIgnoreCase);
+
+	/// <summary>
 	/// The program that made the data: "TMG Project", "Family Historian", "RootsMagic", or the
 	/// name given in a GEDCOM header.
 	/// </summary>
@@ -55,6 +60,7 @@ public static class Database
 		Sources = new();
 		Places = new();
 		Exhibits = new();
+		SourceTemplates = new(StringComparer.OrdinalIgnoreCase);
 		TagTypes = new();
 		SourceApplication = string.Empty;
 		FilePath = string.Empty;

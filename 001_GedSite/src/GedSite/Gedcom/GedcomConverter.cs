@@ -162,6 +162,14 @@ public sealed class GedcomConverter
 			Database.Families.Add(family);
 		}
 
+		foreach (GedcomLine record in records.Where(r => r.Tag == "_SRCT" && r.XRef != null))
+		{
+			string name = Pick(record.ChildValue("NAME"), record.XRef!);
+			Database.SourceTemplates[name] = new SourceTemplate(name,
+				Pick(record.ChildValue("_FOOT"), record.ChildValue("FOOT")),
+				Pick(record.ChildValue("_SHRT"), record.ChildValue("SHRT")),
+				Pick(record.ChildValue("_BIBL"), record.ChildValue("BIBL")));
+		}
 		foreach (GedcomLine record in records.Where(r => r.Tag == "REPO" && r.XRef != null))
 			ConvertRepository(record, _repositories[record.XRef!]);
 		foreach (GedcomLine record in records.Where(r => r.Tag == "SOUR" && r.XRef != null))
@@ -720,9 +728,23 @@ public sealed class GedcomConverter
 					break;
 				case "OBJE": AddExhibit(line, source); break;
 				case "_TYPE":
-				case "_TMPLT":
 				case "TYPE":
 					source.SourceType = line.Value.Length > 0 ? line.Value : line.ChildValue("NAME");
+					break;
+				case "_SRCT":
+					// A pointer to a source template record names the source's template.
+					source.SourceType = line.IsPointer && _records.TryGetValue(line.Value.Trim(), out GedcomLine? template)
+						? Pick(template.ChildValue("NAME"), template.XRef!) : line.Value;
+					break;
+				case "_TMPLT":
+					// The template's fields: FIELD with NAME and VALUE.
+					source.SourceType = Pick(line.ChildValue("TID"), Pick(line.Value, line.ChildValue("NAME")));
+					foreach (GedcomLine field in line.ChildrenOf("FIELD"))
+					{
+						string name = field.ChildValue("NAME").Trim();
+						if (name.Length > 0)
+							parts[name] = field.ChildValue("VALUE");
+					}
 					break;
 				case "DATA":
 					foreach (GedcomLine even in line.ChildrenOf("EVEN"))
