@@ -1,5 +1,7 @@
 using System.Text;
+using CalnoVia.Genealogy;
 using CalnoVia.TMG;
+using CalnoVia.VariableFormatter;
 using Xunit;
 
 namespace GedSite.Tests;
@@ -158,32 +160,72 @@ public class TmgTests
 		Assert.Empty(second.Witnesses.Where(w => w.Dsid != 2));
 	}
 
-	[Fact]
-	public void ParsesTmgDatesOfEachKind()
+	private static void Convert(TmgTestProject project, int dsid)
 	{
-		var exact = TmgDate.Parse("118500312030000000000");
-		Assert.True(exact.IsRegular);
-		Assert.Equal((1850, 3, 12, TmgDateQualifier.Exact), (exact.Year1, exact.Month1, exact.Day1, exact.Qualifier));
+		var tables = new TmgTables(project.PjcPath, dsid);
+		tables.Load(null);
+		new TmgConverter(tables, new TmgOptions(), new HtmlPrinterCodes(), new SourceDispatcher(), PunctuationHandlerFactory.GetHandler("en-us"), project.PjcPath).Convert(null);
+	}
 
-		var dual = TmgDate.Parse("117120100130000000000");
-		Assert.True(dual.OldStyle1);
-		Assert.Equal((1712, 1, 0), (dual.Year1, dual.Month1, dual.Day1));
+	[Fact]
+	public void ConvertsPeopleNamesEventsWitnessesAndPlacesIntoTheDatabase()
+	{
+		using var project = new TmgTestProject();
+		Convert(project, 1);
+		Assert.Equal("TMG Project", Database.SourceApplication);
+		Assert.Equal(3, Database.People.Count);
+		Person john = Database.People[1], mary = Database.People[2], ann = Database.People[3];
+		Assert.Equal(("John", "Smith", 'M'), (john.Name.Given, john.Name.Surname, john.Name.Person.Gender));
+		Assert.Equal(2, john.Tags.OfType<TagName>().Count());
+		Assert.Equal("Smyth", john.Tags.OfType<TagName>().Last().Surname);
+		Assert.Equal("Y", john.Attributes["Printed"]);
 
-		var between = TmgDate.Parse("119420000051943000000");
-		Assert.Equal(TmgDateQualifier.Between, between.Qualifier);
-		Assert.Equal((1942, 1943), (between.Year1, between.Year2));
+		TagEvent birth = john.Birth!;
+		Assert.Equal(new GenDateRange(1850, 3, 12).CompareTo(birth.Date), 0);
+		Assert.Equal("Springfield, Kent, England", birth.Place!.Format());
+		Assert.Equal("Born at <i>home</i>", birth.Memo[Tag.kMemoText]);
+		Assert.Equal("[P] was born <[D]> <[L]>", birth.TagType.GetRoleByName("00001")!.AllTemplate.Template);
+		Participant witness = birth.Participants.Single(p => p.Person == mary);
+		Assert.True(witness.IsWitness);
+		Assert.Equal("Witness", birth.TagType.GetRoleByParticipant(witness)!.Label);
+		Assert.Contains(birth, mary.Tags);
 
-		var doubtful = TmgDate.Parse("119610924000000000001");
-		Assert.Equal(TmgDateQualifier.Before, doubtful.Qualifier);
-		Assert.True(doubtful.Doubtful);
+		Family family = john.GetFamiliesWhereParent().Single();
+		Assert.Same(mary, family.Participants.GetSpouseOf(john)!.Person);
+		Assert.Equal("Marriage", family.Marriage!.TagType.Name);
+		Assert.Equal(GenDateRangeType.Circa, family.Marriage.Date.RangeType);
+		Assert.Equal(new[] { ann }, family.Children);
+		Assert.Equal("birth", family.Participants.Get(ann)!.LabelFather);
+		Assert.Same(john, ann.Father);
+		Assert.Equal(GenDateRangeType.Text, ann.Birth!.Date.RangeType);
 
-		var text = TmgDate.Parse("0Third Monday in January");
-		Assert.False(text.IsRegular);
-		Assert.Equal("Third Monday in January", text.Text);
+		Convert(project, 2);
+		Assert.Equal("Other", Database.People.Single().Name.Surname);
+		Assert.Empty(Database.Families);
+	}
 
-		Assert.True(TmgDate.Parse("100000000030000000000").IsEmpty);
-		Assert.True(TmgDate.Parse("   ").IsEmpty);
-		Assert.Equal(1900, TmgDate.Parse("11900000003000000000").Year1);
+	[Fact]
+	public void ConvertsTmgDatesOfEachKind()
+	{
+		var exact = TmgConverter.ConvertDate("118500312030000000000");
+		Assert.Equal((GenDateRangeType.Exact, 1850, 3, 12), (exact.RangeType, exact.Date1.Year, exact.Date1.Month, exact.Date1.Day));
+		var dual = TmgConverter.ConvertDate("117120100130000000000");
+		Assert.Equal((1712, 1, 0, "1712/13"), (dual.Date1.Year, dual.Date1.Month, dual.Date1.Day, dual.Date1.DualYear));
+		var between = TmgConverter.ConvertDate("119420000051943000000");
+		Assert.Equal((GenDateRangeType.BetweenAnd, 1942, 1943), (between.RangeType, between.Date1.Year, between.Date2.Year));
+		Assert.Equal(GenDateRangeType.Before, TmgConverter.ConvertDate("119610924000000000001").RangeType);
+		Assert.True(TmgDate.Parse("119610924000000000001").Doubtful);
+		Assert.Equal(GenDateRangeType.Say, TmgConverter.ConvertDate("119000000010000000000").RangeType);
+		Assert.Equal(GenDateRangeType.After, TmgConverter.ConvertDate("119000000040000000000").RangeType);
+		Assert.Equal(GenDateRangeType.EitherOr, TmgConverter.ConvertDate("119000000061901000000").RangeType);
+		Assert.Equal(GenDateRangeType.FromTo, TmgConverter.ConvertDate("119000000071910000000").RangeType);
+		Assert.Equal(GenDateRangeType.From, TmgConverter.ConvertDate("119000000070000000000").RangeType);
+		var text = TmgConverter.ConvertDate("0Third Monday in January");
+		Assert.Equal((GenDateRangeType.Text, "Third Monday in January"), (text.RangeType, text.Text));
+		Assert.True(TmgConverter.ConvertDate("100000000030000000000").IsEmpty);
+		Assert.True(TmgConverter.ConvertDate("   ").IsEmpty);
+		Assert.Equal(1900, TmgConverter.ConvertDate("11900000003000000000").Year);
+		Assert.Equal(GenDateRangeType.Text, TmgConverter.ConvertDate("1abc").RangeType);
 	}
 
 	[Fact]
