@@ -134,6 +134,7 @@ internal sealed class TmgTestProject : IDisposable
 	public void Dispose() => Directory.Delete(Folder, true);
 }
 
+[Collection("Database")]
 public class TmgTests
 {
 	[Fact]
