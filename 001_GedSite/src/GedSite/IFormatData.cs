@@ -10,9 +10,5 @@ public interface IFormatData {
     /// <summary>
     /// Defaults to false, so records that do not override this reuse the current container.
     /// </summary>
-    public bool OpenNewContainer {
-        get {
-            return false;
-        }
-    }
+    bool OpenNewContainer { get; }
 }
