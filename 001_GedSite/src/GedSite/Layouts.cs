@@ -24,12 +24,12 @@ namespace GedSite
       readonly string _layoutName;
       readonly CalnoVia.Properties.PropertiesContext _pc;
 
-      readonly ScriptSite _scriptSite;
+      readonly Scripting.ScriptSite _scriptSite;
 
       public Layout(CalnoVia.Properties.PropertiesContext propertiesContext, string pageSetKey)
       {
          _pc = propertiesContext;
-         _scriptSite = new ScriptSite(propertiesContext, isLive: false, null);
+         _scriptSite = new Scripting.ScriptSite(propertiesContext, isXHtml: false, null);
 
          // The key must begin with the page-set prefix; for example a key made of the prefix plus
          // "person" gives the Name "person".

@@ -40,7 +40,7 @@ namespace GedSite.Mapping
 
 		private GedSite.ScriptLibrary.IScriptText? _contentScriptInstance;
 
-		private ScriptSite?						_scriptSite;
+		private Scripting.ScriptSite?			_scriptSite;
 
 		private readonly GedSite.ScriptLibrary.LatLongPosition	_latLongPosition;
 
@@ -176,7 +176,7 @@ namespace GedSite.Mapping
 		{
 			_placePages = new Dictionary<int, string>();
 			_contentScriptInstance = GetPageScript("Place Page");
-			_scriptSite = new ScriptSite(_propertiesContext, _outputContext.IsXHtml, _outputContext);
+			_scriptSite = new Scripting.ScriptSite(_propertiesContext, _outputContext.IsXHtml, _outputContext);
 		}
 
 		private GedSite.ScriptLibrary.IScriptText? GetPageScript(string scriptFileName)

@@ -5,7 +5,7 @@ namespace GedSite.Scripting
     /// <summary>
     /// A menu link: a user item shown in a menu, or a previous/next page link.
     /// </summary>
-    public class MenuItem : IMenuItem
+    public partial class MenuItem : IMenuItem
     {
         /// <param name="isPageLink">A previous or next page link; its href is empty where there is no such page.</param>
         public MenuItem(string text, string href, MenuLocation location, bool isPageLink)

@@ -7,7 +7,7 @@ namespace GedSite.Scripting
     /// Base of the classes the script templates make: gives the script the site, the page and the
     /// builder of the context it runs in.
     /// </summary>
-    public abstract class ScriptBase
+    public abstract partial class ScriptBase
     {
         public IScriptSite Site { get; private set; }
 
@@ -23,6 +23,12 @@ namespace GedSite.Scripting
             Site = context.Site;
             Page = context.Page;
             Html = context.Html as HtmlBuilder;
+            ApplyCss(context);
         }
+
+        /// <summary>
+        /// Sets the script's CSS builder from the context.
+        /// </summary>
+        partial void ApplyCss(ScriptContext context);
     }
 }

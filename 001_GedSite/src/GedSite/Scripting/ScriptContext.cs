@@ -7,7 +7,7 @@ namespace GedSite.Scripting
     /// What a running script writes to and reads from: the site, the page (null where there is
     /// none) and the builder the output goes to.
     /// </summary>
-    public class ScriptContext
+    public partial class ScriptContext
     {
         public ScriptContext(IScriptSite site, IScriptPage pageScript, IHtmlBuilder html)
         {

@@ -13,7 +13,7 @@ namespace GedSite.Scripting
     /// (each wrapped in its template by a PrepareWithTemplate), caches the compiled types by their
     /// source, and holds the stack of contexts the running scripts read.
     /// </summary>
-    public static class ScriptManager
+    public static partial class ScriptManager
     {
         private static readonly ILogger log = LogManager.GetLogger(MethodBase.GetCurrentMethod()!);
 
