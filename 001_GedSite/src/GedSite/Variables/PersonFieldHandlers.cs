@@ -184,3 +184,34 @@ internal sealed class LifespanHandler : PersonValueHandler
         return _bare ? span : $"({span})";
     }
 }
+
+/// <summary>
+/// A: the person's age at the tag: the age recorded with the tag, else the years from the birth to
+/// the tag's date, in words when "tags.expand-age" is on.
+/// </summary>
+internal sealed class AgeHandler : PersonValueHandler
+{
+    private const string kMemoAge = "Age";
+
+    private readonly AgeTextFormatter _formatter;
+
+    public AgeHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        _formatter = new AgeTextFormatter(((VariableContext)context.AppContext).OutputContext);
+    }
+
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        Tag tag = ((VariableContext)context.AppContext).Tag;
+        string age = tag?.Memo[kMemoAge] ?? string.Empty;
+        if (age.Length == 0 && tag is not null && tag.Date.IsRegular && participant.Person.Birth?.Date.IsRegular == true)
+        {
+            int years = tag.Date.Year - participant.Person.Birth.Date.Year;
+            if (years >= 0)
+                age = $"{years}y";
+        }
+
+        return age.Length == 0 ? string.Empty : _formatter.FormatAgeText(age);
+    }
+}

@@ -88,6 +88,7 @@ internal sealed class VariableDispatcher : IVariableDispatcher
         _personFieldHandlers["RL"] = typeof(PersonRoleHandler);
         _personFieldHandlers["ATTRIBUTE"] = typeof(PersonAttributeHandler);
         _personFieldHandlers["LSP"] = typeof(LifespanHandler);
+        _personFieldHandlers["A"] = typeof(AgeHandler);
     }
 
     /// <summary>
