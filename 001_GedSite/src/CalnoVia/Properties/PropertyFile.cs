@@ -112,8 +112,13 @@ public class PropertyFile
             IndentChars = "\t",
             Encoding = new UTF8Encoding(false),
         };
-        using (var writer = XmlWriter.Create(filePath, settings))
-            _document.Save(writer);
+        using (var stream = new StreamWriter(filePath, false, settings.Encoding))
+        {
+            using (var writer = XmlWriter.Create(stream, settings))
+                _document.Save(writer);
+            // The file ends with a line end, as text files do.
+            stream.Write(settings.NewLineChars);
+        }
         FilePath = filePath;
         Changed = false;
         log.Info("Saved settings file '{0}'", filePath);
