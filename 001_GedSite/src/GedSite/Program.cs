@@ -43,6 +43,11 @@ namespace GedSite
 
             log.Info("Current directory = " + Directory.GetCurrentDirectory());
 
+            // Mono ties the Windows Forms synchronization context to the first thread that makes
+            // one; made here, background workers post their completion to the main window's thread
+            // rather than to the splash thread, which has ended by then.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+
             // Start a new thread for the splash screen.
             var t = new Thread(() =>
             {

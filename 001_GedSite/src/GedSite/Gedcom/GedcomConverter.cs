@@ -838,8 +838,6 @@ public sealed class GedcomConverter
 				exhibit.IsPrimary = IsYes(prim.Value);
 			if (area != null && exhibit is ImageExhibit image && TryParseArea(area.Value, out Rectangle rectangle))
 				image.CropArea = rectangle;
-			if (!Database.Exhibits.Contains(exhibit))
-				Database.Exhibits.Add(exhibit);
 		}
 		exhibit.AddReferer(referer);
 	}
