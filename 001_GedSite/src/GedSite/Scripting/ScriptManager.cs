@@ -35,6 +35,7 @@ namespace GedSite.Scripting
         private static readonly Dictionary<string, Type> _typesBySource = new(StringComparer.Ordinal);
         private static readonly object _lock = new();
         private static int _assemblyCount;
+        private static List<MetadataReference> _references;
 
         /// <summary>
         /// The contexts of the scripts running; a script given no context of its own uses the top.
@@ -153,10 +154,13 @@ namespace GedSite.Scripting
 
         /// <summary>
         /// The loaded assemblies that have a file (the program's among them) and the framework's
-        /// common ones.
+        /// common ones, gathered at the first compile.
         /// </summary>
         private static List<MetadataReference> GetReferences()
         {
+            if (_references is not null)
+                return _references;
+
             var paths = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
@@ -174,7 +178,8 @@ namespace GedSite.Scripting
                     paths[name] = path;
             }
 
-            return paths.Values.Select(p => (MetadataReference)MetadataReference.CreateFromFile(p)).ToList();
+            _references = paths.Values.Select(p => (MetadataReference)MetadataReference.CreateFromFile(p)).ToList();
+            return _references;
         }
     }
 }
