@@ -1,0 +1,121 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using CalnoVia.Genealogy;
+using CalnoVia.Properties;
+using CalnoVia.PropertyControls;
+using CalnoVia.Utility;
+using GedSite.Gedcom;
+
+namespace GedSite
+{
+    /// <summary>
+    /// The data part of the main window: after a settings file is opened its genealogy database
+    /// (database.database) is loaded behind a progress form, and File > Reload Data File loads it again.
+    /// </summary>
+    public partial class FormMain
+    {
+        private ToolStripMenuItem? _menuFileReloadDataFile;
+        private IFormProgressTask? _dataLoader;
+
+        /// <summary>
+        /// Raised on the UI thread when a data file load has ended, loaded or not.
+        /// </summary>
+        internal event RunWorkerCompletedEventHandler? DataLoaded;
+
+        /// <summary>
+        /// A data file is being loaded.
+        /// </summary>
+        internal bool IsDataLoading => _dataLoader != null;
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (_menuFileReloadDataFile != null)
+                return;
+
+            // The File menu exists once the handle is made; the command goes before its separator.
+            _menuFileReloadDataFile = new ToolStripMenuItem(GetName("ui.menu-file-reload-data-file"), null, (s, e) => ReloadDataFile()) { Name = "menuFileReloadDataFile" };
+            int separator = MenuFile.DropDownItems.IndexOf(MenuFile.DropDownItems.OfType<ToolStripSeparator>().FirstOrDefault());
+            MenuFile.DropDownItems.Insert(separator < 0 ? MenuFile.DropDownItems.Count : separator, _menuFileReloadDataFile);
+            MenuFile.DropDownOpening += (s, e) => _menuFileReloadDataFile.Enabled = PropertiesContext != null;
+            FileOpened += (s, e) => LoadDataFile();
+        }
+
+        private void ReloadDataFile()
+        {
+            var pc = PropertiesContext;
+            if (pc == null)
+                return;
+            if (IsDataLoading)
+            {
+                Messenger.ShowMsg(this, MessageBoxIcon.Information, GetName("ui.data-reload-blocked"), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                return;
+            }
+            string message = string.Format(GetName("ui.data-reload-confirm"), GetDataFilePath(pc));
+            if (Messenger.ShowMsg(this, MessageBoxIcon.Question, message, MessageBoxButtons.YesNo, ApplicationInformation.ApplicationName) == DialogResult.Yes)
+                LoadDataFile();
+        }
+
+        /// <summary>
+        /// The data file of the settings, relative to the settings file's folder; "" when none is named.
+        /// </summary>
+        private static string GetDataFilePath(PropertiesContext pc)
+        {
+            string value = pc.File.GetValueString("database.database").Trim();
+            if (value.Length == 0)
+                return string.Empty;
+            value = FolderSet.NormalizeSeparators(value);
+            if (Path.IsPathRooted(value))
+                return value;
+            string folder = Path.GetDirectoryName(pc.File.FilePath) ?? string.Empty;
+            return Path.GetFullPath(Path.Combine(folder, value));
+        }
+
+        /// <summary>
+        /// Loads the data file the settings name: a GEDCOM file with the GEDCOM loader, a TMG project
+        /// with <see cref="TmgLoaderAsync"/>.
+        /// </summary>
+        private void LoadDataFile()
+        {
+            var pc = PropertiesContext;
+            if (pc == null || IsDataLoading)
+                return;
+            string filePath = GetDataFilePath(pc);
+            if (filePath.Length == 0)
+            {
+                log.Info("The settings name no data file");
+                return;
+            }
+            if (!File.Exists(filePath))
+            {
+                log.Error("Data file not found: {0}", filePath);
+                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-not-found"), filePath), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                return;
+            }
+
+            log.Info("Loading data file {0}", filePath);
+            var loader = new GedcomLoaderAsync(this, filePath, pc);
+            loader.WorkCompleted += DataLoader_WorkCompleted;
+            _dataLoader = loader;
+            loader.Run();
+        }
+
+        private void DataLoader_WorkCompleted(object? sender, RunWorkerCompletedEventArgs e)
+        {
+            string filePath = PropertiesContext != null ? GetDataFilePath(PropertiesContext) : string.Empty;
+            (_dataLoader as IDisposable)?.Dispose();
+            _dataLoader = null;
+
+            if (e.Error != null)
+            {
+                log.Error("Data file {0} not loaded: {1}", filePath, e.Error.Message);
+                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-error"), filePath, e.Error.Message), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+            }
+            else if (!e.Cancelled)
+            {
+                log.Info("Loaded {0}: {1} people, {2} families, {3} sources", filePath, Database.People.Count, Database.Families.Count, Database.Sources.Count);
+            }
+            DataLoaded?.Invoke(this, e);
+        }
+    }
+}
