@@ -159,6 +159,10 @@ public class TmgTests
 		Assert.Equal(4, second.People.Single().PersonId);
 		Assert.Equal("Other, Otto", second.Names.Single().SurnameFirstDisplay);
 		Assert.Empty(second.Witnesses.Where(w => w.Dsid != 2));
+
+		var unknown = new TmgTables(project.PjcPath, 0);
+		unknown.Load(null);
+		Assert.Equal((1, 3), (unknown.Dsid, unknown.People.Count));
 	}
 
 	private static void Convert(TmgTestProject project, int dsid)

@@ -209,7 +209,7 @@ namespace CalnoVia.TMG;
 		/// </summary>
 		private string GetTranslation(string properties, string kind, string defaultValue)
 		{
-			string prefix = kind + "_" + Options.Language + "=";
+			string prefix = kind + "_" + Options.LabelLanguage + "=";
 			foreach (string line in properties.Split('\r', '\n'))
 			{
 				if (line.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && line.Length > prefix.Length)

@@ -8,8 +8,11 @@ namespace CalnoVia.TMG;
 		/// <summary>The number of TMG place levels (L1 Addressee … L10 Temple).</summary>
 		public const int kPlaceLevels = 10;
 
-		/// <summary>Gets or sets the TMG language whose labels and sentences are used.</summary>
+		/// <summary>Gets or sets the TMG language whose sentences are used.</summary>
 		public string Language { get; set; } = "ENGLISH";
+
+		/// <summary>Gets or sets the TMG language whose tag type labels are used.</summary>
+		public string LabelLanguage { get; set; } = "ENGLISH";
 
 		/// <summary>Gets the place levels that are written in place text (index 0 is L1).</summary>
 		public bool[] PlaceLevels { get; } = { true, true, true, true, true, true, false, false, false, false };

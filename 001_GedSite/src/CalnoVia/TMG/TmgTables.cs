@@ -17,7 +17,7 @@ namespace CalnoVia.TMG;
 	{
 		private readonly string _folder;
 		private readonly string _prefix;
-		private readonly int _dsid;
+		private int _dsid;
 		private readonly Dictionary<string, string> _files = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
 		public TmgTables(string projectFilePath, int dsid)
@@ -33,6 +33,10 @@ namespace CalnoVia.TMG;
 			}
 		}
 
+		/// <summary>Gets the data set whose records are read.</summary>
+		public int Dsid => _dsid;
+
+		/// <summary>Gets every data set of the project.</summary>
 		public List<DataSetRecord> DataSets { get; private set; } = new();
 		public List<PersonRecord> People { get; private set; } = new();
 		public List<NameRecord> Names { get; private set; } = new();
@@ -71,7 +75,13 @@ namespace CalnoVia.TMG;
 
 			// The person, name, event and tag type tables must exist; the others may be missing in
 			// a project that never used them.
-			DataSets = Read<DataSetRecord>("D", r => r.Dsid, false); Step();
+			DataSets = ReadAll<DataSetRecord>("D"); Step();
+			// A data set the project does not have (e.g. none chosen yet) gives way to the first one.
+			if (DataSets.Count > 0 && !DataSets.Any(d => d.Dsid == _dsid))
+			{
+				log.Warn("TMG project has no data set {0}; data set {1} ({2}) is read", _dsid, DataSets[0].Dsid, DataSets[0].Name);
+				_dsid = DataSets[0].Dsid;
+			}
 			People = Read<PersonRecord>("$", r => r.Dsid, true); Step();
 			Names = Read<NameRecord>("N", r => r.Dsid, true); Step();
 			NameDictionary = ReadDictionary("ND"); Step();
@@ -118,6 +128,15 @@ namespace CalnoVia.TMG;
 			var records = table.Read<T>().Where(r => dsid(r) == _dsid || (includeBuiltIn && dsid(r) == 0)).ToList();
 			log.Debug("Read {0} records of data set {1} from {2}", records.Count, _dsid, Path.GetFileName(path));
 			return records;
+		}
+
+		private List<T> ReadAll<T>(string suffix) where T : new()
+		{
+			string? path = GetTablePath(suffix);
+			if (path == null)
+				return new List<T>();
+			using var table = new XBaseTable(path);
+			return table.Read<T>().ToList();
 		}
 
 		private Dictionary<int, string> ReadDictionary(string suffix)
