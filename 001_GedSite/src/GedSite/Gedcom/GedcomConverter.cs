@@ -555,10 +555,14 @@ public sealed class GedcomConverter
 
 	private static void FinishPerson(Person person)
 	{
+		// The first event of each type is the person's primary one (their primary birth, ...).
+		HashSet<GenTagType> seen = new();
 		foreach (Tag tag in person.Tags)
 		{
-			if (tag is not TagEvent tagEvent || tag.Participants.Get(person)?.IsPrincipal != true)
+			Participant? participant = tag.Participants.Get(person);
+			if (tag is not TagEvent tagEvent || participant?.IsPrincipal != true)
 				continue;
+			participant.IsPrimary = seen.Add(tag.TagType);
 			switch (tag.TagType.SourceTag)
 			{
 				case "BIRT":
