@@ -24,6 +24,7 @@ namespace GedSite
             Text = ApplicationInformation.ApplicationName;
 
             _startup = new Startup();
+            propertiesControl.PropertyValueChanged += (_, _) => UpdateFileTitle();
             log.Info("Main window created");
         }
 

@@ -8,14 +8,12 @@ namespace CalnoVia.PropertyControls;
 /// on the right an editor for each setting of the chosen group, bound to the context's
 /// <see cref="PropertiesContext.ParentElement"/>. The chosen group becomes the context's
 /// DefinitionsGroupKey. The control for a setting follows its definition: enum, button, class
-/// "boolean", "text" (several lines), "file" (or a file-name handler), "tree" (a tree of items),
-/// else a line of text.
+/// "boolean", "file" (or a file-name handler), "tree" (a tree of items), else a line of text.
 /// </summary>
 public class PropertiesControl : UserControl
 {
     private const string kBooleanClass = "boolean";
     private const string kFileClass = "file";
-    private const string kTextClass = "text";
     private const string kTreeClass = "tree";
 
     private readonly SplitContainer _split;
@@ -24,12 +22,20 @@ public class PropertiesControl : UserControl
     private readonly Dictionary<string, PropertyControl> _controls = new(StringComparer.Ordinal);
     private readonly HashSet<string> _changing = new(StringComparer.Ordinal);
     private PropertiesContext? _pc;
+    private string _rootGroup = string.Empty;
     private string _group = string.Empty;
+    private bool _loadingTree;
 
     public PropertiesControl()
     {
         _groupTree = new TreeView { Dock = DockStyle.Fill, HideSelection = false };
-        _groupTree.AfterSelect += (_, e) => ShowGroup((string)e.Node.Tag);
+        _groupTree.AfterSelect += (_, e) =>
+        {
+            if (!_loadingTree)
+            {
+                ShowGroup((string)e.Node.Tag);
+            }
+        };
         _panel = new FlowLayoutPanel
         {
             Dock = DockStyle.Fill,
@@ -110,31 +116,33 @@ public class PropertiesControl : UserControl
     /// </summary>
     public void Initialize(PropertiesContext pc)
     {
-        _pc = pc;
-        pc.PropertiesControl = this;
-        _groupTree.BeginUpdate();
-        _groupTree.Nodes.Clear();
-        foreach (var group in GetRootGroups(pc.DefinitionsGroupKey))
+        // The group shown becomes the context's DefinitionsGroupKey, so showing the same context
+        // again starts from the group it was first shown with.
+        if (!ReferenceEquals(pc, _pc))
         {
-            _groupTree.Nodes.Add(NewGroupNode(group));
+            _rootGroup = pc.DefinitionsGroupKey;
         }
 
-        _groupTree.ExpandAll();
-        _groupTree.EndUpdate();
+        _pc = pc;
+        pc.PropertiesControl = this;
+        LoadGroupTree(GetRootGroups(_rootGroup));
+        if (_groupTree.Nodes.Count == 1)
+        {
+            _groupTree.Nodes[0].ExpandAll();
+        }
+
         _split.Panel1Collapsed = _groupTree.Nodes.Count == 1 && _groupTree.Nodes[0].Nodes.Count == 0;
 
-        var key = pc.DefinitionsGroupKey;
+        var key = _rootGroup;
         if (_groupTree.Nodes.Count > 0)
         {
-            // Selecting a node shows its group only once the tree has its window.
+            _loadingTree = true;
             _groupTree.SelectedNode = _groupTree.Nodes[0];
+            _loadingTree = false;
             key = (string)_groupTree.Nodes[0].Tag;
         }
 
-        if (_group != key || _controls.Count == 0)
-        {
-            ShowGroup(key);
-        }
+        ShowGroup(key);
     }
 
     /// <summary>
@@ -143,8 +151,9 @@ public class PropertiesControl : UserControl
     public void Clear()
     {
         _pc = null;
+        _rootGroup = string.Empty;
         _group = string.Empty;
-        _groupTree.Nodes.Clear();
+        LoadGroupTree([]);
         ClearControls();
     }
 
@@ -265,7 +274,7 @@ public class PropertiesControl : UserControl
             _ when definition.Class == kBooleanClass => new PropertyControlBoolean(_pc!, definition),
             _ when definition.Class == kTreeClass => new PropertyControlTree(_pc!, definition, this),
             _ when definition.Class == kFileClass || definition.FilenameHandlerClassName is not null => new PropertyControlFile(_pc!, definition),
-            _ => new PropertyControlText(_pc!, definition, definition.Class == kTextClass),
+            _ => new PropertyControlText(_pc!, definition),
         };
     }
 
@@ -338,6 +347,29 @@ public class PropertiesControl : UserControl
 
         var held = new HashSet<string>(groups.Values.SelectMany(g => g.Members).OfType<PropertyDefinitionGroup>().Select(g => g.Key));
         return groups.Values.Where(g => !g.IsItem && !held.Contains(g.Key));
+    }
+
+    /// <summary>
+    /// Fills the tree of groups; selections made by the tree while it changes show nothing.
+    /// </summary>
+    private void LoadGroupTree(IEnumerable<PropertyDefinitionGroup> groups)
+    {
+        _loadingTree = true;
+        try
+        {
+            _groupTree.BeginUpdate();
+            _groupTree.Nodes.Clear();
+            foreach (var group in groups)
+            {
+                _groupTree.Nodes.Add(NewGroupNode(group));
+            }
+
+            _groupTree.EndUpdate();
+        }
+        finally
+        {
+            _loadingTree = false;
+        }
     }
 
     private TreeNode NewGroupNode(PropertyDefinitionGroup group)

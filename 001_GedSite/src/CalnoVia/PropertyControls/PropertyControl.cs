@@ -105,20 +105,20 @@ public class PropertyControlText : PropertyControl
     private readonly IPropertyValidator? _validator;
     private string _committed = string.Empty;
 
-    public PropertyControlText(PropertiesContext pc, PropertyDefinition definition, bool multiline)
+    public PropertyControlText(PropertiesContext pc, PropertyDefinition definition)
         : base(pc, definition)
     {
         _validator = HandlerFactory.Create<IPropertyValidator>(definition.ValidatorClassName);
-        _textBox = new TextBox { Multiline = multiline, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None };
+        _textBox = new TextBox();
         _textBox.Leave += (_, _) => CommitText();
         _textBox.KeyDown += (_, e) =>
         {
-            if (e.KeyCode == Keys.Enter && !multiline)
+            if (e.KeyCode == Keys.Enter)
             {
                 CommitText();
             }
         };
-        AddEditor(_textBox, multiline ? 80 : _textBox.PreferredHeight);
+        AddEditor(_textBox, _textBox.PreferredHeight);
     }
 
     protected override string GetValue() => _textBox.Text;
