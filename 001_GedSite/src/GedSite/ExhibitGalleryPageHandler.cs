@@ -189,6 +189,47 @@ namespace GedSite
             _html.TagOpen("div", HtmlUtility.GetClassAttribute("gs-gallery", _galleryItem.UserCssClass, _galleryItem.ClearClass));
         }
 
+        /// <summary>
+        /// One gallery box: the exhibit's thumbnail linking to the page that shows the exhibit,
+        /// with the caption the site prefers. Exhibits that are not images get their title only.
+        /// </summary>
+        public void RenderItem(
+                IPager<ExhibitReference> pager,
+                IEnumerable<ExhibitReference> collection,
+                ExhibitReference item)
+        {
+            _html.TagOpenStart(HtmlTag.Div).AttributeClass("gs-img", "gs-img-gallery").TagOpenEnd();
+            string caption;
+            if (item.Exhibit is CalnoVia.Genealogy.ImageExhibit imageExhibit)
+            {
+                caption = imageExhibit.Caption(_oc.CaptionPreference);
+                string filePath = Path.Combine(_exhibitFolderPath, item.SiteFileName);
+                ImageSize thumbSize = _thumbSize.ResizeShrinkOnly(imageExhibit.Width(), imageExhibit.Height());
+                string thumbName = Thumbnail.Create(filePath, _thumbFolderPath, thumbSize);
+                var htmlImage = new HtmlImage
+                {
+                    Width = thumbSize.Width,
+                    Height = thumbSize.Height,
+                    HRef = GedSitePaths.ThumbFolderHRef + thumbName,
+                    FullSizeHRef = GedSitePaths.ExhibitFolderHRef + item.SiteFileName,
+                };
+                ImageOptions options = GetImageOptions(item.PageHRef);
+                options.AltText = caption;
+                htmlImage.AddImageTag(_html, options);
+            }
+            else
+            {
+                caption = item.Exhibit.Title ?? item.SiteFileName;
+            }
+            if (!string.IsNullOrEmpty(caption))
+            {
+                _html.TagOpenStart(HtmlTag.Div).AttributeClass("gs-caption").TagOpenEnd()
+                    .TagOpenStart("a").AttributeHRef(item.PageHRef).TagOpenEnd().Append(caption).TagClose()
+                    .TagClose();
+            }
+            _html.TagClose();
+        }
+
         public void PageEnd(
                 IPager<ExhibitReference> pager,
                 IEnumerable<ExhibitReference> collection,

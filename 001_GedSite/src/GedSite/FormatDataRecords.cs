@@ -21,13 +21,19 @@ public abstract class FormatData : IFormatData {
     public bool OpenNewContainer { get; }
 }
 
-/// <summary>Markup written as it is.</summary>
+/// <summary>Markup written as it is; an empty one can start a new container.</summary>
 public sealed class FormatDataText : FormatData {
-    public FormatDataText(string text) : base(FormatDataRecordType.Text) {
+    public FormatDataText(string text, bool openNewContainer = false) : base(FormatDataRecordType.Text, openNewContainer) {
         Text = text ?? string.Empty;
     }
 
     public string Text { get; }
+}
+
+/// <summary>Where the subject's name heading goes.</summary>
+public sealed class FormatDataSubjectName : FormatData {
+    public FormatDataSubjectName() : base(FormatDataRecordType.SubjectName) {
+    }
 }
 
 /// <summary>A section heading, with an optional extra class (a clear class or the citation heading class).</summary>

@@ -58,7 +58,7 @@ namespace GedSite
 
             // Drops the first three characters of the link, so the href must begin with "../",
             // e.g. "../p1.htm" becomes "p1.htm".
-            sb.Append(href.AsSpan()[3..]).Append(kDelimiter); //cut "../" from start
+            sb.Append(href, 3, href.Length - 3).Append(kDelimiter); //cut "../" from start
 
             sb.Append(person.Name.Parts["Surname"]).Append(kDelimiter);
 

@@ -24,7 +24,7 @@ namespace GedSite {
             // A trailing slash is ensured so the relative path can be appended directly.
             _canonical = outputContext.PropertiesContext.File.GetValueString("publish.base-url");
             if(!_canonical.IsNullOrEmpty()) {
-                if(!_canonical.EndsWith('/')) {
+                if(!_canonical.EndsWith("/", StringComparison.Ordinal)) {
                     _canonical = _canonical + '/';
                 }
             }

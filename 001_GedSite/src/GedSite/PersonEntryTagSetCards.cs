@@ -275,7 +275,7 @@ namespace GedSite
             {
                 string moreInfo = string.Empty;
 
-                Subject subject = context.Subject;
+                PersonEntrySubject subject = context.Subject;
                 if (subject != null)
                 {
                     moreInfo = moreInfo + " Subject=" + subject.Person.Name.Format(null, PartsFormatType.Full);

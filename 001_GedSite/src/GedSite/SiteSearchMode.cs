@@ -8,6 +8,10 @@ namespace GedSite
 		/// The order fixes the underlying values, 0 and 1.
 		/// </summary>
 		Index,
-		FamilyExplorer
+		FamilyExplorer,
+		/// <summary>
+		/// The site search, which builds its data from the index.
+		/// </summary>
+		FamilySearch = Index
 		}
 	}

@@ -128,7 +128,7 @@ namespace GedSite
 		{
 			// The format string holds up to three "||"-separated variants chosen by value: index 0
 			// for 0, 1 for 1, and 2 for any value of 2 or more (or -2 or less).
-			string[] options = formats.Split("||");
+			string[] options = formats.Split(new[] { "||" }, StringSplitOptions.None);
 			int index = Math.Min(Math.Abs(value), 2);
 			// When the setting has fewer variants than needed, the label is empty rather than an
 			// exception.

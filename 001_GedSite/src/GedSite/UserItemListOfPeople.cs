@@ -144,7 +144,7 @@ namespace GedSite
             if (_people.Count > 0)
             {
                 if (!_countTemplate.IsNullOrEmpty())
-                    html.Append(_countTemplate.Replace("[count]", _people.Count.ToString(), true, null));
+                    html.Append(System.Text.RegularExpressions.Regex.Replace(_countTemplate, System.Text.RegularExpressions.Regex.Escape("[count]"), _people.Count.ToString(), System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.CultureInvariant));
                 else
                     html.Comment($"People={_people.Count}");
             }

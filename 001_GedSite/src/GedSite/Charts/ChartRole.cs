@@ -15,7 +15,11 @@ namespace GedSite.Charts
 		Mother,
 		Subject,
 		Spouse,
-		Child
+		Child,
+		/// <summary>
+		/// A person on the line between the relationship chart's subjects.
+		/// </summary>
+		Unknown
 		}
 	/// <summary>
 	/// IOverlays appear within Pedigrees, Descendant, Fan and Relationship charts. Box

@@ -55,7 +55,7 @@ class ImageEmbed : ImageHandler {
 
 		imageExhibit = Exhibit as ImageExhibit;
 		var renderOptions = GetImageRenderOptions();
-		var containerClass = GetContainerClass(isFirst, GetAlignmentByExhibitPage(ExhibitPage), renderOptions.CssClass, Parent);
+		var containerClass = GetContainerClass(isFirst, GetAlignmentByExhibitPage(ExhibitPage.GetValueOrDefault()), renderOptions.CssClass, Parent.GetValueOrDefault());
 		if (_resizeImages) {
 			// A thumbnail is made when either dimension exceeds the limit. For example, a 1200x800
 			// image with a 600x600 limit gets resized, while a 500x400 image is used as is.
@@ -79,7 +79,7 @@ class ImageEmbed : ImageHandler {
 	/// links parent.
 	/// </summary>
 	internal void Render(HtmlBuilder html, ImageRenderOptions renderOptions, IHasExhibits parentForLinks) {
-		var containerClass = GetContainerClass(false, renderOptions.Alignment, renderOptions.CssClass, Parent);
+		var containerClass = GetContainerClass(false, renderOptions.Alignment, renderOptions.CssClass, Parent.GetValueOrDefault());
 
 		imageExhibit = Exhibit as ImageExhibit;
 		if (imageExhibit!.Width() > renderOptions.Width || imageExhibit!.Height() > renderOptions.Height) {
@@ -101,7 +101,7 @@ class ImageEmbed : ImageHandler {
 
 		// Scaled images and junction pages let the image shrink to fit its container. Otherwise
 		// the container is pinned to the image's natural pixel width.
-		var imageStyle = renderOptions.CssClass.Contains("scaled") || ExhibitPage.HasFlag(ExhibitPage.Junction)
+		var imageStyle = renderOptions.CssClass.Contains("scaled") || ExhibitPage.GetValueOrDefault().HasFlag(GedSite.ExhibitPage.Junction)
 			? GetStyleAttribute("max-width:100%")
 			: GetStyleAttribute("width:" + imageExhibit!.Width() + "px");
 		html.TagOpen("div", containerClass, imageStyle);
@@ -193,14 +193,14 @@ class ImageEmbed : ImageHandler {
 	/// </summary>
 	private string GetAlignmentByExhibitPage(ExhibitPage exhibitPage) {
 		switch (exhibitPage) {
-			case ExhibitPage.Bio:
-			case ExhibitPage.Timeline:
+			case GedSite.ExhibitPage.Bio:
+			case GedSite.ExhibitPage.Timeline:
 				return GetImageRenderOptions().Alignment;
-			case ExhibitPage.Journal:
+			case GedSite.ExhibitPage.Journal:
 				return "left";
-			case ExhibitPage.Source:
+			case GedSite.ExhibitPage.Source:
 				return "center";
-			case ExhibitPage.Tag:
+			case GedSite.ExhibitPage.Tag:
 				return "right";
 		}
 
@@ -211,7 +211,7 @@ class ImageEmbed : ImageHandler {
 		var result = new ImageOptions {
 			AllowScaling = true,
 			ClassPrefix = "gs",
-			SuppressImageDimensions = ExhibitPage.HasFlag(ExhibitPage.Junction),
+			SuppressImageDimensions = ExhibitPage.GetValueOrDefault().HasFlag(GedSite.ExhibitPage.Junction),
 		};
 		return result;
 	}
@@ -221,7 +221,7 @@ class ImageEmbed : ImageHandler {
 	/// receive these values unchanged.
 	/// </summary>
 	public (string ThumbHRef, int Width, int Height) GetImageExhibitInfo(ImageExhibit imageExhibit, int width, int height) {
-		if (PrepareToRender(imageExhibit, ExhibitPage.Bio, ExhibitParent.Individual)) {
+		if (PrepareToRender(imageExhibit, GedSite.ExhibitPage.Bio, ExhibitParent.Individual)) {
 			var targetImageSize = new ImageSize(width, height);
 			var thumbnailImageSize = targetImageSize.ResizeShrinkOnly(imageExhibit.Width(), imageExhibit.Height());
 

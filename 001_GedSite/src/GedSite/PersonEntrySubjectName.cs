@@ -1,0 +1,12 @@
+namespace GedSite;
+
+/// <summary>Puts the subject's name heading (name and lifespan) at this place of the entry list.</summary>
+internal sealed class PersonEntrySubjectName : PersonEntry
+{
+    private static readonly FormatDataSubjectName s_record = new();
+
+    public override void AddFormatData(PersonEntrySubject subject)
+    {
+        subject.DataRecords.Add(s_record);
+    }
+}
