@@ -268,7 +268,7 @@ namespace GedSite
             {
                 log.Warn("'{0}' is version {1}, newer than the program {2}", filePath, file.Version, ProgramVersion.Version);
                 string message = string.Format(GetName("ui.file-version-newer-than-program"), filePath,
-                    ProgramVersion.VersionString(file.Version), ProgramVersion.VersionString(ProgramVersion.Version));
+                    file.Version.ToString(3), ProgramVersion.ShortVersionString());
                 Messenger.ShowMsg(this, MessageBoxIcon.Error, message, MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
                 return false;
             }
