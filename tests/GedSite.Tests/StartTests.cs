@@ -67,3 +67,41 @@ public class StartTests
 		}
 	}
 }
+
+public class Log4NetFactoryTests
+{
+	[Fact]
+	public void ConfigNamesTheLogFolderAndThePrologueIsReplayedIntoTheLog()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "gs-log4net-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		string config = Path.Combine(folder, "log4net.config");
+		File.WriteAllText(config, $@"<configuration>
+  <customProperties><property name=""LogFolderPath"" value=""{folder}/logs"" /></customProperties>
+  <log4net>
+    <appender name=""LogFileAppender"" type=""CalnoVia.Logger.RollingAppender, GedSite"">
+      <file type=""log4net.Util.PatternString"" value=""%property{{LogFolderPath}}/test.log"" />
+      <maxSizeRollBackups value=""1"" />
+      <layout type=""log4net.Layout.PatternLayout""><conversionPattern value=""%-5level %message%newline"" /></layout>
+    </appender>
+    <root><level value=""INFO"" /><appender-ref ref=""LogFileAppender"" /></root>
+  </log4net>
+</configuration>");
+		var prologue = new Prologue();
+		prologue.Info("before {0}", "logging");
+		prologue.Error("early failure");
+
+		var factory = new Log4NetFactory { ConfigFilePath = config };
+		var log = factory.GetLogger("Tests.Log4Net");
+		prologue.CopyToLog(log);
+		log.Debug("hidden");
+		(factory.GetAppenderByName("LogFileAppender") as RollingAppender)!.RollLogFile();
+
+		Assert.Equal(folder + "/logs", factory.CustomProperties["LogFolderPath"]);
+		Assert.Throws<KeyNotFoundException>(() => factory.CustomProperties["Other"]);
+		string text = File.ReadAllText(Path.Combine(folder, "logs", "test.log.1"));
+		Assert.Equal("INFO  before logging" + Environment.NewLine + "ERROR early failure" + Environment.NewLine, text);
+		log4net.LogManager.GetRepository(typeof(Log4NetFactory).Assembly).ResetConfiguration();
+		Directory.Delete(folder, true);
+	}
+}
