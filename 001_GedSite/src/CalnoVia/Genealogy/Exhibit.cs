@@ -1,4 +1,5 @@
 using System.Drawing;
+using CalnoVia.Html;
 
 namespace CalnoVia.Genealogy;
 
@@ -274,6 +275,24 @@ public sealed partial class ImageExhibit : Exhibit
 		if (string.IsNullOrEmpty(caption) && preference != ImageCaptionPreference.None)
 			caption = Title ?? string.Empty;
 		return caption;
+	}
+
+	/// <summary>
+	/// The image for a page: its caption by the preference, its note (unless the caption holds it),
+	/// its size, and the title for the alt and title attributes.
+	/// </summary>
+	public HtmlImage ToHtmlImage(ImageCaptionPreference preference)
+	{
+		string caption = Caption(preference);
+		return new HtmlImage
+		{
+			Caption = caption,
+			Note = preference is ImageCaptionPreference.Note or ImageCaptionPreference.TitleAndNote ? string.Empty : Note ?? string.Empty,
+			Width = Width(),
+			Height = Height(),
+			AltAttribute = Title ?? string.Empty,
+			TitleAttribute = Title ?? string.Empty,
+		};
 	}
 
 	/// <summary>
