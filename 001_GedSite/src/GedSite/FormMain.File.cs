@@ -52,6 +52,7 @@ namespace GedSite
                 return;
 
             InitializeFileMenu();
+            propertiesControl.PropertyValueChanged += (s, a) => UpdateFileTitle();
             Shown += FormMain_File_Shown;
             FormClosing += FormMain_File_FormClosing;
         }
