@@ -67,6 +67,14 @@ internal sealed class TmgTestProject : IDisposable
 		Table("P", "RECNO I4,STYLEID I4,DSID I4,COMMENT M4,SHORTPLACE M4", new object[] { 2, 0, 1, "", "" });
 		Table("PD", "UID I4,VALUE M4", new object[] { 1, "Springfield" }, new object[] { 2, "Kent" }, new object[] { 3, "England" });
 		Table("PPT", "ID I4,TYPE I4,VALUE C20,DSID I4", new object[] { 3, 3, "City", 0 }, new object[] { 4, 4, "County", 0 }, new object[] { 6, 6, "Country", 0 });
+		Table("U", "RECNO I4,DSID I4,ELEMENT C30,GROUPNUM N3", new object[] { 1, 1, "[TITLE]", 1 }, new object[] { 2, 1, "[AUTHOR]", 6 },
+			new object[] { 3, 1, "[COMPILER]", 6 }, new object[] { 4, 1, "[CD]", 29 }, new object[] { 5, 1, "[EDITOR]", 9 });
+		Table("A", "RULESET N1,DSID I4,SOURTYPE I4,NAME C20,FOOT M4,SHORT M4,BIB M4,CUSTFOOT M4,CUSTSHORT M4,CUSTBIB M4",
+			new object[] { 1, 1, 7, "Book", "[AUTHOR], <[ITAL:][TITLE][:ITAL]>< ed. [EDITOR]>< [CD]>", "[COMPILER]", "", "--", "", "" });
+		Table("M", "MAJNUM I4,REF_ID I4,ABBREV C20,TITLE M4,TYPE N3,TEXT M4,INFO M4,FFORM M4,SFORM M4,BFORM M4,CUSTTYPE I4,DSID I4",
+			new object[] { 1, 5, "Register", "Parish Register", 7, "", "$!&$!&$!&$!&$!&John Clerk", "", "", "", 0, 1 });
+		Table("S", "RECNO I4,STYPE C1,REFREC I4,MAJSOURCE I4,SUBSOURCE M4,SEQUENCE I4,CITMEMO M4,EXCLUDE L1,DSID I4,CITREF C10",
+			new object[] { 1, "E", 1, 1, "p. 12", 1, "", false, 1, "" }, new object[] { 2, "E", 1, 1, "p. 99", 2, "", true, 1, "" });
 		Table("PPV", "RECNO I4,UID I4,TYPE I4,ID I4,DSID I4",
 			new object[] { 2, 1, 3, 3, 1 }, new object[] { 2, 2, 4, 4, 1 }, new object[] { 2, 3, 6, 6, 1 });
 	}
@@ -190,6 +198,11 @@ public class TmgTests
 		Assert.Equal("Springfield, Kent, England", birth.Place!.Format());
 		Assert.Equal("Born at <i>home</i>", birth.Memo[Tag.kMemoText]);
 		Assert.Equal("[P] was born <[D]> <[L]>", birth.TagType.GetRoleByName("00001")!.AllTemplate.Template);
+		Citation citation = birth.Citations.Single();
+		var footnote = new System.Text.StringBuilder();
+		citation.FormatCustom(footnote, null!, CalnoVia.Utility.PartsFormatType.Source);
+		Assert.Equal("John Clerk, <i>Parish Register</i> p. 12", footnote.ToString());
+		Assert.Equal("John Clerk", Database.Sources[5].Formatter!.Format(citation.Parts, CalnoVia.Utility.PartsFormatType.ShortSource));
 		Participant witness = birth.Participants.Single(p => p.Person == mary);
 		Assert.True(witness.IsWitness);
 		Assert.Equal("Witness", birth.TagType.GetRoleByParticipant(witness)!.Label);
