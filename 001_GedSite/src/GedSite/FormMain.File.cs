@@ -274,7 +274,16 @@ namespace GedSite
                 return false;
             }
 
-            SetFile(file, false);
+            try
+            {
+                SetFile(file, false);
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+            {
+                log.Error("Open '{0}' failed: {1}", filePath, ex.Message);
+                Messenger.ShowMsg(this, MessageBoxIcon.Error, ex.Message, MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                return false;
+            }
             return true;
         }
 
@@ -284,6 +293,8 @@ namespace GedSite
         private void SetFile(PropertyFile file, bool isFromNewTemplate)
         {
             var paths = new GedSitePaths { BasePath = file.FilePath };
+            // The input folder holds the user's files for the site; it is made beside the file.
+            Directory.CreateDirectory(paths.GetInputFolderPath(file.FilePath));
             var pc = new PropertiesContext(file, GetDefinitions(), paths, GetFolderSet()) { Names = GetUiNames() };
 
             if (file.Version.CompareTo(ProgramVersion.Version) < 0)
