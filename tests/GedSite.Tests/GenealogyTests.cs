@@ -52,8 +52,9 @@ public class GenealogyTests
 		Assert.Equal(GenDateRangeType.Text, GenDateRange.Parse("32 JUN 1900").RangeType);
 		Assert.False(GenDateRange.Parse("(about the war)").IsRegular);
 
-		// A pattern of the settings: the modifier words lead, a missing day leaves out its text.
-		Assert.Equal("in Mar 1850", GenDateRange.Parse("MAR 1850").Format(new GenDateFormat("AAA d MMM yyy")));
+		// Patterns: GEDCOM modifier keywords for a run of A; a missing part leaves out its text.
+		Assert.Equal("Mar 1850", GenDateRange.Parse("MAR 1850").Format(new GenDateFormat("AAA d MMM yyy")));
+		Assert.Equal("BET 2 Mar 1925 AND 1930", GenDateRange.Parse("BET 2 MAR 1925 AND 1930").Format(new GenDateFormat("AAA d MMM yyy")));
 		Assert.Equal("1850-03-12", GenDateRange.Parse("12 MAR 1850").Format(new GenDateFormat("yyyy-MM-dd")));
 
 		string[] sorted = new[] { "AFT 1850", "1851", "12 MAR 1850", "(text)", "BEF 1850", "1850", "44 B.C.", "" }

@@ -114,8 +114,9 @@ public class GenDateFormatInformation : IGenDateFormatInformation
 /// <summary>
 /// A date pattern: d or dd the day, M or MM the month number, MMM the short and MMMM the full month
 /// name, yyy the year and yyyy the year in four digits (yy two), dddd the day of the week; a run of
-/// A is the word put before the date (on, in) by what it starts with. Anything else is written as
-/// it stands. A part that the date lacks is left out with the text that leads to it.
+/// A is the date's modifier as GEDCOM writes it (ABT, BEF, AFT, CAL, EST, BET .. AND, FROM .. TO,
+/// INT), and a pattern with it writes the whole date that way. Anything else is written as it
+/// stands. A part that the date lacks is left out with the text that leads to it.
 /// </summary>
 public sealed class GenDateFormat
 {
@@ -153,12 +154,22 @@ public sealed class GenDateFormat
 
 	public string Pattern { get; }
 
+	/// <summary>
+	/// The pattern writes the modifier itself (it has a run of A).
+	/// </summary>
+	public bool HasModifier => _items.Any(i => i.Field == 'A');
+
 	private string Trailing { get; }
 
 	/// <summary>
 	/// One calendar date in this pattern.
 	/// </summary>
-	public string FormatValue(GenDateValue value, IGenDateFormatInformation information)
+	public string FormatValue(GenDateValue value, IGenDateFormatInformation information) => FormatValue(value, information, string.Empty);
+
+	/// <summary>
+	/// One calendar date in this pattern, with the modifier keyword for a run of A.
+	/// </summary>
+	public string FormatValue(GenDateValue value, IGenDateFormatInformation information, string modifier)
 	{
 		if (value.IsEmpty)
 			return string.Empty;
@@ -180,7 +191,7 @@ public sealed class GenDateFormat
 					_ => information.GetMonthName(value.Month),
 				},
 				'y' => FormatYear(value, count, information),
-				_ => value.Day != 0 ? information.BeforeDay : value.Month != 0 ? information.BeforeMonth : information.BeforeYear,
+				_ => modifier,
 			};
 			if (string.IsNullOrEmpty(text))
 				continue;

@@ -236,6 +236,8 @@ public sealed class GenDateRange : IComparable<GenDateRange>
 			case GenDateRangeType.Text:
 				return Text;
 		}
+		if (format.HasModifier)
+			return FormatWithKeywords(format, date1Information, date2Information);
 		string first = format.FormatValue(Date1, date1Information);
 		string second = HasSecondDate || RangeType == GenDateRangeType.To ? format.FormatValue(Date2, date2Information) : string.Empty;
 		if (RangeType == GenDateRangeType.To && Date1.IsEmpty)
@@ -252,6 +254,34 @@ public sealed class GenDateRange : IComparable<GenDateRange>
 		else
 			text = pattern + " " + first;
 		if (RangeType == GenDateRangeType.Interpreted && !string.IsNullOrEmpty(Text))
+			text += " (" + Text + ")";
+		return text.Trim();
+	}
+
+	/// <summary>
+	/// The date with the modifier keywords GEDCOM uses, for a pattern with a run of A.
+	/// </summary>
+	private string FormatWithKeywords(GenDateFormat format, IGenDateFormatInformation date1Information, IGenDateFormatInformation date2Information)
+	{
+		(string first, string second) = RangeType switch
+		{
+			GenDateRangeType.Before => ("BEF", ""),
+			GenDateRangeType.After => ("AFT", ""),
+			GenDateRangeType.About or GenDateRangeType.Circa or GenDateRangeType.Say => ("ABT", ""),
+			GenDateRangeType.Calculated => ("CAL", ""),
+			GenDateRangeType.Estimated => ("EST", ""),
+			GenDateRangeType.BetweenAnd => ("BET", "AND"),
+			GenDateRangeType.EitherOr => ("BET", "OR"),
+			GenDateRangeType.FromTo => ("FROM", "TO"),
+			GenDateRangeType.From => ("FROM", ""),
+			GenDateRangeType.To => ("TO", ""),
+			GenDateRangeType.Interpreted => ("INT", ""),
+			_ => ("", ""),
+		};
+		string text = format.FormatValue(Date1.IsEmpty ? Date2 : Date1, date1Information, first);
+		if (second.Length > 0)
+			text += " " + second + " " + format.FormatValue(Date2, date2Information, string.Empty).Trim();
+		if (RangeType == GenDateRangeType.Interpreted && Text.Length > 0)
 			text += " (" + Text + ")";
 		return text.Trim();
 	}
