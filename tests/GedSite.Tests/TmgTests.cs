@@ -57,7 +57,7 @@ internal sealed class TmgTestProject : IDisposable
 			new object[] { 2, 2, true, false, 4, 0, d, 0, "", 4, "", d });
 		Table("E", "EPER I4,GNUM I4,PRIMARY L1,WSENTENCE M4,ROLE C5,DSID I4,NAMEREC I4,WITMEMO M4,SEQUENCE I4",
 			new object[] { 1, 1, true, "", "00001", 1, 1, "", 1 },
-			new object[] { 2, 1, false, "", "00002", 1, 0, "", 2 },
+			new object[] { 2, 1, false, "", "2", 1, 0, "", 2 },
 			new object[] { 1, 2, true, "", "00001", 1, 0, "", 1 },
 			new object[] { 2, 2, true, "", "00001", 1, 0, "", 2 },
 			new object[] { 3, 3, true, "", "00001", 1, 0, "", 1 },

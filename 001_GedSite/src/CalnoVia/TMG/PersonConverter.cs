@@ -170,7 +170,7 @@ namespace CalnoVia.TMG;
 				if (!_people.TryGetValue(row.PersonId, out Person? person))
 					continue;
 				bool isPrincipal = principals.Contains(row.PersonId);
-				string role = row.Role.Trim().Length > 0 ? row.Role.Trim() : isPrincipal ? TmgSentences.kPrincipalRole : TmgSentences.kWitnessRole;
+				string role = row.Role.Trim().Length > 0 ? TmgSentences.NormalizeRole(row.Role) : isPrincipal ? TmgSentences.kPrincipalRole : TmgSentences.kWitnessRole;
 				var participant = new Participant(person, isPrincipal ? ParticipantCode.Principal : ParticipantCode.Witness, row.Primary, role);
 				if (row.NameId != 0 && _names.TryGetValue(row.NameId, out TagName? name))
 					participant.Name = name;

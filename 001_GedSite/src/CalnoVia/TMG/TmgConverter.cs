@@ -174,11 +174,13 @@ namespace CalnoVia.TMG;
 					SourceTag = record.GedcomTag,
 				};
 				var sentences = TmgSentences.Parse(record.Sentence, Options.Language);
-				var roles = sentences.Labels.Count > 0 ? sentences.Labels : new List<KeyValuePair<string, string>>
+				// Every labelled role, every role with a sentence, and always principal and witness.
+				var roles = new List<KeyValuePair<string, string>>(sentences.Labels);
+				foreach (string role in new[] { TmgSentences.kPrincipalRole, TmgSentences.kWitnessRole }.Concat(sentences.Sentences.Keys))
 				{
-					new KeyValuePair<string, string>(TmgSentences.kPrincipalRole, "Principal"),
-					new KeyValuePair<string, string>(TmgSentences.kWitnessRole, "Witness"),
-				};
+					if (!roles.Any(r => r.Key == role))
+						roles.Add(new KeyValuePair<string, string>(role, role == TmgSentences.kPrincipalRole ? "Principal" : role == TmgSentences.kWitnessRole ? "Witness" : role));
+				}
 				foreach (var pair in roles)
 				{
 					var role = new Role(pair.Key, pair.Value) { IsFromGedcom = true };

@@ -79,7 +79,7 @@ namespace CalnoVia.TMG;
 			if (labels.Success)
 			{
 				foreach (var pair in Split(s_roleLabel, labels.Groups["labels"].Value))
-					result.Labels.Add(new KeyValuePair<string, string>(pair.Key.Trim(), SelectLanguage(pair.Value, language).Trim()));
+					result.Labels.Add(new KeyValuePair<string, string>(NormalizeRole(pair.Key), SelectLanguage(pair.Value, language).Trim()));
 				text = text.Remove(labels.Index, labels.Length);
 			}
 
@@ -91,8 +91,19 @@ namespace CalnoVia.TMG;
 				return result;
 			}
 			foreach (var pair in Split(s_role, sentences))
-				result.Sentences[pair.Key.Trim()] = s_condition.Replace(pair.Value, string.Empty).Trim();
+				result.Sentences[NormalizeRole(pair.Key)] = s_condition.Replace(pair.Value, string.Empty).Trim();
 			return result;
+		}
+
+		/// <summary>
+		/// Writes a numeric role ID with five digits, as TMG does ("3" and "00003" are one role).
+		/// </summary>
+		public static string NormalizeRole(string role)
+		{
+			role = role.Trim();
+			return int.TryParse(role, System.Globalization.NumberStyles.None, System.Globalization.CultureInfo.InvariantCulture, out int number)
+				? number.ToString("D5", System.Globalization.CultureInfo.InvariantCulture)
+				: role;
 		}
 
 		/// <summary>
