@@ -111,6 +111,15 @@ public class PropertiesTests
 		Assert.Equal("ui.menu-tag-filter-wizard-05", pc.GetName("ui.menu-tag-filter-wizard-05"));
 		Assert.Equal("Suffix delimiter", pc.GetName("names.suffix-delimiter"));
 
+		// A language with no catalog falls back to en-us, and the converter renames old keys first.
+		string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gs-strings-" + Guid.NewGuid().ToString("N"), "Properties")).Parent!.FullName;
+		File.WriteAllText(Path.Combine(folder, "Properties", "strings-en-us.xml"),
+			"<p k='strings'><p k='strings-family-explorer.children-heading' v='Partners and Children'/></p>");
+		var built = new PropertiesContext(file, definitions, null!, new CalnoVia.Utility.FolderSet(folder));
+		new PropertyStrings { Converter = new StringsConverter() }.ApplyStrings(built, "fr-fr");
+		Assert.Equal("Partners and Children", built.GetStringsValue("strings-family-explorer", "partners-and-children-heading"));
+		Directory.Delete(folder, true);
+
 		// A shallow copy shares the catalogs but has its own current element.
 		var copy = pc.ShallowCopy();
 		copy.ParentElement = file.GetValueElement("user-items.user-items")!;
