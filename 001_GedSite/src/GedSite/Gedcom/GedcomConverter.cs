@@ -653,7 +653,9 @@ public sealed class GedcomConverter
 
 	private Place GetPlace(GedcomLine line)
 	{
-		string text = Place.GetCleanedPlace(line.Value);
+		// The parts keep their places (", Flanders, , Belgium" has an empty first and third part);
+		// only the spaces are tidied.
+		string text = string.Join(",", line.Value.Split(',').Select(p => string.Join(" ", p.Split([' ', '\t'], StringSplitOptions.RemoveEmptyEntries)))).Trim();
 		if (!_places.TryGetValue(text, out Place? place))
 		{
 			place = new Place(_places.Count + 1);
