@@ -181,7 +181,7 @@ public class TextTests
 		var items = "a a a b c c c c c".Split(' ').Select(k => new Entry(k));
 		new PagerByGroups<Entry>(items, log, System.Globalization.CultureInfo.InvariantCulture).RenderCollection();
 		// "b" would start with one place left (reserve 2), so it opens page 2; "c" runs on to page 3.
-		Assert.Equal(new[] { "1:1-3 prev0 next2 a:aaa", "2:4-7 prev1 next3 b:bccc", "3:8-9 prev2 next0 c:cc" }, log.Pages);
+		Assert.Equal(new[] { "1:0-2 prev0 next2 a:aaa", "2:3-6 prev1 next3 b:bccc", "3:7-8 prev2 next0 c:cc" }, log.Pages);
 
 		var grouped = new PagerByGrouping<int>(new[] { 7, 2, 4 }.GroupBy(n => n));
 		Assert.Equal((2, 7, 2, 7, 0), (grouped.FirstPage, grouped.LastPage, grouped.PreviousPage(4), grouped.NextPage(4), grouped.NextPage(7)));

@@ -46,8 +46,8 @@ public interface IPagedItemHandler<T>
 
     void CollectionEnd(IPager<T> pager, IEnumerable<T> collection);
 
-    /// <param name="firstItem">The number, from 1, of the page's first item.</param>
-    /// <param name="lastItem">The number, from 1, of the page's last item.</param>
+    /// <param name="firstItem">The index, from 0, of the page's first item in the collection.</param>
+    /// <param name="lastItem">The index, from 0, of the page's last item in the collection.</param>
     void PageStart(IPager<T> pager, IEnumerable<T> collection, int pageNumber, int firstItem, int lastItem);
 
     void PageEnd(IPager<T> pager, IEnumerable<T> collection, int pageNumber, int firstItem, int lastItem);

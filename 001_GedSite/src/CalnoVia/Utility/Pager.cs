@@ -57,13 +57,13 @@ public class Pager<T> : IPager<T>
             int first = _pageStarts[page - 1];
             int end = _pageStarts[page];
             Item = _items[first];
-            _handler.PageStart(this, _items, page, first + 1, end);
+            _handler.PageStart(this, _items, page, first, end - 1);
             for (int i = first; i < end; i++)
             {
                 Item = _items[i];
                 _handler.RenderItem(this, _items, Item);
             }
-            _handler.PageEnd(this, _items, page, first + 1, end);
+            _handler.PageEnd(this, _items, page, first, end - 1);
         }
         _handler.CollectionEnd(this, _items);
     }
