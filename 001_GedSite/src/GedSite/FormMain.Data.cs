@@ -46,7 +46,8 @@ namespace GedSite
             var pc = PropertiesContext;
             if (pc == null)
                 return;
-            if (IsDataLoading)
+            // Not while a load or a make is running: the makers read the database.
+            if (IsDataLoading || _siteMaker != null || _styleMaker != null)
             {
                 Messenger.ShowMsg(this, MessageBoxIcon.Information, GetName("ui.data-reload-blocked"), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
                 return;
