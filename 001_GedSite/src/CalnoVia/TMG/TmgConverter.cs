@@ -407,6 +407,9 @@ namespace CalnoVia.TMG;
 		private void ConvertCitations()
 		{
 			var elementsByGroup = _tables.SourceElements.ToLookup(e => e.GroupNumber);
+			var names = _tables.SourceElements.Select(e => Unbracket(e.Element)).Concat(new[] { "Title", "Abbreviation", "Text" })
+				.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+			var sourceValues = new Dictionary<Source, List<KeyValuePair<string, string>>>();
 			foreach (var record in _tables.Citations.OrderBy(c => c.Sequence))
 			{
 				if (record.Exclude && !Options.ExcludedCitations)
@@ -414,10 +417,13 @@ namespace CalnoVia.TMG;
 				if (!Sources.TryGetValue(record.SourceId, out Source? source))
 					continue;
 				var citation = new Citation(source);
-				foreach (var element in _tables.SourceElements)
-					citation.Parts[Unbracket(element.Element)] = source.Parts[Unbracket(element.Element)];
-				foreach (string name in new[] { "Title", "Abbreviation", "Text" })
-					citation.Parts[name] = source.Parts[name];
+				if (!sourceValues.TryGetValue(source, out var values))
+				{
+					values = names.Select(n => new KeyValuePair<string, string>(n, source.Parts[n])).Where(p => p.Value.Length > 0).ToList();
+					sourceValues[source] = values;
+				}
+				foreach (var value in values)
+					citation.Parts[value.Key] = value.Value;
 				string detail = Text(record.Detail);
 				citation.Parts["Page"] = detail;
 				citation.Parts["CD"] = detail;

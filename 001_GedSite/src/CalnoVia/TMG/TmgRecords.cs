@@ -50,14 +50,13 @@ namespace CalnoVia.TMG;
 		/// </summary>
 		public string? GetFlagValue(string field)
 		{
-			foreach (var property in typeof(PersonRecord).GetProperties())
-			{
-				var column = (XBaseColumnAttribute?)Attribute.GetCustomAttribute(property, typeof(XBaseColumnAttribute));
-				if (column != null && column.Field.Equals(field, StringComparison.OrdinalIgnoreCase))
-					return property.GetValue(this)?.ToString();
-			}
-			return null;
+			return s_columns.TryGetValue(field, out var property) ? property.GetValue(this)?.ToString() : null;
 		}
+
+		private static readonly Dictionary<string, System.Reflection.PropertyInfo> s_columns = typeof(PersonRecord).GetProperties()
+			.Select(p => (Property: p, Column: (XBaseColumnAttribute?)Attribute.GetCustomAttribute(p, typeof(XBaseColumnAttribute))))
+			.Where(p => p.Column != null)
+			.ToDictionary(p => p.Column!.Field, p => p.Property, StringComparer.OrdinalIgnoreCase);
 	}
 
 	/// <summary>
