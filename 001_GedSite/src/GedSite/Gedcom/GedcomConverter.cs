@@ -254,12 +254,9 @@ public sealed class GedcomConverter
 		string key = gedcomTag + "|" + name;
 		if (_tagTypes.TryGetValue(key, out GenTagType? existing))
 			return existing;
+		// GEDCOM carries no role sentences, so the types have no roles and tags are written with
+		// the default sentence.
 		GenTagType tagType = Database.TagTypes.GetTagTypeByName(name) ?? new GenTagType(name, group, name) { SourceTag = gedcomTag };
-		if (tagType.GetRoleByName(Participant.kRolePrincipal) == null)
-		{
-			tagType.AddRole(Role.NoTemplateRole(Participant.kRolePrincipal, "Principal"));
-			tagType.AddRole(Role.NoTemplateRole(Participant.kRoleWitness, "Witness"));
-		}
 		Database.TagTypes.Add(tagType);
 		_tagTypes[key] = tagType;
 		return tagType;
@@ -469,7 +466,9 @@ public sealed class GedcomConverter
 					tag.Memo["Address"] = child.Value;
 					break;
 				case "_SENT":
-					tag.Memo["Sentence"] = child.Value;
+					// The tag's own sentence for its principals.
+					foreach (Participant principal in tag.Participants.Where(p => p.IsPrincipal))
+						principal.Sentence = child.Value;
 					break;
 			}
 		}
@@ -493,8 +492,6 @@ public sealed class GedcomConverter
 		string roleName = Pick(line.ChildValue("RELA"), line.ChildValue("ROLE"));
 		if (roleName.Length == 0)
 			roleName = Participant.kRoleWitness;
-		if (tag.TagType.GetRoleByName(roleName) == null)
-			tag.TagType.AddRole(new Role(roleName, ToTitle(roleName)) { IsFromGedcom = true });
 		Participant participant = new Participant(witness, ParticipantCode.Witness, false, roleName)
 		{
 			Sentence = line.ChildValue("_SENT"),
