@@ -129,8 +129,9 @@ namespace GedSite
             int pageNumber, int firstItem, int lastItem)
         {
             _progressForm.Message = string.Format(_makingPageFormat, pageNumber.ToString());
-            // firstItem and lastItem are item numbers counted from 1, so item n is _surnames[n - 1].
-            log.Info("Start of surname page {0}, items {1}({2}) to {3}({4})", pageNumber.ToString(), firstItem.ToString(), _surnames[firstItem - 1].Surname, lastItem.ToString(), _surnames[lastItem - 1].Surname);
+            // firstItem and lastItem are used as indexes into _surnames, so they must be
+            // zero-based indexes into this same list.
+            log.Info("Start of surname page {0}, items {1}({2}) to {3}({4})", pageNumber.ToString(), firstItem.ToString(), _surnames[firstItem].Surname, lastItem.ToString(), _surnames[lastItem].Surname);
             _page = new Page(_oc)
             {
                 PageSet = _oc.PageSets["pageset-name-index"],
