@@ -72,7 +72,8 @@ internal sealed class TmgTestProject : IDisposable
 		Table("A", "RULESET N1,DSID I4,SOURTYPE I4,NAME C20,FOOT M4,SHORT M4,BIB M4,CUSTFOOT M4,CUSTSHORT M4,CUSTBIB M4",
 			new object[] { 1, 1, 7, "Book", "[AUTHOR], <[ITAL:][TITLE][:ITAL]>< ed. [EDITOR]>< [CD]>", "[COMPILER]", "", "--", "", "" });
 		Table("M", "MAJNUM I4,REF_ID I4,ABBREV C20,TITLE M4,TYPE N3,TEXT M4,INFO M4,FFORM M4,SFORM M4,BFORM M4,CUSTTYPE I4,DSID I4",
-			new object[] { 1, 5, "Register", "Parish Register", 7, "", "$!&$!&$!&$!&$!&John Clerk", "", "", "", 0, 1 });
+			new object[] { 1, 5, "Register", "Parish Register", 7, "", "$!&$!&$!&$!&$!&John Clerk", "", "", "", 0, 1 },
+			new object[] { 2, 6, "Letter", "A letter", 99, "", "", "", "", "", 0, 1 });
 		Table("S", "RECNO I4,STYPE C1,REFREC I4,MAJSOURCE I4,SUBSOURCE M4,SEQUENCE I4,CITMEMO M4,EXCLUDE L1,DSID I4,CITREF C10",
 			new object[] { 1, "E", 1, 1, "p. 12", 1, "", false, 1, "" }, new object[] { 2, "E", 1, 1, "p. 99", 2, "", true, 1, "" });
 		Table("PPV", "RECNO I4,UID I4,TYPE I4,ID I4,DSID I4",
@@ -203,6 +204,7 @@ public class TmgTests
 		citation.FormatCustom(footnote, null!, CalnoVia.Utility.PartsFormatType.Source);
 		Assert.Equal("John Clerk, <i>Parish Register</i> p. 12", footnote.ToString());
 		Assert.Equal("John Clerk", Database.Sources[5].Formatter!.Format(citation.Parts, CalnoVia.Utility.PartsFormatType.ShortSource));
+		Assert.Equal("Unknown Format", Database.Sources[6].Formatter!.Format(Database.Sources[6].Parts));
 		Participant witness = birth.Participants.Single(p => p.Person == mary);
 		Assert.True(witness.IsWitness);
 		Assert.Equal("Witness", birth.TagType.GetRoleByParticipant(witness)!.Label);

@@ -6,9 +6,8 @@ namespace CalnoVia.TMG;
 	/// <summary>
 	/// Resolves the variables of TMG source templates: each [ELEMENT] is the value of that source
 	/// element in the parts being formatted. Codes registered with <see cref="RegisterHandler"/> go
-	/// to their handler; printer codes ([ITAL:], [:ITAL], …) are written back unchanged so that they
-	/// can be converted after formatting; any other code that is not an element of the project is
-	/// written with <see cref="UnknownFormat"/>.
+	/// to their handler; printer codes ([ITAL:], [:ITAL], …) and codes that are no element of the
+	/// project are written back unchanged, the printer codes to be converted after formatting.
 	/// </summary>
 	public sealed class SourceDispatcher : IVariableDispatcher, IVariableHandler
 	{
@@ -18,10 +17,9 @@ namespace CalnoVia.TMG;
 		private object _appContext = new object();
 
 		/// <summary>
-		/// Gets or sets the text written for an unknown element: a composite format whose {0} is
-		/// the element's name.
+		/// Gets or sets the text written for a source whose type gives no template.
 		/// </summary>
-		public string UnknownFormat { get; set; } = "[{0}]";
+		public string UnknownFormat { get; set; } = "Unknown Format";
 
 		/// <summary>
 		/// Gets or sets the element values that the template being formatted reads: the parts of
@@ -104,21 +102,16 @@ namespace CalnoVia.TMG;
 		public bool Emit(FormatterContext context, string parameters)
 		{
 			var sb = context.StringBuilder;
-			if (IsPrinterCode(parameters))
-			{
-				sb.Append('[').Append(parameters).Append(']');
-				return true;
-			}
 			string element = parameters.Trim();
 			string value = Parts?[element] ?? string.Empty;
-			if (value.Length > 0)
+			if (value.Length > 0 && !IsPrinterCode(parameters))
 			{
 				sb.Append(value);
 				return true;
 			}
 			if (_elements.Contains(element))
 				return false;
-			sb.Append(UnknownFormat.Contains("{0}") ? string.Format(UnknownFormat, element) : UnknownFormat);
+			sb.Append('[').Append(parameters).Append(']');
 			return true;
 		}
 

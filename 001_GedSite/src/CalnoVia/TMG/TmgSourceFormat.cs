@@ -44,6 +44,8 @@ namespace CalnoVia.TMG;
 		{
 			if (!_templates.ContainsKey(formatType))
 				formatType = PartsFormatType.Source;
+			if (_templates[formatType].Length == 0)
+				return sb.Append(_dispatcher.UnknownFormat);
 			if (!_items.TryGetValue(formatType, out List<IEmitter>? items))
 			{
 				items = new Parser().ParseFormat(_templates[formatType]);
