@@ -111,6 +111,9 @@ namespace GedSite
                 new ToolStripMenuItem(GetName("ui.menu-file-open"), null, (s, e) => OpenFileWithDialog(), Keys.Control | Keys.O) { Name = "menuFileOpen" },
                 new ToolStripMenuItem(GetName("ui.menu-file-save"), null, (s, e) => SaveFile(), Keys.Control | Keys.S) { Name = "menuFileSave" },
                 new ToolStripMenuItem(GetName("ui.menu-file-save-as"), null, (s, e) => SaveFileAs()) { Name = "menuFileSaveAs" },
+                new ToolStripMenuItem(GetName("ui.menu-file-save-and-close"), null, (s, e) => SaveAndCloseFile()) { Name = "menuFileSaveAndClose" },
+                new ToolStripMenuItem(GetName("ui.menu-file-cancel-changes"), null, (s, e) => CancelChanges()) { Name = "menuFileCancelChanges" },
+                new ToolStripMenuItem(GetName("ui.menu-file-close"), null, (s, e) => CloseFile()) { Name = "menuFileClose" },
                 new ToolStripSeparator(),
                 new ToolStripMenuItem(GetName("ui.menu-file-exit"), null, (s, e) => Close()) { Name = "menuFileExit" },
             });
@@ -133,6 +136,9 @@ namespace GedSite
             bool isOpen = PropertiesContext != null;
             _menuFile!.DropDownItems["menuFileSave"].Enabled = isOpen;
             _menuFile.DropDownItems["menuFileSaveAs"].Enabled = isOpen;
+            _menuFile.DropDownItems["menuFileSaveAndClose"].Enabled = isOpen;
+            _menuFile.DropDownItems["menuFileCancelChanges"].Enabled = isOpen && PropertiesContext!.File.Changed;
+            _menuFile.DropDownItems["menuFileClose"].Enabled = isOpen;
         }
 
         /// <summary>
@@ -312,6 +318,44 @@ namespace GedSite
             UpdateFileMenu();
             UpdateFileTitle();
             FileOpened?.Invoke(this, new ApplicationFileOpenedEventArgs(file.FilePath, isFromNewTemplate));
+        }
+
+        /// <summary>
+        /// Closes the open file, asking first whether to save its changes.
+        /// </summary>
+        private void CloseFile()
+        {
+            if (PropertiesContext == null || !QuerySaveChanges())
+                return;
+            ClearFile();
+        }
+
+        private void SaveAndCloseFile()
+        {
+            if (PropertiesContext != null && SaveFile())
+                ClearFile();
+        }
+
+        /// <summary>
+        /// Drops the changes by opening the file again as it was last saved.
+        /// </summary>
+        private void CancelChanges()
+        {
+            var file = PropertiesContext?.File;
+            if (file == null)
+                return;
+            string filePath = file.FilePath;
+            ClearFile();
+            OpenFile(filePath);
+        }
+
+        private void ClearFile()
+        {
+            PropertiesContext = null;
+            ApplicationInformation.PropertiesLoaded = false;
+            propertiesControl.Clear();
+            UpdateFileMenu();
+            UpdateFileTitle();
         }
 
         /// <summary>
