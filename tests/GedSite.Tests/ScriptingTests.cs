@@ -7,6 +7,11 @@ using Xunit;
 
 namespace GedSite.Tests;
 
+/// <summary>
+/// Scripts run under the static context stack of ScriptManager, which the sentence tests (in the
+/// Database collection) use too, so these run in the same collection, one at a time.
+/// </summary>
+[Collection("Database")]
 public class ScriptingTests
 {
 	static readonly FolderSet runtime = new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));

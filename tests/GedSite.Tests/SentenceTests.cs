@@ -1,0 +1,90 @@
+using System.Text;
+using CalnoVia.Genealogy;
+using CalnoVia.Properties;
+using CalnoVia.Utility;
+using GedSite.Gedcom;
+using Xunit;
+
+namespace GedSite.Tests;
+
+/// <summary>
+/// Sentences of tags over the sample GEDCOM, through the output context's parser, sentence
+/// dispatcher and formatter.
+/// </summary>
+[Collection("Database")]
+public class SentenceTests
+{
+	static string SampleFolder
+	{
+		get
+		{
+			string folder = AppDomain.CurrentDomain.BaseDirectory;
+			while (folder != null && !File.Exists(Path.Combine(folder, "samples", "sample.ged")))
+				folder = Path.GetDirectoryName(folder);
+			Assert.NotNull(folder);
+			return Path.Combine(folder, "samples");
+		}
+	}
+
+	static OutputContext NewOutputContext()
+	{
+		string samples = SampleFolder;
+		if (Database.FilePath != Path.Combine(samples, "sample.ged"))
+			GedcomLoader.Load(Path.Combine(samples, "sample.ged"), "from-file");
+
+		var folders = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
+		var file = new PropertyFile(Path.Combine(samples, "sample.gsfile"));
+		var pc = new PropertiesContext(file, new PropertyDefinitions(folders.GetFilePath(@"Properties\definitions.xml")),
+			new GedSitePaths { BasePath = file.FilePath }, folders);
+		return new OutputContext(pc) { NoPersonLinks = true };
+	}
+
+	static string Sentence(OutputContext oc, Person subject, Tag tag, string template)
+	{
+		oc.SubjectPush(subject);
+		var vc = oc.SentenceDispatcher.VariableContext;
+		vc.Tag = tag;
+		vc.LastNamed = null;
+		var sb = new StringBuilder();
+		oc.FormatSentence(oc.Parser.ParseFormat(template), sb);
+		oc.SubjectPop();
+		return sb.ToString();
+	}
+
+	[Fact]
+	public void TagSentenceWithGroupsAlternativesAndSeparators()
+	{
+		var oc = NewOutputContext();
+		Person john = Database.People[1];
+		Person william = Database.People[3];
+		const string template = "[S:N] was born< [D]>< [L:IN]>< to [S:FATHER:N] and [S:MOTHER:N]|, parents unknown><[+:, ][M:Cause]>[STOP]";
+
+		Assert.Equal("John Smith was born on 12 Mar 1850 in Springfield, Sangamon, Illinois, USA, parents unknown.",
+			Sentence(oc, john, john.Birth, template));
+		Assert.Equal("William Henry Smith Jr. was born in 1876 in Springfield, Sangamon, Illinois, USA to John Smith and Mary Jones.",
+			Sentence(oc, william, william.Birth, template));
+		// The separator is written only after text: a table cell of a date and a place.
+		Assert.Equal("3 Nov 1920, Springfield, Sangamon, Illinois, USA",
+			Sentence(oc, john, john.Death, "<[D:NP]><[+:, ][L:NP]>"));
+		Assert.Equal("Oak Ridge Cemetery, Springfield, Sangamon, Illinois, USA",
+			Sentence(oc, john, john.Burial, "<[M:Note]><[+:, ][L:NP]>"));
+		// A continued sentence gets no period; the pronoun follows the gender.
+		Assert.Equal("his occupation: Blacksmith",
+			Sentence(oc, john, john.Tags.First(t => t.TagType.SourceTag == "OCCU" || t.TagType.Name == "Occupation"), "[CONTINUATION][S:PP:NS] occupation: [M:Value]"));
+
+		// Free text: text codes are replaced, words in brackets that are no codes stay.
+		oc.SetProperty("parish", "St Mary's");
+		Assert.Equal("See John Smith of St Mary's [see note], [UNKNOWN].",
+			oc.ResolveTextCodes("See [PERSON:T:1] of [VARIABLE:parish] [see note], [UNKNOWN]."));
+	}
+
+	[Fact]
+	public void MixedContentRendersValuesAndScripts()
+	{
+		var oc = NewOutputContext();
+		var html = new CalnoVia.Html.HtmlBuilder();
+		Assert.True(oc.Mixer.EmitContent(html, "<b><%= 1 + 2 %></b> <%$ language.site-language %>", "test.js"));
+		Assert.Equal("<b>3</b> en-us", html.ToString());
+		Assert.False(oc.Mixer.EmitContent(new CalnoVia.Html.HtmlBuilder(), "var x = 1;", "plain.js"));
+	}
+}
