@@ -64,7 +64,8 @@ internal sealed class TmgTestProject : IDisposable
 			new object[] { 4, 4, true, "", "00001", 2, 0, "", 1 });
 		Table("F", "PRIMARY L1,CHILD I4,PARENT I4,PTYPE I4,PNOTE M4,RECNO I4,DSID I4",
 			new object[] { true, 3, 1, 80, "", 1, 1 }, new object[] { true, 3, 2, 81, "", 2, 1 });
-		Table("P", "RECNO I4,STYLEID I4,DSID I4,COMMENT M4,SHORTPLACE M4", new object[] { 2, 0, 1, "", "" });
+		Table("P", "RECNO I4,STYLEID I4,DSID I4,COMMENT M4,SHORTPLACE M4", new object[] { 2, 1, 1, "", "" });
+		Table("ST", "STYLEID I4,ST_OUTPUT M4,GROUP C1,DSID I4", new object[] { 1, "[CITY], [DETAIL], [COUNTRY]", "P", 0 });
 		Table("PD", "UID I4,VALUE M4", new object[] { 1, "Springfield" }, new object[] { 2, "Kent" }, new object[] { 3, "England" });
 		Table("PPT", "ID I4,TYPE I4,VALUE C20,DSID I4", new object[] { 3, 3, "City", 0 }, new object[] { 4, 4, "County", 0 }, new object[] { 6, 6, "Country", 0 });
 		Table("U", "RECNO I4,DSID I4,ELEMENT C30,GROUPNUM N3", new object[] { 1, 1, "[TITLE]", 1 }, new object[] { 2, 1, "[AUTHOR]", 6 },
@@ -174,11 +175,11 @@ public class TmgTests
 		Assert.Equal((1, 3), (unknown.Dsid, unknown.People.Count));
 	}
 
-	private static void Convert(TmgTestProject project, int dsid)
+	private static void Convert(TmgTestProject project, int dsid, TmgOptions? options = null)
 	{
 		var tables = new TmgTables(project.PjcPath, dsid);
 		tables.Load(null);
-		new TmgConverter(tables, new TmgOptions(), new HtmlPrinterCodes(), new SourceDispatcher(), PunctuationHandlerFactory.GetHandler("en-us"), project.PjcPath).Convert(null);
+		new TmgConverter(tables, options ?? new TmgOptions(), new HtmlPrinterCodes(), new SourceDispatcher(), PunctuationHandlerFactory.GetHandler("en-us"), project.PjcPath).Convert(null);
 	}
 
 	[Fact]
@@ -218,6 +219,9 @@ public class TmgTests
 		Assert.Equal("birth", family.Participants.Get(ann)!.LabelFather);
 		Assert.Same(john, ann.Father);
 		Assert.Equal(GenDateRangeType.Text, ann.Birth!.Date.RangeType);
+
+		Convert(project, 1, new TmgOptions { UsePlaceStyle = true });
+		Assert.Equal("Springfield, England", Database.Places[2].Format());
 
 		Convert(project, 2);
 		Assert.Equal("Other", Database.People.Single().Name.Surname);

@@ -39,6 +39,7 @@ namespace CalnoVia.TMG;
 			{
 				Language = TmgSentences.GetTmgLanguage(sentenceLanguage),
 				LabelLanguage = TmgSentences.GetTmgLanguage(siteLanguage),
+				UsePlaceStyle = file.GetValueBoolean("tmg.use-place-style"),
 				SuppressMemo = file.GetValueBoolean("tmg.suppress-memo"),
 				SuppressPrimaryNameMemo = file.GetValueBoolean("tmg.suppress-primary-name-memo"),
 				ExcludedCitations = file.GetValueBoolean("tmg.excluded-citations"),

@@ -22,6 +22,8 @@ namespace CalnoVia.TMG;
 		/// <summary>Separates the parts of a TMG memo.</summary>
 		private const string kMemoPartDelimiter = "||";
 
+		private static readonly Regex s_styleVariable = new Regex(@"\[([^\]:]+)\]", RegexOptions.Compiled);
+
 		private static readonly Regex s_printerCode = new Regex(@"\[/?:?[A-Z_]+:?\]", RegexOptions.Compiled);
 
 		/// <summary>
@@ -278,12 +280,37 @@ namespace CalnoVia.TMG;
 					if (level == 8)
 						SetLatLong(place, text);
 				}
-				place.SetText(string.Join(", ", levels.Where((l, i) => Options.PlaceLevels[i] && !string.IsNullOrEmpty(l))));
+				var style = Options.UsePlaceStyle ? GetPlaceStyle(record.StyleId) : null;
+				place.SetText(style != null
+					? FormatStyle(style.Output, place.Parts)
+					: string.Join(", ", levels.Where((l, i) => Options.PlaceLevels[i] && !string.IsNullOrEmpty(l))));
 				if (record.Comment.Length > 0)
 					place.Parts[Place.kNote] = Text(record.Comment);
 				Places[record.RecordId] = place;
 				Database.Places.Add(place);
 			}
+		}
+
+		/// <summary>
+		/// The place style of a place, or the data set's default place style; null when neither
+		/// has an output template.
+		/// </summary>
+		private StyleRecord? GetPlaceStyle(int styleId)
+		{
+			if (styleId == 0)
+				styleId = _tables.DataSets.FirstOrDefault(d => d.Dsid == _tables.Dsid)?.PlaceStyle ?? 0;
+			var style = _tables.Styles.FirstOrDefault(s => s.StyleId == styleId);
+			return style != null && style.Output.Trim().Length > 0 ? style : null;
+		}
+
+		/// <summary>
+		/// Fills a style's output template ([CITY], [COUNTY], …) with the parts; the commas of parts
+		/// that are empty are dropped.
+		/// </summary>
+		private static string FormatStyle(string template, NamedParts parts)
+		{
+			string text = s_styleVariable.Replace(template, m => parts[m.Groups[1].Value.Trim()]);
+			return string.Join(", ", text.Split(',').Select(p => p.Trim()).Where(p => p.Length > 0));
 		}
 
 		private static int GetPlaceLevel(string name)

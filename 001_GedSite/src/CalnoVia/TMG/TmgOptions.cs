@@ -17,6 +17,9 @@ namespace CalnoVia.TMG;
 		/// <summary>Gets the place levels that are written in place text (index 0 is L1).</summary>
 		public bool[] PlaceLevels { get; } = { true, true, true, true, true, true, false, false, false, false };
 
+		/// <summary>Gets or sets whether place text follows the place's style instead of the chosen levels.</summary>
+		public bool UsePlaceStyle { get; set; }
+
 		/// <summary>Gets or sets whether tag memos are left out.</summary>
 		public bool SuppressMemo { get; set; }
 
