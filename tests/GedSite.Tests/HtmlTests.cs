@@ -91,4 +91,24 @@ public class HtmlTests
 		Assert.Equal("<div class=\"gs-img\" style=\"width:20px\"><a href=\"f.jpg\" class=\"gs-lightbox\">"
 			+ "<img src=\"t.jpg\" width=\"20\" height=\"10\" alt=\"\" class=\"gs-img-scale\" /></a><div class=\"gs-caption\">Ann</div></div>", html.ToString());
 	}
+
+	[Fact]
+	public void PageListsFollowTheListType()
+	{
+		var html = new HtmlBuilder();
+		UserItemListType.SetListBuilder(html, "dl", "gs-clear", "");
+		html.ListBuilder.Open();
+		html.ListBuilder.Add("<a href=\"a.htm\">A</a>", "about A");
+		html.ListBuilder.Add("<a href=\"b.htm\">B</a>", "");
+		html.ListBuilder.Close();
+		Assert.Equal("<dl class=\"gs-pg-dl gs-clear\"><dt class=\"gs-pg-dt\"><a href=\"a.htm\">A</a></dt><dd class=\"gs-pg-dd\">about A</dd>"
+			+ "<dt class=\"gs-pg-dt\"><a href=\"b.htm\">B</a></dt></dl>", html.ToString());
+
+		html.Clear();
+		UserItemListType.SetListBuilder(html, "div");
+		html.ListBuilder.Open();
+		html.ListBuilder.Add("x", "y");
+		html.ListBuilder.Close();
+		Assert.Equal("<div class=\"gs-pg-li\">x y</div>", html.ToString());
+	}
 }
