@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using CalnoVia.Properties;
 using CalnoVia.PropertyControls;
 using CalnoVia.Utility;
+using CalnoVia.Xml;
 
 namespace GedSite
 {
@@ -18,6 +19,7 @@ namespace GedSite
 
         private MenuStrip? _menuStrip;
         private ToolStripMenuItem? _menuFile;
+        private ToolStripMenuItem? _menuEdit;
         private StatusStrip? _statusStrip;
         private ToolStripStatusLabel? _statusFile;
 
@@ -44,6 +46,11 @@ namespace GedSite
         /// The main menu's File menu, to which the other parts of the window add their commands.
         /// </summary>
         internal ToolStripMenuItem MenuFile => _menuFile!;
+
+        /// <summary>
+        /// The main menu's Edit menu.
+        /// </summary>
+        internal ToolStripMenuItem MenuEdit => _menuEdit!;
 
         protected override void OnHandleCreated(EventArgs e)
         {
@@ -119,6 +126,10 @@ namespace GedSite
             });
             _menuFile.DropDownOpening += (s, e) => UpdateFileMenu();
             _menuStrip.Items.Add(_menuFile);
+
+            _menuEdit = new ToolStripMenuItem(GetName("ui.menu-edit")) { Name = "menuEdit" };
+            _menuEdit.DropDownItems.Add(new ToolStripMenuItem(GetName("ui.menu-edit-preferences"), null, (s, e) => EditPreferences()) { Name = "menuEditPreferences" });
+            _menuStrip.Items.Add(_menuEdit);
 
             _statusFile = new ToolStripStatusLabel { Name = "statusFile", Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
             _statusStrip = new StatusStrip { Name = "statusStrip" };
@@ -318,6 +329,37 @@ namespace GedSite
             UpdateFileMenu();
             UpdateFileTitle();
             FileOpened?.Invoke(this, new ApplicationFileOpenedEventArgs(file.FilePath, isFromNewTemplate));
+        }
+
+        /// <summary>
+        /// Edits the program's preferences, which are kept in the user settings, not in the file.
+        /// </summary>
+        private void EditPreferences()
+        {
+            IExternalDocument document = new PreferenceValues();
+            var pc = new PropertiesContext(new PropertyFile(), GetDefinitions(), new GedSitePaths(), GetFolderSet())
+            {
+                Names = GetUiNames(),
+                DefinitionsGroupKey = "preferences",
+            };
+            pc.ParentElement = document.Load();
+
+            using var form = new FormPropertyEditor { Text = GetName("ui.menu-edit-preferences").TrimEnd('.') };
+            form.Initialize(pc);
+            if (form.ShowDialog(this) != DialogResult.OK)
+                return;
+
+            document.Save(pc.ParentElement);
+            PropertyControlTree.ShowListItemToolTips = Properties.Settings.Default.ui_show_list_tooltips;
+            try
+            {
+                Properties.Settings.Default.Save();
+            }
+            catch (Exception ex)
+            {
+                log.Error("Saving the user settings failed: {0}", ex.Message);
+                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-saving-external-document"), ex.Message), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+            }
         }
 
         /// <summary>
