@@ -51,7 +51,7 @@ internal sealed class TmgTestProject : IDisposable
 			new object[] { 2, true, 2, 2, 4, "Birth", "BIRT", "", "Birt", "born", "" },
 			new object[] { 2, true, 10, 0, 1, "NAME", "NAME", "", "Name", "named", "" });
 		Table("G", "ETYPE I4,DSID I4,PER1SHOW L1,PER2SHOW L1,PER1 I4,PER2 I4,EDATE C30,PLACENUM I4,EFOOT M4,RECNO I4,SENTENCE M4,SRTDATE C30",
-			new object[] { 2, 1, true, false, 1, 0, "118500312030000000000", 2, "Born at [ITAL:]home[:ITAL]", 1, "", d },
+			new object[] { 2, 1, true, false, 1, 0, "118500312030000000000", 2, "Born at [ITAL:]home[:ITAL]{ (the farm)}{{ by night}}", 1, "", d },
 			new object[] { 4, 1, true, true, 1, 2, "118800000020000000000", 0, "", 2, "", d },
 			new object[] { 2, 1, true, false, 3, 0, "0Easter Sunday", 2, "", 3, "", d },
 			new object[] { 2, 2, true, false, 4, 0, d, 0, "", 4, "", d });
@@ -220,8 +220,9 @@ public class TmgTests
 		Assert.Same(john, ann.Father);
 		Assert.Equal(GenDateRangeType.Text, ann.Birth!.Date.RangeType);
 
-		Convert(project, 1, new TmgOptions { UsePlaceStyle = true });
+		Convert(project, 1, new TmgOptions { UsePlaceStyle = true, ShowSingleExcluded = true });
 		Assert.Equal("Springfield, England", Database.Places[2].Format());
+		Assert.Equal("Born at <i>home</i> (the farm)", Database.People[1].Birth!.Memo[Tag.kMemoText]);
 
 		Convert(project, 2);
 		Assert.Equal("Other", Database.People.Single().Name.Surname);

@@ -40,6 +40,8 @@ namespace CalnoVia.TMG;
 				Language = TmgSentences.GetTmgLanguage(sentenceLanguage),
 				LabelLanguage = TmgSentences.GetTmgLanguage(siteLanguage),
 				UsePlaceStyle = file.GetValueBoolean("tmg.use-place-style"),
+				ShowSingleExcluded = IsShown(file.GetValueString("tmg.single-excluded")),
+				ShowDoubleExcluded = IsShown(file.GetValueString("tmg.double-excluded")),
 				SuppressMemo = file.GetValueBoolean("tmg.suppress-memo"),
 				SuppressPrimaryNameMemo = file.GetValueBoolean("tmg.suppress-primary-name-memo"),
 				ExcludedCitations = file.GetValueBoolean("tmg.excluded-citations"),
@@ -92,6 +94,14 @@ namespace CalnoVia.TMG;
 		private void OnProgressChanged(int percent)
 		{
 			ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(percent, null));
+		}
+
+		/// <summary>
+		/// Whether a setting for excluded text says to show it; by default it is left out.
+		/// </summary>
+		private static bool IsShown(string value)
+		{
+			return value.Trim().ToLowerInvariant() is "1" or "true" or "show" or "include" or "yes";
 		}
 
 		/// <summary>

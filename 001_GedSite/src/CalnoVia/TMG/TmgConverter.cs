@@ -24,6 +24,9 @@ namespace CalnoVia.TMG;
 
 		private static readonly Regex s_styleVariable = new Regex(@"\[([^\]:]+)\]", RegexOptions.Compiled);
 
+		private static readonly Regex s_doubleExcluded = new Regex(@"\{\{(.*?)\}\}", RegexOptions.Compiled | RegexOptions.Singleline);
+		private static readonly Regex s_singleExcluded = new Regex(@"\{([^{}]*)\}", RegexOptions.Compiled);
+
 		private static readonly Regex s_printerCode = new Regex(@"\[/?:?[A-Z_]+:?\]", RegexOptions.Compiled);
 
 		/// <summary>
@@ -106,6 +109,12 @@ namespace CalnoVia.TMG;
 		{
 			if (string.IsNullOrEmpty(text))
 				return string.Empty;
+			if (text!.IndexOf('{') >= 0)
+			{
+				// TMG marks excluded text with {single} and {{double}} braces.
+				text = s_doubleExcluded.Replace(text, m => Options.ShowDoubleExcluded ? m.Groups[1].Value : string.Empty);
+				text = s_singleExcluded.Replace(text, m => Options.ShowSingleExcluded ? m.Groups[1].Value : string.Empty);
+			}
 			return (_printerCodes != null ? _printerCodes.Convert(text!) : s_printerCode.Replace(text!, string.Empty)).Trim();
 		}
 

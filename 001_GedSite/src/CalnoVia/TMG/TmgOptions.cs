@@ -20,6 +20,12 @@ namespace CalnoVia.TMG;
 		/// <summary>Gets or sets whether place text follows the place's style instead of the chosen levels.</summary>
 		public bool UsePlaceStyle { get; set; }
 
+		/// <summary>Gets or sets whether text in {single braces} (excluded text) is kept.</summary>
+		public bool ShowSingleExcluded { get; set; }
+
+		/// <summary>Gets or sets whether text in {{double braces}} is kept.</summary>
+		public bool ShowDoubleExcluded { get; set; }
+
 		/// <summary>Gets or sets whether tag memos are left out.</summary>
 		public bool SuppressMemo { get; set; }
 
