@@ -1,13 +1,13 @@
-// Narration: the subject's tag sentences run on as paragraphs; a sentence that does not continue
-// the one before starts a new paragraph. Fields and lists are short labelled lines; parents and
-// children are lists.
+// Narration: the subject's tag sentences run on in one paragraph; a sentence that continues the
+// one before follows it directly. Fields and lists are short labelled lines; parents and children
+// are lists.
 
 protected override void OpenContainer(FormatDataRecordType recordType)
 {
     switch (recordType)
     {
         case FormatDataRecordType.Tag:
-            html.AppendLine().TagOpenStart("div").AttributeClass("gs-narration").TagOpenEnd();
+            html.AppendLine().TagOpenStart("div").AttributeClass("gs-narration").TagOpenEnd().TagOpen("p");
             break;
         case FormatDataRecordType.Field:
         case FormatDataRecordType.List:
@@ -25,6 +25,8 @@ protected override void CloseContainer(FormatDataRecordType recordType)
     switch (recordType)
     {
         case FormatDataRecordType.Tag:
+            html.TagClose().TagClose().AppendLine();
+            break;
         case FormatDataRecordType.Field:
         case FormatDataRecordType.List:
         case FormatDataRecordType.PersonParent:
@@ -38,20 +40,14 @@ protected override void EmitTag(FormatDataTag tag)
 {
     if (!tag.IsContinued)
     {
-        html.AppendLine().TagOpenStart("p").AttributeClass("gs-pe-tag", tag.CssClass).TagOpenEnd();
-    }
-    else
-    {
         html.Append(" ");
     }
+    html.TagOpenStart("span").AttributeClass("gs-pe-tag", tag.CssClass).TagOpenEnd();
     AppendExhibits(tag.PrefixExhibits, true);
     html.Append(tag.Sentence);
     EmitCitationReferences(tag.CitationReferences);
     AppendExhibits(tag.SuffixExhibits, false);
-    if (!tag.IsContinued)
-    {
-        html.TagClose();
-    }
+    html.TagClose();
 }
 
 protected override void EmitList(FormatDataList list)

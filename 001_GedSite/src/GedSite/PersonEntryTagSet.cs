@@ -185,8 +185,7 @@ internal abstract class PersonEntryTagSet : PersonEntry, IComparable<PersonEntry
 
     /// <summary>
     /// The title heading (when shown), then the container with one ProcessTag per tag; a heading
-    /// tag goes through ProcessTableHeadingTag instead. A sentence that continues the one before
-    /// it is marked so.
+    /// tag goes through ProcessTableHeadingTag instead.
     /// </summary>
     public override void AddFormatData(PersonEntrySubject subject)
     {
@@ -203,7 +202,6 @@ internal abstract class PersonEntryTagSet : PersonEntry, IComparable<PersonEntry
         try
         {
             OpenContainer(_html);
-            bool isContinued = false;
             foreach (TagSetTag tag in Tags)
             {
                 var sb = new StringBuilder();
@@ -212,12 +210,13 @@ internal abstract class PersonEntryTagSet : PersonEntry, IComparable<PersonEntry
                 if (tag.Tag.IsHeadingTag())
                 {
                     ProcessTableHeadingTag(subject, tag, _html, sb);
-                    isContinued = false;
                 }
                 else
                 {
-                    ProcessTag(subject, tag, _html, sb, isContinued);
-                    isContinued = sb.Length > 0 && !_oc.SentenceDispatcher.VariableContext.TagSuppressed;
+                    // A sentence whose template starts with the continuation variable carries on
+                    // the sentence before it.
+                    var items = SentenceItems.GetItems(subject.Person, tag.Tag, tag.Tag.Participants.Get(subject.Person)!);
+                    ProcessTag(subject, tag, _html, sb, items != null && VariableExtensions.IsContinuation(items));
                 }
             }
             CloseContainer(_html, subject);
