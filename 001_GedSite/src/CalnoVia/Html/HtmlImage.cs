@@ -135,9 +135,11 @@ public class HtmlImage : IHtmlImage
         html.TagOpenStart("a")
             .AttributeId(options.OpenButtonID)
             .AttributeClass(button, button + "-open", lightbox ? options.ClassPrefix + "-lightbox" : string.Empty)
-            .AttributeHRef(GetFullSizeHRef())
-            .AttributeTitle(HtmlUtility.GetPageTitleValue(Caption))
-            .TagOpenEnd().TagClose();
+            .AttributeHRef(GetFullSizeHRef());
+        var title = HtmlUtility.GetPageTitleValue(Caption);
+        if (title.Length > 0)
+            html.AttributeTitle(title);
+        html.TagOpenEnd().TagClose();
         html.TagClose();
     }
 
