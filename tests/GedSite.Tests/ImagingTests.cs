@@ -42,4 +42,15 @@ public class ImagingTests
 		Assert.Equal($"<img src=\"../th/{name}\" width=\"400\" height=\"200\" alt=\"\">", html.ToString());
 		System.IO.Directory.Delete(folder, true);
 	}
+
+	[Fact]
+	public void StoredColorsBecomeCssValues()
+	{
+		Assert.Equal("#ff0000", CalnoVia.Colors.CssColor.ColorNameToHex("Red"));
+		Assert.Equal("#12ab34", CalnoVia.Colors.CssColor.ColorNameToHex("#12ab34"));
+		Assert.Equal("notacolor", CalnoVia.Colors.CssColor.ColorNameToHex("notacolor"));
+		Assert.Equal("#000080", CalnoVia.Colors.CssColor.ColorValue("-16777088"));
+		Assert.Equal("rgba(255,0,0,0.502)", CalnoVia.Colors.CssColor.ColorValue("128,255,0,0"));
+		Assert.Equal("navy", CalnoVia.Colors.CssColor.ColorValue("navy"));
+	}
 }
