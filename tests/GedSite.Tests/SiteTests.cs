@@ -1,0 +1,162 @@
+using System.Diagnostics;
+using System.Runtime.Serialization;
+using System.Xml;
+using CalnoVia.Genealogy;
+using CalnoVia.Properties;
+using CalnoVia.Utility;
+using GedSite.Gedcom;
+using Xunit;
+
+namespace GedSite.Tests;
+
+/// <summary>
+/// Make Site: the sample site made by the program started with -mx, and the choice of the people
+/// who go on the site.
+/// </summary>
+[Collection("Database")]
+public class SiteTests
+{
+	static string RepoFolder
+	{
+		get
+		{
+			string folder = AppDomain.CurrentDomain.BaseDirectory;
+			while (folder != null && !File.Exists(Path.Combine(folder, "samples", "sample.ged")))
+				folder = Path.GetDirectoryName(folder);
+			Assert.NotNull(folder);
+			return folder;
+		}
+	}
+
+	static string NewFolder(string name)
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "gedsite-site-tests", name);
+		if (Directory.Exists(folder))
+			Directory.Delete(folder, true);
+		Directory.CreateDirectory(folder);
+		return folder;
+	}
+
+	[Fact]
+	public void MakeSiteFromTheCommandLineWritesThePeopleTheirEventsSourcesAndIndexes()
+	{
+		string folder = NewFolder("mx");
+		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
+			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+		string exe = Path.Combine(RepoFolder, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
+
+		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{Path.Combine(folder, "sample.gsfile")}\"")
+		{
+			UseShellExecute = false,
+			RedirectStandardOutput = true,
+			RedirectStandardError = true,
+		};
+		start.EnvironmentVariables["MONO_IOMAP"] = "all";
+		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
+		using (Process process = Process.Start(start)!)
+		{
+			process.StandardOutput.ReadToEndAsync();
+			process.StandardError.ReadToEndAsync();
+			Assert.True(process.WaitForExit(180000), "the program did not exit");
+			Assert.Equal(0, process.ExitCode);
+		}
+
+		string site = Path.Combine(folder, "sample-o");
+		string Page(string path) => File.ReadAllText(Path.Combine(site, path));
+
+		// The root page sends the browser to the main page, which links the indexes.
+		Assert.Contains("url=up/index.htm", Page("index.htm"));
+		string main = Page(Path.Combine("up", "index.htm"));
+		Assert.Contains("<title>Main Page</title>", main);
+		Assert.Contains("href=\"../up/ni1.htm\"", main);
+		Assert.Contains("href=\"../st/gs-site.css", main);
+
+		// A person page: the person, the events as sentences with citation markers, the family,
+		// and the numbered citation list that names the source.
+		string people = Page(Path.Combine("g1", "p1.htm"));
+		Assert.Contains("<div class=\"gs-person\" id=\"i1\">", people);
+		Assert.Contains("John Smith <span class=\"gs-lifespan\">(12 Mar 1850 - 3 Nov 1920)</span>", people);
+		Assert.Contains("birth on 12 Mar 1850 in Springfield, Sangamon, Illinois, USA.<sup><a href=\"#i1.1\">1</a></sup>", people);
+		Assert.Contains("<li id=\"i1.1\">[<a href=\"../sp/s1.htm#s1\">S1</a>] First Parish Church, Springfield Parish Register, Baptisms 1850, folio 12</li>", people);
+		Assert.Contains("<a href=\"#i3\">William Henry Smith</a>", people);
+		// The living person is left out.
+		Assert.DoesNotContain("id=\"i6\"", people);
+
+		// The name index and the source page.
+		Assert.Contains("Smith, John</a> (12 Mar 1850 - 3 Nov 1920)", Page(Path.Combine("up", "ni1.htm")));
+		Assert.Contains("Springfield Parish Register", Page(Path.Combine("sp", "s1.htm")));
+
+		// The style sheet is compiled: base styles first, the theme's settings filled in.
+		string css = Page(Path.Combine("st", "gs-site.css"));
+		Assert.Contains("#gs-container", css);
+		Assert.Contains("#gs-header { background: #1f4e79;", css);
+		Assert.DoesNotContain("<%", css);
+	}
+
+	static PropertiesContext NewContext(string folder, string settings)
+	{
+		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
+		ApplicationInformation.RtPath = new RuntimeConfigurationPath("Runtime");
+		string path = Path.Combine(folder, "filter.gsfile");
+		File.WriteAllText(path, "<gsfile version=\"5.15.0.0\">" + File.ReadAllText(Path.Combine(RepoFolder, "samples", "sample.gsfile"))
+			.Split(new[] { "<gsfile version=\"5.15.0.0\">" }, StringSplitOptions.None)[1].Replace("</gsfile>", settings + "</gsfile>"));
+		var file = new PropertyFile(path);
+		return new PropertiesContext(file, new PropertyDefinitions(runtime.GetFilePath(@"Properties\definitions.xml")),
+			new GedSitePaths { BasePath = path }, runtime);
+	}
+
+	/// <summary>The IDs of the people included by a site build's people filter.</summary>
+	static int[] Included(PropertiesContext pc, bool propertiesLoaded)
+	{
+		bool loaded = ApplicationInformation.PropertiesLoaded;
+		ApplicationInformation.PropertiesLoaded = propertiesLoaded;
+		try
+		{
+			// The site maker takes the main window as owner only for its TMG text handler; an
+			// uninitialized one has none and needs no display.
+			object owner = FormatterServices.GetUninitializedObject(typeof(FormMain));
+			using ((IDisposable)Activator.CreateInstance(typeof(SiteMakerAsync), owner, pc, true)!)
+			{
+			}
+			return Database.People.Where(p => p.Included == PersonIncluded.Included).Select(p => p.ID).ToArray();
+		}
+		finally
+		{
+			ApplicationInformation.PropertiesLoaded = loaded;
+		}
+	}
+
+	[Fact]
+	public void PeopleFilterExcludesTheLivingThenAppliesTheCriteriaTreeAndAPreviewKeepsTenPeople()
+	{
+		string folder = NewFolder("filter");
+		// Twelve people: Ann (1) is living, the others died; odd IDs are women.
+		var ged = new System.Text.StringBuilder("0 HEAD\n1 CHAR UTF-8\n");
+		for (int id = 1; id <= 12; id++)
+		{
+			ged.Append($"0 @I{id}@ INDI\n1 NAME Person{id} /Test/\n1 SEX {(id % 2 == 1 ? "F" : "M")}\n1 BIRT\n2 DATE {(id == 1 ? 1990 : 1800 + id)}\n");
+			if (id != 1)
+				ged.Append($"1 DEAT\n2 DATE {1870 + id}\n");
+		}
+		ged.Append("0 TRLR\n");
+		string gedPath = Path.Combine(folder, "filter.ged");
+		File.WriteAllText(gedPath, ged.ToString());
+		GedcomLoader.Load(gedPath, "from-file");
+		Assert.True(Database.People[1].Living);
+
+		// Living people are excluded, then the criteria tree keeps the women.
+		var women = NewContext(folder, "<p k=\"criteria-tree\"><p k=\"criteria-person-gender\"><p k=\"criteria.gender\" v=\"F\"/></p></p>");
+		Assert.Equal(new[] { 3, 5, 7, 9, 11 }, Included(women, true));
+		// The limited-details flag follows the living flag, whether included or not.
+		Assert.Equal(PersonLimited.Limited, Database.People[1].Limited);
+		Assert.Equal(PersonLimited.Normal, Database.People[3].Limited);
+
+		// Without the criteria tree everyone but the living person is in.
+		var everyone = NewContext(folder, string.Empty);
+		Assert.Equal(Enumerable.Range(2, 11).ToArray(), Included(everyone, true));
+
+		// With no properties loaded the build is a preview: the living person stays out and only
+		// the first ten of those still included are kept; the criteria tree is not applied.
+		Assert.Equal(Enumerable.Range(2, 10).ToArray(), Included(women, false));
+	}
+}
