@@ -1,5 +1,6 @@
 using CalnoVia.Genealogy;
 using CalnoVia.Html;
+using GedSite.ExhibitHandlers;
 using CalnoVia.VariableFormatter;
 
 namespace GedSite.Variables;
@@ -70,14 +71,26 @@ internal sealed class PersonIdTextCodeHandler : IVariableHandler
 }
 
 /// <summary>
-/// PERSON-IMAGE: the primary (else the first) image of the person the row is about (the
-/// subject), as an image tag.
+/// PERSON-IMAGE[:width:height]: the primary image of the person the row is about (the subject), as
+/// a thumbnail linked to the person's page; 100 by 125 pixels unless given.
 /// </summary>
 internal sealed class PersonImageVariableHandler : IVariableHandler
 {
+    private const int kDefaultWidth = 100;
+    private const int kDefaultHeight = 125;
+
+    private readonly int _width = kDefaultWidth;
+    private readonly int _height = kDefaultHeight;
+
     public PersonImageVariableHandler(FormatterContext context, string parameters)
     {
         Handler = this;
+        var cp = new CodeAndParameters(parameters);
+        if (int.TryParse(cp.Code, out int width))
+            _width = width;
+        cp.Reset(cp.Parameters);
+        if (int.TryParse(cp.Code, out int height))
+            _height = height;
     }
 
     public IVariableHandler Handler { get; }
@@ -87,14 +100,13 @@ internal sealed class PersonImageVariableHandler : IVariableHandler
     public bool Emit(FormatterContext context, string parameters)
     {
         var oc = ((VariableContext)context.AppContext).OutputContext;
-        var images = oc.Subject?.Exhibits.Where(e => e.ExhibitType == ExhibitType.Image).ToList() ?? [];
-        Exhibit exhibit = images.FirstOrDefault(e => e.IsPrimary == true) ?? images.FirstOrDefault();
-        if (exhibit is null)
+        Person person = oc.Subject;
+        ImageExhibit image = person is null ? null : oc.ExhibitsHandler.GetPrimaryImage(person);
+        if (image is null || !image.FileExists())
             return false;
 
-        var html = new HtmlBuilder { IsXHtml = oc.IsXHtml };
-        html.TagOpenStart("img").AttributeSrc(exhibit.Url ?? exhibit.FilePath).Attribute("alt", exhibit.Title ?? string.Empty).TagOpenEnd();
-        context.StringBuilder.Append(html.ToString());
+        var primaryImage = new PrimaryImage(oc) { Width = _width, Height = _height };
+        context.StringBuilder.Append(primaryImage.GetImageHtml(person, image));
         return true;
     }
 }
