@@ -215,3 +215,39 @@ internal sealed class AgeHandler : PersonValueHandler
         return age.Length == 0 ? string.Empty : _formatter.FormatAgeText(age);
     }
 }
+
+/// <summary>
+/// PI[:width:height:alignment]: the person's primary image as a thumbnail linked to the person's
+/// page (100 by 125 pixels unless given).
+/// </summary>
+internal sealed class PersonImageHandler : PersonValueHandler
+{
+    private readonly int _width = 100;
+    private readonly int _height = 125;
+    private readonly string _alignment;
+
+    public PersonImageHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        var options = parameters.Split(':');
+        if (options.Length > 0 && int.TryParse(options[0], out int width))
+            _width = width;
+        if (options.Length > 1 && int.TryParse(options[1], out int height))
+            _height = height;
+        if (options.Length > 2 && options[2].Length > 0)
+            _alignment = options[2];
+    }
+
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        var oc = ((VariableContext)context.AppContext).OutputContext;
+        var image = oc.ExhibitsHandler.GetPrimaryImage(participant.Person);
+        if (image is null || !image.FileExists())
+            return string.Empty;
+
+        var primaryImage = new GedSite.ExhibitHandlers.PrimaryImage(oc) { Width = _width, Height = _height };
+        if (_alignment is not null)
+            primaryImage.Alignment = _alignment;
+        return primaryImage.GetImageHtml(participant.Person, image);
+    }
+}

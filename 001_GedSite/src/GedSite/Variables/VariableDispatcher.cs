@@ -89,6 +89,7 @@ internal sealed class VariableDispatcher : IVariableDispatcher
         _personFieldHandlers["ATTRIBUTE"] = typeof(PersonAttributeHandler);
         _personFieldHandlers["LSP"] = typeof(LifespanHandler);
         _personFieldHandlers["A"] = typeof(AgeHandler);
+        _personFieldHandlers["PI"] = typeof(PersonImageHandler);
     }
 
     /// <summary>
