@@ -34,11 +34,11 @@ namespace GedSite.SDF
 				// Bit flags: 1 male, 2 female, 4 unknown; the sum indexes _genderKeys, e.g. "MF"
 				// gives 3, "female-or-male".
 				Int32 gender = 0;
-				if (values.IndexOf('M', StringComparison.OrdinalIgnoreCase) >= 0)
+				if (values.IndexOf("M", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					gender |= 1;
 				}
-				if (values.IndexOf('F', StringComparison.OrdinalIgnoreCase) >= 0)
+				if (values.IndexOf("F", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					gender |= 2;
 				}
@@ -58,12 +58,12 @@ namespace GedSite.SDF
 			else if (label.EqualsIgnoreCase("LIVING"))
 			{
 				Int32 living = 0;
-				if (values.IndexOf('Y', StringComparison.OrdinalIgnoreCase) >= 0)
+				if (values.IndexOf("Y", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					living |= 1;
 				}
 				// "?" counts as living, the same as "Y".
-				if (values.IndexOf('?', StringComparison.OrdinalIgnoreCase) >= 0)
+				if (values.IndexOf("?", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					living |= 1;
 				}

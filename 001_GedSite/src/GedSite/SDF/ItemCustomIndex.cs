@@ -178,9 +178,9 @@ namespace GedSite.SDF
 			// "03/15/2020" gives month 3, day 15, year 2020.
 			ReadOnlySpan<char> span = dateString;
 			// A failed parse leaves 0, which the check below turns into today.
-			int month; int.TryParse( span[ ..2 ], out month );
-			int day; int.TryParse( span.Slice(3, 2), out day );
-			int year; int.TryParse( span.Slice(6, 4), out year );
+			int month; int.TryParse( dateString.Substring( 0, 2 ), out month );
+			int day; int.TryParse( dateString.Substring( 3, 2 ), out day );
+			int year; int.TryParse( dateString.Substring( 6, 4 ), out year );
 #pragma warning restore IDE0017 // Simplify object initialization
 
 			// Only zero is rejected; a month above 12 or a day past the month's end still reaches

@@ -20,7 +20,7 @@ namespace GedSite.SDF
             string[] outputs = LopViTemplateConverter.GetParts(ssElement.GetChildValue("output", ""));
             // Headings and outputs are paired by position; extra parts on the longer side are
             // dropped, so 3 headings and 2 outputs give 2 columns.
-            int partsToDo = int.Min(headings.Length, outputs.Length);
+            int partsToDo = Math.Min(headings.Length, outputs.Length);
             var columns = new PropertyElement(owner, "pe-item-tag-set-columns").Element;
             for (int i = 0; i < partsToDo; i++)
             {

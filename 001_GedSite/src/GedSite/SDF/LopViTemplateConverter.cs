@@ -31,7 +31,7 @@ namespace GedSite.SDF {
 
 		public static string[] GetParts(string ssProperty) {
 			// The parts are split on the double bar and trimmed, so "a || b" gives "a" and "b".
-			return ssProperty.Split ("||", StringSplitOptions.TrimEntries);
+			return Array.ConvertAll(ssProperty.Split(new[] { "||" }, StringSplitOptions.None), p => p.Trim());
 		}
 
 		private static readonly Dictionary<string, string> _variableMap = new Dictionary<string, string> {

@@ -273,7 +273,7 @@ namespace GedSite.SDF
 				value = value.Trim();
 				// Every declaration ends with a semicolon. For example, color with "red" gives
 				// "color:red; ".
-				if (!value.EndsWith(';'))
+				if (!value.EndsWith(";", StringComparison.Ordinal))
 				{
 					value += ";";
 				}
@@ -398,7 +398,7 @@ namespace GedSite.SDF
 				string href = m.Groups[1].Value;
 				// Absolute urls, urls starting with "." and bracketed values stay unchanged.
 				bool isUrlForSchema = (href.IndexOf("://") != -1);
-				if (href.StartsWith('.') || href.StartsWith('[') || isUrlForSchema)
+				if (href.StartsWith(".", StringComparison.Ordinal) || href.StartsWith("[", StringComparison.Ordinal) || isUrlForSchema)
 				{
 					return m.Value;
 				}
