@@ -72,6 +72,11 @@ public class SentenceTests
 		Assert.Equal("his occupation: Blacksmith",
 			Sentence(oc, john, john.Tags.First(t => t.TagType.SourceTag == "OCCU" || t.TagType.Name == "Occupation"), "[CONTINUATION][S:PP:NS] occupation: [M:Value]"));
 
+		// Table cells from column keywords.
+		string Cell(Person subject, Tag tag, string keywords) => Sentence(oc, subject, tag, GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence(keywords));
+		Assert.Equal("12 Mar 1850, Springfield, Sangamon, Illinois, USA", Cell(john, john.Birth, "date place"));
+		Assert.Equal("1876, 1950, John Smith", Cell(william, william.Birth, "year-birth year-death father"));
+
 		// Free text: text codes are replaced, words in brackets that are no codes stay.
 		oc.SetProperty("parish", "St Mary's");
 		Assert.Equal("See John Smith of St Mary's [see note], [UNKNOWN].",

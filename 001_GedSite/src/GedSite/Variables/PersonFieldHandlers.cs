@@ -150,6 +150,40 @@ internal sealed class PersonRoleHandler(FormatterContext context, string paramet
 }
 
 /// <summary>
+/// WRL: the role label of a witness; nothing for a principal.
+/// </summary>
+internal sealed class WitnessRoleHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+{
+    public override string GetPersonValue(FormatterContext context, Participant participant) =>
+        participant.IsPrincipal ? string.Empty : string.IsNullOrEmpty(participant.Label) ? participant.Role : participant.Label;
+}
+
+/// <summary>
+/// RLORTL: the role label of a witness, or the tag's label for a principal.
+/// </summary>
+internal sealed class RoleOrTagLabelHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+{
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        if (!participant.IsPrincipal)
+            return string.IsNullOrEmpty(participant.Label) ? participant.Role : participant.Label;
+        return ((VariableContext)context.AppContext).Tag?.TagType.Label ?? string.Empty;
+    }
+}
+
+/// <summary>
+/// LED: the date the person was last edited.
+/// </summary>
+internal sealed class LastEditedHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+{
+    public override string GetPersonValue(FormatterContext context, Participant participant)
+    {
+        DateTime changed = participant.Person.ChangeDate.DateTime;
+        return changed == default ? string.Empty : new GenDateRange(changed).Format(((VariableContext)context.AppContext).OutputContext.GenDateFormat ?? GenDateFormat.Default);
+    }
+}
+
+/// <summary>
 /// ATTRIBUTE:name: a flag or attribute of the person.
 /// </summary>
 internal sealed class PersonAttributeHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
@@ -217,7 +251,7 @@ internal sealed class AgeHandler : PersonValueHandler
 }
 
 /// <summary>
-/// PI[:width:height:alignment]: the person's primary image as a thumbnail linked to the person's
+/// PI[:width:height][:alignment]: the person's primary image as a thumbnail linked to the person's
 /// page (100 by 125 pixels unless given).
 /// </summary>
 internal sealed class PersonImageHandler : PersonValueHandler
@@ -229,13 +263,24 @@ internal sealed class PersonImageHandler : PersonValueHandler
     public PersonImageHandler(FormatterContext context, string parameters)
         : base(context, parameters)
     {
-        var options = parameters.Split(':');
-        if (options.Length > 0 && int.TryParse(options[0], out int width))
-            _width = width;
-        if (options.Length > 1 && int.TryParse(options[1], out int height))
-            _height = height;
-        if (options.Length > 2 && options[2].Length > 0)
-            _alignment = options[2];
+        // The sizes are the first two numbers, the alignment the first other word
+        // ("100:125:inline", "center:200:250").
+        int numbers = 0;
+        foreach (var option in parameters.Split(':'))
+        {
+            if (int.TryParse(option, out int value))
+            {
+                if (numbers == 0)
+                    _width = value;
+                else if (numbers == 1)
+                    _height = value;
+                numbers++;
+            }
+            else if (option.Length > 0 && _alignment is null)
+            {
+                _alignment = option;
+            }
+        }
     }
 
     public override string GetPersonValue(FormatterContext context, Participant participant)

@@ -107,3 +107,19 @@ internal sealed class TagMemoHandler : TagValueHandler
         return tag.Memo[_part] ?? string.Empty;
     }
 }
+
+/// <summary>
+/// N: the name a name tag holds; for another tag, the participant's name.
+/// </summary>
+internal sealed class TagNameFieldHandler : TagValueHandler
+{
+    public TagNameFieldHandler(FormatterContext context, string parameters)
+    {
+    }
+
+    public override string GetTagValue(FormatterContext context, Participant participant, Tag tag)
+    {
+        TagName name = tag as TagName ?? participant.Name ?? participant.Person.Name;
+        return name?.Format() ?? string.Empty;
+    }
+}

@@ -69,6 +69,7 @@ internal sealed class VariableDispatcher : IVariableDispatcher
         RegisterHandler("M", typeof(AliasHandlerTagVariable));
         RegisterHandler("TL", typeof(AliasHandlerTagVariable));
         RegisterHandler("TN", typeof(AliasHandlerTagVariable));
+        RegisterHandler("N", typeof(AliasHandlerTagVariable));
         RegisterHandler("Y", typeof(AliasHandlerTagYear));
 
         _tagFieldHandlers["D"] = typeof(TagDateHandler);
@@ -76,6 +77,8 @@ internal sealed class VariableDispatcher : IVariableDispatcher
         _tagFieldHandlers["M"] = typeof(TagMemoHandler);
         _tagFieldHandlers["TL"] = typeof(TagLabelHandler);
         _tagFieldHandlers["TN"] = typeof(TagLabelHandler);
+        _tagFieldHandlers["N"] = typeof(TagNameFieldHandler);
+        _tagFieldHandlers["Y"] = typeof(AliasHandlerTagYear);
 
         _personFieldHandlers["N"] = typeof(PersonNameHandler);
         _personFieldHandlers["NRL"] = typeof(PersonNameAndRoleLabelHandler);
@@ -90,6 +93,9 @@ internal sealed class VariableDispatcher : IVariableDispatcher
         _personFieldHandlers["LSP"] = typeof(LifespanHandler);
         _personFieldHandlers["A"] = typeof(AgeHandler);
         _personFieldHandlers["PI"] = typeof(PersonImageHandler);
+        _personFieldHandlers["WRL"] = typeof(WitnessRoleHandler);
+        _personFieldHandlers["RLORTL"] = typeof(RoleOrTagLabelHandler);
+        _personFieldHandlers["LED"] = typeof(LastEditedHandler);
     }
 
     /// <summary>
