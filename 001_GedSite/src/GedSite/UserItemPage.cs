@@ -26,7 +26,7 @@ namespace GedSite
 
         public UserItemPage(OutputContext oc, PropertiesContext pc, XmlElement element, int id) : base(oc, pc, element, id)
         {
-            _html = new(new StringBuilder(kDefaultCapacity));
+            _html = new(new StringBuilder(kDefaultCapacity), null);
             _uiFactory = UserItemFactory.GetFactory();
             ListItem = true;
             PageItem = true;

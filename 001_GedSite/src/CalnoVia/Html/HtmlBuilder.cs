@@ -44,6 +44,15 @@ public class HtmlBuilder : IHtmlBuilder
     }
 
     /// <summary>
+    /// Creates a builder that writes into the given buffer with the given list builder, if any.
+    /// </summary>
+    public HtmlBuilder(StringBuilder sb, HtmlListBuilder? listBuilder)
+        : this(sb)
+    {
+        ListBuilder = listBuilder!;
+    }
+
+    /// <summary>
     /// True when void elements are closed XHTML style (<c>&lt;br /&gt;</c>).
     /// </summary>
     public bool IsXHtml { get; set; }
