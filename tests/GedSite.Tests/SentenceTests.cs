@@ -76,6 +76,7 @@ public class SentenceTests
 		string Cell(Person subject, Tag tag, string keywords) => Sentence(oc, subject, tag, GedSite.Variables.KeywordVariables.ConvertKeywordsToSentence(keywords));
 		Assert.Equal("12 Mar 1850, Springfield, Sangamon, Illinois, USA", Cell(john, john.Birth, "date place"));
 		Assert.Equal("1876, 1950, John Smith", Cell(william, william.Birth, "year-birth year-death father"));
+		Assert.Equal("Smith, William H. Jr.", Cell(william, william.Birth, "name-rev-mi"));
 
 		// Free text: text codes are replaced, words in brackets that are no codes stay.
 		oc.SetProperty("parish", "St Mary's");

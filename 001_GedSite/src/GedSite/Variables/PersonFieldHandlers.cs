@@ -7,15 +7,20 @@ namespace GedSite.Variables;
 
 /// <summary>
 /// N: the person's name, linked to the person's page. Options: SF surname first; GIVEN, Given,
-/// NAMEUSED or FIRST the given names (FIRST only the first); SURNAME or Surname the surname; NS
-/// and NP are accepted for the callers that mark a name as not to be replaced.
+/// NAMEUSED or FIRST the given names (FIRST only the first); SURNAME or Surname the surname; MI
+/// middle names as initials; NS and NP are accepted for the callers that mark a name as not to be
+/// replaced.
 /// </summary>
 internal sealed class PersonNameHandler : PersonValueHandler
 {
     private enum NamePart { Full, Given, First, Surname }
 
+    private static readonly string[] s_nameParts =
+        [TagName.kTitle, TagName.kGiven, TagName.kNickname, TagName.kPreSurname, TagName.kSurname, TagName.kSuffix, TagName.kOther, TagName.kType];
+
     private readonly NamePart _part;
     private readonly PartsFormatType _formatType = PartsFormatType.Normal;
+    private readonly bool _middleInitials;
 
     public PersonNameHandler(FormatterContext context, string parameters)
         : base(context, parameters)
@@ -38,6 +43,9 @@ internal sealed class PersonNameHandler : PersonValueHandler
                 case "SURNAME":
                     _part = NamePart.Surname;
                     break;
+                case "MI":
+                    _middleInitials = true;
+                    break;
             }
             cp.Reset(cp.Parameters);
         }
@@ -54,11 +62,25 @@ internal sealed class PersonNameHandler : PersonValueHandler
             NamePart.Given => name.Given,
             NamePart.First => name.Given.Split(' ').FirstOrDefault() ?? string.Empty,
             NamePart.Surname => name.Surname,
-            _ => name.Format(null, _formatType),
+            _ => _middleInitials ? FormatWithMiddleInitials(name, _formatType) : name.Format(null, _formatType),
         };
 
         ((VariableContext)context.AppContext).LastNamed = participant.Person;
         return GetLinkedName(context, participant, text);
+    }
+
+    /// <summary>
+    /// The name with the given names after the first shortened to initials ("William H. Smith").
+    /// </summary>
+    private static string FormatWithMiddleInitials(TagName name, PartsFormatType formatType)
+    {
+        var parts = new NamedParts();
+        foreach (var part in s_nameParts)
+            parts[part] = name.Parts[part];
+
+        var given = name.Given.Split([' '], StringSplitOptions.RemoveEmptyEntries);
+        parts[TagName.kGiven] = string.Join(" ", given.Select((g, i) => i == 0 ? g : g.Substring(0, 1) + "."));
+        return TagName.StandardFormatter.Format(parts, formatType);
     }
 }
 
