@@ -247,8 +247,8 @@ internal abstract class PersonEntryTagSet : PersonEntry, IComparable<PersonEntry
     }
 
     /// <summary>
-    /// Formats the subject's sentence for the tag into sb. Returns false when the tag has no
-    /// sentence or the sentence suppressed the tag.
+    /// Formats the subject's sentence for the tag into sb. Returns false, with nothing added,
+    /// when the tag has no sentence, the sentence is blank, or the sentence suppressed the tag.
     /// </summary>
     protected bool FormatTagSentence(PersonEntrySubject subject, TagSetTag tag, StringBuilder sb, bool isContinued)
     {
@@ -274,7 +274,16 @@ internal abstract class PersonEntryTagSet : PersonEntry, IComparable<PersonEntry
         {
             StringUtilities.ReplaceNewLinesWithBreak(sb, start);
         }
-        return sb.Length > start;
+        // A sentence of white space only is no sentence.
+        for (int i = start; i < sb.Length; i++)
+        {
+            if (!char.IsWhiteSpace(sb[i]))
+            {
+                return true;
+            }
+        }
+        sb.Length = start;
+        return false;
     }
 
     /// <summary>"none" gives no class; any other value v gives "gs-clear-v".</summary>
