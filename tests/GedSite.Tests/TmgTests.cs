@@ -77,6 +77,9 @@ internal sealed class TmgTestProject : IDisposable
 			new object[] { 2, 6, "Letter", "A letter", 99, "", "", "", "", "", 0, 1 });
 		Table("S", "RECNO I4,STYPE C1,REFREC I4,MAJSOURCE I4,SUBSOURCE M4,SEQUENCE I4,CITMEMO M4,EXCLUDE L1,DSID I4,CITREF C10",
 			new object[] { 1, "E", 1, 1, "p. 12", 1, "", false, 1, "" }, new object[] { 2, "E", 1, 1, "p. 99", 2, "", true, 1, "" });
+		Table("I", "IDEXHIBIT I4,XNAME C20,IFILENAME M4,TEXT M4,DESCRIPT M4,PRIMARY L1,DSID I4,ID_PERSON I4,ID_EVENT I4,CAPTION M4,SORTEXH I4",
+			new object[] { 1, "Portrait", "photos\\john.jpg", "", "", true, 1, 1, 0, "John in 1880", 1 },
+			new object[] { 2, "Letter", "", "Dear Mary", "", false, 1, 0, 1, "", 2 });
 		Table("PPV", "RECNO I4,UID I4,TYPE I4,ID I4,DSID I4",
 			new object[] { 2, 1, 3, 3, 1 }, new object[] { 2, 2, 4, 4, 1 }, new object[] { 2, 3, 6, 6, 1 });
 	}
@@ -200,6 +203,9 @@ public class TmgTests
 		Assert.Equal("Springfield, Kent, England", birth.Place!.Format());
 		Assert.Equal("Born at <i>home</i>", birth.Memo[Tag.kMemoText]);
 		Assert.Equal("[P] was born <[D]> <[L]>", birth.TagType.GetRoleByName("00001")!.AllTemplate.Template);
+		var portrait = (ImageExhibit)john.Exhibits.Single();
+		Assert.Equal((Path.Combine(project.Folder, "photos", "john.jpg"), "John in 1880", (bool?)true), (portrait.FilePath, portrait.Title, portrait.IsPrimary));
+		Assert.Equal((ExhibitType.Text, false, "Dear Mary"), (birth.Exhibits.Single().ExhibitType, birth.Exhibits.Single().IsExternal, birth.Exhibits.Single().Note));
 		Citation citation = birth.Citations.Single();
 		var footnote = new System.Text.StringBuilder();
 		citation.FormatCustom(footnote, null!, CalnoVia.Utility.PartsFormatType.Source);

@@ -498,7 +498,7 @@ namespace CalnoVia.TMG;
 		/// <summary>
 		/// Makes an exhibit for each I record and links it to the person, tag, source, citation or
 		/// place it belongs to. An exhibit with a file is external; one with only internal text is a
-		/// text exhibit. Relative file names are taken from the project folder.
+		/// text exhibit. Relative file names (with either separator) are taken from the project folder.
 		/// </summary>
 		private void ConvertExhibits()
 		{
@@ -510,6 +510,7 @@ namespace CalnoVia.TMG;
 				Exhibit exhibit;
 				if (file.Length > 0)
 				{
+					file = FolderSet.NormalizeSeparators(file);
 					string path = Path.IsPathRooted(file) ? file : Path.Combine(folder, file);
 					var type = record.ImageFile.Trim().Length > 0 ? ExhibitType.Image : Exhibit.GetTypeFromFileName(file);
 					exhibit = type == ExhibitType.Image ? new ImageExhibit(record.ExhibitId) { RawFilePath = path } : new Exhibit(record.ExhibitId, type);
