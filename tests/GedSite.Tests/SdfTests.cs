@@ -1,0 +1,123 @@
+using System.Xml;
+using CalnoVia.Properties;
+using CalnoVia.Utility;
+using GedSite.SDF;
+using Xunit;
+
+namespace GedSite.Tests;
+
+public class SdfTests
+{
+	private const string kSdf =
+		"<sdf>" +
+		"<s><n>Site</n><p><n>Title</n><v>Old Site</v></p></s>" +
+		"<s><n>Database</n><p><n>Omit Non-Primary Parents</n><v>1</v></p></s>" +
+		"<s><n>Language</n><p><n>Site Language</n><v>English2</v></p><p><n>Sentence Language</n><v>Klingon</v></p></s>" +
+		"<s><n>Default Layout</n>" +
+		"<p><n>Header Script</n><v>Welcome</v></p>" +
+		"<p><n>Menu Script</n><v>Fancy</v></p>" +
+		"<p><n>Extra Footer</n><v>&lt;img class=\"spileft x\" src=\"a.jpg\"&gt;</v></p></s>" +
+		"<s><n>User Items</n><p><n>Items</n>" +
+		"<ui-item t=\"SubPage\"><title>Welcome</title><enabled>1</enabled><url>pages\\home.htm</url><menu>MenuBar</menu>" +
+		"<page-set>Main Page</page-set><contents>&lt;p class=\"spiright\"&gt;Hi&lt;/p&gt;</contents></ui-item>" +
+		"<ui-item t=\"Chart\" st=\"Descendant\"><title></title><enabled>1</enabled><subjectid>12</subjectid><generations>All</generations>" +
+		"<url>desc.htm</url><menu>Top</menu><box-width>180</box-width></ui-item>" +
+		"<ui-item t=\"Picture\"><title>photos/ann</title><enabled>1</enabled><ps>1</ps></ui-item>" +
+		"<ui-item t=\"Picture\"><title>photos/nobody</title></ui-item>" +
+		"<ui-item t=\"Place Index\"><title>Places</title></ui-item>" +
+		"<ui-item t=\"Locked\"><title>Fixed</title></ui-item>" +
+		"</p></s>" +
+		"<s><n>User-user-u1</n><p><n>Enabled</n><v>1</v></p><p><n>selector</n><v>.cbp</v></p>" +
+		"<p><n>color</n><v>red</v></p><p><n>border-width</n><v>2</v></p></s>" +
+		"<s><n>Names</n><p><n>Show Surname Counts</n><v>1</v></p></s>" +
+		"</sdf>";
+
+	private const string kNewFile =
+		"<gsfile version='5.15.0.0'><p k='main.site-title' v=''/>" +
+		"<p k='user-items.user-items' v=''><p k='item-page'><p k='item.title' v='Main Page'/><p k='item.pageset' v='pageset-mainpage'/></p></p>" +
+		"</gsfile>";
+
+	/// <summary>
+	/// An old document with properties, page set scripts, items of several kinds and a user style,
+	/// converted into a new settings file.
+	/// </summary>
+	[Fact]
+	public void OldSettingsAreConvertedIntoANewFile()
+	{
+		string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gs-sdf-" + Guid.NewGuid().ToString("N"))).FullName;
+		try
+		{
+			Directory.CreateDirectory(Path.Combine(folder, "photos"));
+			File.WriteAllText(Path.Combine(folder, "photos", "ann.jpg"), "jpeg");
+			string sdfPath = Path.Combine(folder, "old.sdf");
+			File.WriteAllText(sdfPath, kSdf);
+			string gsPath = Path.Combine(folder, "old.gsfile");
+			File.WriteAllText(gsPath, kNewFile);
+			ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
+			ApplicationInformation.LogsFolderPath = Path.Combine(folder, "logs");
+
+			var file = new PropertyFile(gsPath);
+			var pc = new PropertiesContext(file, new PropertyDefinitions(), new GedSitePaths { BasePath = gsPath }, null!);
+			var converter = new SdfConverter(pc, sdfPath);
+			converter.Convert();
+
+			// Simple properties, with the invert and language modifiers.
+			Assert.Equal("Old Site", file.GetValueString("main.site-title", false));
+			Assert.Equal("0", file.GetValueString("people.show-non-primary-parents", false));
+			Assert.Equal("en-us", file.GetValueString("language.site-language", false));
+			Assert.Equal("en-us", file.GetValueString("language.sentence-language", false));
+			// Page set scripts by the script map, an unknown one as Standard; old class names in texts.
+			Assert.Equal("Welcome", file.GetValueString("pageset-default.header-script", false));
+			Assert.Equal("Standard", file.GetValueString("pageset-default.menu-script", false));
+			Assert.Equal("<img class=\"gs-img-left x\" src=\"a.jpg\">", file.GetValueString("pageset-default.extra-footer", false));
+
+			// The converted main page replaces the template's; the chart gets a page of its own.
+			var pages = file.GetValueElement("user-items.user-items")!.SelectNodes("p[@k='item-page']")!;
+			Assert.Equal(2, pages.Count);
+			var main = (XmlElement)pages[0]!;
+			Assert.Equal("Welcome", file.GetValueString(main, "item.title", false));
+			Assert.Equal("home", file.GetValueString(main, "item.filename", false));
+			Assert.Equal("menubar", file.GetValueString(main, "item.menu", false));
+			Assert.Equal("pageset-mainpage", file.GetValueString(main, "item.pageset", false));
+			Assert.Equal("<p class=\"gs-img-right\">Hi</p>", file.GetValueString(main, "item.main-content", false));
+
+			var chartPage = (XmlElement)pages[1]!;
+			Assert.Equal("desc", file.GetValueString(chartPage, "item.filename", false));
+			Assert.Equal("pageset-chartpage", file.GetValueString(chartPage, "item.pageset", false));
+			Assert.Equal("top", file.GetValueString(chartPage, "item.menu", false));
+			Assert.Equal("12", file.GetValueString(chartPage, "item.subject", false));
+			var chart = file.GetValueElement(chartPage, "item-box-descendant")!;
+			Assert.Equal("[S]", file.GetValueString(chart, "item.title", false));
+			Assert.Equal("0", file.GetValueString(chart, "chart.max-generations", false));
+			Assert.Equal("180", file.GetValueString(chart, "item-box-geometry.width", false));
+
+			// The picture is copied into the new input folder; a missing one is left out, as are
+			// the place index and an item type with no converter.
+			var image = file.GetValueElement("user-items.user-items")!.SelectSingleNode("p[@k='item-image']") as XmlElement;
+			Assert.NotNull(image);
+			Assert.Equal(Path.Combine("ui", "ann.jpg"), file.GetValueString(image!, "item.image", false));
+			Assert.Equal("sidebar", file.GetValueString(image!, "item.page-section", false));
+			Assert.True(File.Exists(Path.Combine(folder, "old-i", "ui", "ann.jpg")));
+			Assert.Equal(3, file.GetValueElement("user-items.user-items")!.SelectNodes("p")!.Count);
+
+			// The structured user style, after the predefined one.
+			var styles = file.GetValueElement("user-styles")!.SelectNodes("p[@k='user-style']")!;
+			Assert.Equal(2, styles.Count);
+			Assert.Equal(".gs-c-box", file.GetValueString((XmlElement)styles[1]!, "user-style.selector-1", false));
+			Assert.Equal("color:red; border-width:2px; ", file.GetValueString((XmlElement)styles[1]!, "user-style.parameters-1", false));
+
+			// The log names what was not converted.
+			string log = File.ReadAllText(SdfConverter.LogFilePath);
+			Assert.Contains("unrecognized TMG language 'Klingon'", log);
+			Assert.Contains("photos", log);
+			Assert.Contains("GedSite does not implement a place index", log);
+			Assert.Contains("Item 'Fixed' of type 'Locked' is not converted", log);
+			Assert.Contains("Names.Show Surname Counts is not supported", log);
+			Assert.Contains("Strings Comparison with 'English (U.S.) - Standard'", log);
+		}
+		finally
+		{
+			Directory.Delete(folder, true);
+		}
+	}
+}
