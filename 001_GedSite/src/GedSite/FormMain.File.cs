@@ -269,6 +269,8 @@ namespace GedSite
                 Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-gedsite-file-not-found"), filePath), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
                 return false;
             }
+            if (IsSdfFile(filePath))
+                return OpenSdfFile(filePath);
 
             PropertyFile file;
             try
