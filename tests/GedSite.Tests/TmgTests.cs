@@ -220,6 +220,7 @@ public class TmgTests
 		Family family = john.GetFamiliesWhereParent().Single();
 		Assert.Same(mary, family.Participants.GetSpouseOf(john)!.Person);
 		Assert.Equal("Marriage", family.Marriage!.TagType.Name);
+		Assert.Empty(family.Marriage.TagType.Roles);
 		Assert.Equal(GenDateRangeType.Circa, family.Marriage.Date.RangeType);
 		Assert.Equal(new[] { ann }, family.Children);
 		Assert.Equal("birth", family.Participants.Get(ann)!.LabelFather);

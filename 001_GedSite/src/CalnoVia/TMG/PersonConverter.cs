@@ -313,8 +313,6 @@ namespace CalnoVia.TMG;
 			if (tagType == null)
 			{
 				tagType = new GenTagType(defaultName, defaultGroup, defaultName);
-				tagType.AddRole(new Role(TmgSentences.kPrincipalRole, "Principal"));
-				tagType.AddRole(new Role(TmgSentences.kWitnessRole, "Witness"));
 				Database.TagTypes.Add(tagType);
 			}
 			return tagType;

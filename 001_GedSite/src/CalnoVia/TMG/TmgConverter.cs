@@ -172,8 +172,8 @@ namespace CalnoVia.TMG;
 
 		#region Tag types
 		/// <summary>
-		/// Makes a tag type for each T record, with a role for each role label and the role's
-		/// sentence in the sentence language (split into male and female forms at "$!&").
+		/// Makes a tag type for each T record, with a role for each role that has a sentence in the
+		/// sentence language (split into male and female forms at "$!&"), labelled as the data says.
 		/// </summary>
 		private void ConvertTagTypes()
 		{
@@ -185,24 +185,34 @@ namespace CalnoVia.TMG;
 					SourceTag = record.GedcomTag,
 				};
 				var sentences = TmgSentences.Parse(record.Sentence, Options.Language);
-				// Every labelled role, every role with a sentence, and always principal and witness.
-				var roles = new List<KeyValuePair<string, string>>(sentences.Labels);
-				foreach (string role in new[] { TmgSentences.kPrincipalRole, TmgSentences.kWitnessRole }.Concat(sentences.Sentences.Keys))
+				// A role is made for each role with a sentence; where a role has none, the role is
+				// left out so that the site's default sentence is used for it.
+				if (Options.UseGlobalSentence)
 				{
-					if (!roles.Any(r => r.Key == role))
-						roles.Add(new KeyValuePair<string, string>(role, role == TmgSentences.kPrincipalRole ? "Principal" : role == TmgSentences.kWitnessRole ? "Witness" : role));
-				}
-				foreach (var pair in roles)
-				{
-					var role = new Role(pair.Key, pair.Value) { IsFromGedcom = true };
-					if (Options.UseGlobalSentence && sentences.Sentences.TryGetValue(pair.Key, out string? sentence))
-						SetTemplates(role, sentence);
-					tagType.AddRole(role);
+					foreach (var pair in sentences.Sentences.Where(p => p.Value.Length > 0))
+					{
+						var role = new Role(pair.Key, GetRoleLabel(sentences, pair.Key)) { IsFromGedcom = true };
+						SetTemplates(role, pair.Value);
+						tagType.AddRole(role);
+					}
 				}
 				TagTypes[record.TagTypeId] = tagType;
 				TagTypeRecords[record.TagTypeId] = record;
 				Database.TagTypes.Add(tagType);
 			}
+		}
+
+		private static string GetRoleLabel(TmgSentences sentences, string role)
+		{
+			var label = sentences.Labels.FirstOrDefault(l => l.Key == role).Value;
+			if (!string.IsNullOrEmpty(label))
+				return label;
+			return role switch
+			{
+				TmgSentences.kPrincipalRole => "Principal",
+				TmgSentences.kWitnessRole => "Witness",
+				_ => role,
+			};
 		}
 
 		private static void SetTemplates(Role role, string sentence)
