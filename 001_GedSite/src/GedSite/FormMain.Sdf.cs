@@ -49,11 +49,14 @@ namespace GedSite
             {
                 file = new PropertyFile(Path.Combine(ApplicationInformation.RtPath.BaseDirectory, FolderSet.NormalizeSeparators(kNewFileTemplate)));
                 file.Version = ProgramVersion.Version;
-                file.Save(filePath);
                 var paths = new GedSitePaths { BasePath = filePath };
-                Directory.CreateDirectory(paths.GetInputFolderPath(filePath));
                 var pc = new PropertiesContext(file, GetDefinitions(), paths, GetFolderSet());
-                new SdfConverter(pc, sdfFilePath).Convert();
+                // The old file is read before anything is written, so one that is no settings
+                // document leaves no new file behind.
+                var converter = new SdfConverter(pc, sdfFilePath);
+                file.Save(filePath);
+                Directory.CreateDirectory(paths.GetInputFolderPath(filePath));
+                converter.Convert();
                 file.Save();
                 log.Info("Converted '{0}' to '{1}', log '{2}'", sdfFilePath, filePath, SdfConverter.LogFilePath);
             }
