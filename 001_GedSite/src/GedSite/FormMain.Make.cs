@@ -98,8 +98,6 @@ namespace GedSite
 
             try
             {
-                // The input folder holds the user's own files; a new settings file has none yet.
-                Directory.CreateDirectory(pc.Paths.InputFolder());
                 if (!OutputFolderManager.MakeOutputFolders(pc))
                 {
                     ShowMakeMessage(MessageBoxIcon.Warning, string.Format(GetName("ui.warn-cannot-delete-output-folder"), pc.Paths.OutputFolder()));

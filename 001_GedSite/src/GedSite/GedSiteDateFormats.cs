@@ -117,8 +117,6 @@ public sealed class DateInformationFromStrings : GenDateFormatInformation
     private static string GetString(PropertiesContext pc, string key, string defaultValue)
     {
         string value = pc.GetStringsValue(key);
-        return string.IsNullOrEmpty(value) || value == key || value == pc.GetName(key) && value.StartsWith("strings-", StringComparison.Ordinal)
-            ? defaultValue
-            : value;
+        return string.IsNullOrEmpty(value) || value == key ? defaultValue : value;
     }
 }
