@@ -19,7 +19,8 @@ public class SdfTests
 		"<p><n>Extra Footer</n><v>&lt;img class=\"spileft x\" src=\"a.jpg\"&gt;</v></p></s>" +
 		"<s><n>User Items</n><p><n>Items</n>" +
 		"<ui-item t=\"SubPage\"><title>Welcome</title><enabled>1</enabled><url>pages\\home.htm</url><menu>MenuBar</menu>" +
-		"<page-set>Main Page</page-set><contents>&lt;p class=\"spiright\"&gt;Hi&lt;/p&gt;</contents></ui-item>" +
+		"<page-set>Main Page</page-set><contents>&lt;p class=\"spiright\"&gt;Hi&lt;/p&gt;</contents>" +
+		"<ui-item t=\"Text\"><title>Note</title><ps>2</ps><text>On the page</text></ui-item></ui-item>" +
 		"<ui-item t=\"Chart\" st=\"Descendant\"><title></title><enabled>1</enabled><subjectid>12</subjectid><generations>All</generations>" +
 		"<url>desc.htm</url><menu>Top</menu><box-width>180</box-width></ui-item>" +
 		"<ui-item t=\"Picture\"><title>photos/ann</title><enabled>1</enabled><ps>1</ps></ui-item>" +
@@ -80,6 +81,9 @@ public class SdfTests
 			Assert.Equal("menubar", file.GetValueString(main, "item.menu", false));
 			Assert.Equal("pageset-mainpage", file.GetValueString(main, "item.pageset", false));
 			Assert.Equal("<p class=\"gs-img-right\">Hi</p>", file.GetValueString(main, "item.main-content", false));
+			var text = file.GetValueElement(main, "item-text")!;
+			Assert.Equal("On the page", file.GetValueString(text, "item.text", false));
+			Assert.Equal("extra", file.GetValueString(text, "item.page-section", false));
 
 			var chartPage = (XmlElement)pages[1]!;
 			Assert.Equal("desc", file.GetValueString(chartPage, "item.filename", false));

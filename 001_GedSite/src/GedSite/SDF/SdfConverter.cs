@@ -22,7 +22,8 @@ namespace GedSite.SDF
 	/// <c>p</c> elements with a name in <c>n</c> and a value in <c>v</c>. The user items are the
 	/// <c>ui-item</c> elements of the "User Items" section and the person entry items the
 	/// <c>pe-item</c> elements of the "Person Pages" section; the item type is in their <c>t</c>
-	/// attribute and the subtype in <c>st</c>, their values in child elements.
+	/// attribute and the subtype in <c>st</c>, their values in child elements. The items on a page
+	/// (SubPage) are its child <c>ui-item</c> elements.
 	/// </remarks>
 	internal sealed class SdfConverter
 	{
@@ -33,8 +34,9 @@ namespace GedSite.SDF
 
 		private const string kSectionUserItems = "User Items";
 		private const string kSectionPersonPages = "Person Pages";
-		private const string kQueryUserItems = "s[n=\"" + kSectionUserItems + "\"]//ui-item";
+		private const string kQueryUserItems = "s[n=\"" + kSectionUserItems + "\"]//ui-item[not(ancestor::ui-item)]";
 		private const string kQueryPersonEntryItems = "s[n=\"" + kSectionPersonPages + "\"]//pe-item";
+		private const string kQueryPageItems = "ui-item";
 		private const string kUserItemsKey = "user-items.user-items";
 		private const string kPersonEntryItemsKey = "person-entry.pe-items";
 		private const string kMainPageSet = "pageset-mainpage";
@@ -314,6 +316,14 @@ namespace GedSite.SDF
 				if (gsItem.ParentNode == null)
 					gsParent.AppendChild(gsItem);
 				Log.Info("Item '{0}' of type '{1}' converted to {2}", title, type, gsItem.GetAttribute("k"));
+
+				// The items of an old page are its child items; they go on the new page.
+				if (converter is ItemPage)
+				{
+					var pageItems = ssItem.GetNodeList(kQueryPageItems);
+					if (pageItems.Count > 0)
+						ConvertItems(pc, gsItem, pageItems);
+				}
 			}
 		}
 
