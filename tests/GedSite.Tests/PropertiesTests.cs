@@ -76,6 +76,23 @@ public class PropertiesTests
 	}
 
 	[Fact]
+	public void TheSampleAndTheNewFileTemplateAreWrittenBackUnchanged()
+	{
+		string folder = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(folder, "samples", "sample.gsfile")))
+			folder = Path.GetDirectoryName(folder)!;
+		string copy = Path.Combine(Path.GetTempPath(), "gs-save-" + Guid.NewGuid().ToString("N") + ".gsfile");
+		foreach (string path in new[] { Path.Combine(folder, "samples", "sample.gsfile"), Path.Combine(folder, "001_GedSite", "Runtime", "Templates", "new.gsfile") })
+		{
+			var file = new PropertyFile(path);
+			Assert.Equal(ProgramVersion.Version, file.Version);
+			file.Save(copy);
+			Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(copy));
+		}
+		File.Delete(copy);
+	}
+
+	[Fact]
 	public void GetInheritedValueFollowsInheritOnceToTheDefaultGroup()
 	{
 		var file = NewFile(out _);
