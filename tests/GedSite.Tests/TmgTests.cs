@@ -199,7 +199,7 @@ public class TmgTests
 		Assert.Equal("Y", john.Attributes["Printed"]);
 
 		TagEvent birth = john.Birth!;
-		Assert.Equal(new GenDateRange(1850, 3, 12).CompareTo(birth.Date), 0);
+		Assert.Equal(0, new GenDateRange(1850, 3, 12).CompareTo(birth.Date));
 		Assert.Equal("Springfield, Kent, England", birth.Place!.Format());
 		Assert.Equal("Born at <i>home</i>", birth.Memo[Tag.kMemoText]);
 		Assert.Equal("[P] was born <[D]> <[L]>", birth.TagType.GetRoleByName("00001")!.AllTemplate.Template);
