@@ -1,4 +1,7 @@
+using System.Diagnostics;
 using CalnoVia.Properties;
+using CalnoVia.Utility;
+using GedSite.Wizards;
 using Xunit;
 
 namespace GedSite.Tests;
@@ -62,5 +65,46 @@ public class DefinitionsTests
 		Assert.All(type.Values, v => Assert.True(definitions.IsDefinitionGroupItem("item-" + v.Key + "-descendant")));
 		// The list-of-people wizard titles its lifespan column from the field's name.
 		Assert.Equal("Lifespan", ((PropertyDefinitionEnum)definitions.GetProperty("lop-pi.field")).GetEnumNameByKey("lifespan"));
+	}
+
+	[Fact]
+	public void AListMadeByAWizardIsShownOnItsPageInTheMadeSite()
+	{
+		string repo = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
+			repo = Path.GetDirectoryName(repo)!;
+		string folder = Path.Combine(Path.GetTempPath(), "gedsite-defs-tests");
+		if (Directory.Exists(folder))
+			Directory.Delete(folder, true);
+		Directory.CreateDirectory(folder);
+		foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
+			File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
+		string path = Path.Combine(folder, "sample.gsfile");
+
+		// The wizard's answers, as its form leaves them, applied to the file and saved.
+		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
+		var file = new PropertyFile(path);
+		var pc = new PropertiesContext(file, Load(), new GedSitePaths { BasePath = path }, runtime);
+		var data = file.DocumentElement.OwnerDocument!.CreateElement("p");
+		data.SetAttribute("k", "wizard-add-lop-early-death");
+		file.SetPropertyValue(data, "item.title", "Early Deaths");
+		file.SetPropertyValue(data, "criteria.count-years", "100");
+		new WizardFactory().GetWizard(pc, data).Apply(pc, data);
+		file.Save();
+
+		string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
+		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{path}\"") { UseShellExecute = false };
+		start.EnvironmentVariables["MONO_IOMAP"] = "all";
+		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
+		using (Process process = Process.Start(start)!)
+		{
+			Assert.True(process.WaitForExit(180000), "the program did not exit");
+			Assert.Equal(0, process.ExitCode);
+		}
+
+		// The list has no page section of its own, so it goes to the page's content.
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "lop-early-death.htm"));
+		Assert.Contains("<h1 class=\"gs-page-title\">Early Deaths</h1>", page);
+		Assert.Contains("John Smith", page.Substring(page.IndexOf("id=\"gs-content\"")));
 	}
 }
