@@ -32,6 +32,9 @@ public class DefinitionsTests
 		Assert.True(Has(definitions.GetGroup("item-link"), "item.url"));
 		// A shared key keeps its one definition wherever it is listed.
 		Assert.Same(definitions.GetProperty("item.title"), page.Members.First(m => m.Key == "item.title"));
+		// The box chart dialog handler presets the legends of a new chart as lists holding "none".
+		foreach (var legend in new[] { "chart.person-legend", "chart.accent-legend" })
+			Assert.Contains(((PropertyDefinitionEnum)definitions.GetProperty(legend)).Values, v => v.Key == "none");
 	}
 
 	[Fact]
