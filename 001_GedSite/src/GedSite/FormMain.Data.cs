@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using CalnoVia.Genealogy;
 using CalnoVia.Properties;
 using CalnoVia.PropertyControls;
+using CalnoVia.TMG;
 using CalnoVia.Utility;
 using GedSite.Gedcom;
 
@@ -95,27 +96,15 @@ namespace GedSite
             }
 
             log.Info("Loading data file {0}", filePath);
-            IFormProgressTask? loader = null;
-            if (GedcomLoader.IsGedcomFile(filePath))
-                loader = new GedcomLoaderAsync(this, filePath, pc);
-            else
-                CreateTmgLoader(pc, filePath, ref loader);
-            if (loader == null)
-            {
-                log.Error("No loader reads {0}", filePath);
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-error"), filePath, Path.GetExtension(filePath)), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
-                return;
-            }
+            // Anything that is not a GEDCOM file is taken to be a TMG project (its .pjc file), loaded
+            // with the data set of database.dataset.
+            IFormProgressTask loader = GedcomLoader.IsGedcomFile(filePath)
+                ? new GedcomLoaderAsync(this, filePath, pc)
+                : new TmgLoaderAsync(this, filePath, pc.File.GetValueInt("database.dataset"), pc) { PrinterCodes = new HtmlPrinterCodes() };
             loader.WorkCompleted += DataLoader_WorkCompleted;
             _dataLoader = loader;
             loader.Run();
         }
-
-        /// <summary>
-        /// Makes the <see cref="TmgLoaderAsync"/> of a TMG project (its .pjc file) with the data set
-        /// of database.dataset; written where TmgLoaderAsync is in the build.
-        /// </summary>
-        partial void CreateTmgLoader(PropertiesContext pc, string filePath, ref IFormProgressTask? loader);
 
         private void DataLoader_WorkCompleted(object? sender, RunWorkerCompletedEventArgs e)
         {
