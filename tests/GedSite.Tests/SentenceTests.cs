@@ -31,12 +31,15 @@ public class SentenceTests
 		string samples = SampleFolder;
 		if (Database.FilePath != Path.Combine(samples, "sample.ged"))
 			GedcomLoader.Load(Path.Combine(samples, "sample.ged"), "from-file");
+		return new OutputContext(NewPropertiesContext()) { NoPersonLinks = true };
+	}
 
+	static PropertiesContext NewPropertiesContext()
+	{
 		var folders = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
-		var file = new PropertyFile(Path.Combine(samples, "sample.gsfile"));
-		var pc = new PropertiesContext(file, new PropertyDefinitions(folders.GetFilePath(@"Properties\definitions.xml")),
+		var file = new PropertyFile(Path.Combine(SampleFolder, "sample.gsfile"));
+		return new PropertiesContext(file, new PropertyDefinitions(folders.GetFilePath(@"Properties\definitions.xml")),
 			new GedSitePaths { BasePath = file.FilePath }, folders);
-		return new OutputContext(pc) { NoPersonLinks = true };
 	}
 
 	static string Sentence(OutputContext oc, Person subject, Tag tag, string template)
@@ -82,6 +85,30 @@ public class SentenceTests
 		oc.SetProperty("parish", "St Mary's");
 		Assert.Equal("See John Smith of St Mary's [see note], [UNKNOWN].",
 			oc.ResolveTextCodes("See [PERSON:T:1] of [VARIABLE:parish] [see note], [UNKNOWN]."));
+	}
+
+	[Fact]
+	public void TmgSentencesNameTheCurrentPrincipalAndTheOtherWithMemoPartPlaceAndPeriod()
+	{
+		using var project = new TmgTestProject();
+		var pc = NewPropertiesContext();
+		var tmg = new CalnoVia.TMG.Project(project.PjcPath, 1, "en-us", "en-us", new CalnoVia.TMG.HtmlPrinterCodes(), pc, OutputContext.GetDateFormatterContext(pc));
+		tmg.LoadTables(false);
+		tmg.Convert();
+		var oc = new OutputContext(pc) { NoPersonLinks = true };
+		Tag marriage = Database.People[1].GetFamiliesWhereParent().Single().Marriage;
+		string Tmg(int id)
+		{
+			var sb = new StringBuilder();
+			oc.SubjectPush(Database.People[id]);
+			oc.SentenceDispatcher.VariableContext.Tag = marriage;
+			oc.FormatSentence(oc.SentenceItems.GetItems(Database.People[id], marriage, marriage.Participants.Get(Database.People[id])), sb);
+			oc.SubjectPop();
+			return sb.ToString();
+		}
+
+		Assert.Equal("Mary Brown and John Smith married circa 1880 in Springfield, Kent, England at St Mary's.", Tmg(2));
+		Assert.Equal("Ann Smith witnessed the marriage of John Smith and Mary Brown.", Tmg(3));
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ internal sealed class TmgTestProject : IDisposable
 			"[L=ENGLISH][R=00001][P] was born <[D]> <[L]>[R=00002][W] was present at the birth of [P]";
 		Table("T", "DSID I4,ACTIVE L1,ETYPENUM I4,ORIGETYPE I4,ADMIN N2,ETYPENAME C20,GEDCOM_TAG C4,TSENTENCE M4,ABBREV C4,PASTTENSE C20,PROPERTIES M4",
 			new object[] { 1, true, 2, 2, 4, "Birth", "BIRT", sentences, "Birt", "born", "" },
-			new object[] { 1, true, 4, 4, 6, "Marriage", "MARR", "", "Marr", "married", "" },
+			new object[] { 1, true, 4, 4, 6, "Marriage", "MARR", "[R=00001][P] and [PO] married <[D]> <[L]>< at [M2]>[R=00002][R=3][W] witnessed the marriage of [P] and [PO]", "Marr", "married", "" },
 			new object[] { 1, true, 10, 0, 1, "NAME", "NAME", "", "Name", "named", "" },
 			new object[] { 1, true, 11, 0, 1, "Name-Var", "NAME", "", "NaVa", "named", "" },
 			new object[] { 1, true, 80, 80, 2, "Father-Biological", "", "", "FaBi", "", "" },
@@ -52,7 +52,7 @@ internal sealed class TmgTestProject : IDisposable
 			new object[] { 2, true, 10, 0, 1, "NAME", "NAME", "", "Name", "named", "" });
 		Table("G", "ETYPE I4,DSID I4,PER1SHOW L1,PER2SHOW L1,PER1 I4,PER2 I4,EDATE C30,PLACENUM I4,EFOOT M4,RECNO I4,SENTENCE M4,SRTDATE C30",
 			new object[] { 2, 1, true, false, 1, 0, "118500312030000000000", 2, "Born at [ITAL:]home[:ITAL]{ (the farm)}{{ by night}}", 1, "", d },
-			new object[] { 4, 1, true, true, 1, 2, "118800000020000000000", 0, "", 2, "", d },
+			new object[] { 4, 1, true, true, 1, 2, "118800000020000000000", 2, "in church||St Mary's", 2, "", d },
 			new object[] { 2, 1, true, false, 3, 0, "0Easter Sunday", 2, "", 3, "", d },
 			new object[] { 2, 2, true, false, 4, 0, d, 0, "", 4, "", d });
 		Table("E", "EPER I4,GNUM I4,PRIMARY L1,WSENTENCE M4,ROLE C5,DSID I4,NAMEREC I4,WITMEMO M4,SEQUENCE I4",
@@ -60,6 +60,7 @@ internal sealed class TmgTestProject : IDisposable
 			new object[] { 2, 1, false, "", "2", 1, 0, "", 2 },
 			new object[] { 1, 2, true, "", "00001", 1, 0, "", 1 },
 			new object[] { 2, 2, true, "", "00001", 1, 0, "", 2 },
+			new object[] { 3, 2, false, "", "3", 1, 0, "", 3 },
 			new object[] { 3, 3, true, "", "00001", 1, 0, "", 1 },
 			new object[] { 4, 4, true, "", "00001", 2, 0, "", 1 });
 		Table("F", "PRIMARY L1,CHILD I4,PARENT I4,PTYPE I4,PNOTE M4,RECNO I4,DSID I4",
@@ -161,7 +162,7 @@ public class TmgTests
 		Assert.Equal(new[] { 1, 2, 3 }, first.People.Select(p => p.PersonId));
 		Assert.Equal(4, first.Names.Count);
 		Assert.Equal(3, first.Events.Count);
-		Assert.Equal(5, first.Witnesses.Count);
+		Assert.Equal(6, first.Witnesses.Count);
 		Assert.Equal(6, first.TagTypes.Count);
 		Assert.Equal("Smith", first.NameDictionary[1]);
 		Assert.Equal(2, first.NamePartTypes.Count);
@@ -220,7 +221,7 @@ public class TmgTests
 		Family family = john.GetFamiliesWhereParent().Single();
 		Assert.Same(mary, family.Participants.GetSpouseOf(john)!.Person);
 		Assert.Equal("Marriage", family.Marriage!.TagType.Name);
-		Assert.Empty(family.Marriage.TagType.Roles);
+		Assert.Equal(new[] { "00001", "00003" }, family.Marriage.TagType.Roles.Select(r => r.Name));
 		Assert.Equal(GenDateRangeType.Circa, family.Marriage.Date.RangeType);
 		Assert.Equal(new[] { ann }, family.Children);
 		Assert.Equal("birth", family.Participants.Get(ann)!.LabelFather);
