@@ -46,7 +46,7 @@ namespace CalnoVia.TMG;
 				SuppressPrimaryNameMemo = file.GetValueBoolean("tmg.suppress-primary-name-memo"),
 				ExcludedCitations = file.GetValueBoolean("tmg.excluded-citations"),
 				UseGlobalSentence = GetBoolean(file, "database.use-global-sentence", true),
-				UseLocalSentence = GetBoolean(file, "database.use-local-sentence", true),
+				UseLocalSentence = file.GetValueBoolean("database.use-local-sentence"),
 			};
 			for (int level = 0; level < TmgOptions.kPlaceLevels; level++)
 				options.PlaceLevels[level] = GetBoolean(file, "tmg.place-l" + (level + 1).ToString(CultureInfo.InvariantCulture), options.PlaceLevels[level]);
