@@ -159,4 +159,33 @@ public class SiteTests
 		// the first ten of those still included are kept; the criteria tree is not applied.
 		Assert.Equal(Enumerable.Range(2, 10).ToArray(), Included(women, false));
 	}
+
+	[Fact]
+	public void MapEditorWritesItsEditAndViewPagesWithTheItemsMapScriptAndTheFieldsItReadsBack()
+	{
+		var pc = NewContext(NewFolder("map-editor"), "<p k=\"item-map\"><p k=\"item-map-main.width\" v=\"500\"/><p k=\"item-map-main.height\" v=\"350\"/>" +
+			"<p k=\"item-map-map.center-latitude\" v=\"51.5\"/><p k=\"item-map-map.center-longitude\" v=\"-0.12\"/><p k=\"item-map-map.map-zoom\" v=\"6\"/>" +
+			"<p k=\"item-map-map.map-type\" v=\"roadmap\"/><p k=\"item-map-map.map-script\" v=\"map.mapItems.addMarker({name:'York'});\"/></p>");
+		pc.ParentElement = (XmlElement)pc.File.DocumentElement.SelectSingleNode("p[@k='item-map']")!;
+		var handler = new MapDialogHandler(pc, "item-map", false);
+
+		// What Map Editor > Edit and > View do before the editor window opens.
+		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		var oc = new OutputContext(pc);
+		typeof(MapDialogHandler).GetField("_userItemMap", flags)!.SetValue(handler, UserItemFactory.GetFactory().Create(oc, pc, pc.ParentElement));
+		string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gsMapEditor")).FullName;
+		foreach (var mode in new[] { GedSite.UserItems.MapEditorMode.Edit, GedSite.UserItems.MapEditorMode.Preview })
+		{
+			typeof(MapDialogHandler).GetField("_mode", flags)!.SetValue(handler, mode);
+			typeof(MapDialogHandler).GetMethod("CreateHtmlDocument", flags)!.Invoke(handler, new object[] { oc });
+			string page = File.ReadAllText(Path.Combine(folder, mode == GedSite.UserItems.MapEditorMode.Edit ? "map-edit.htm" : "map-view.htm"));
+			Assert.DoesNotContain("%%", page);
+			Assert.Contains("<div id=\"map\" style=\"width:500px;height:350px;\"></div>", page);
+			Assert.Contains("new ssGoogleMap({elementID:'map',center:{y:51.5,x:-0.12},zoom:6,mapType:'Roadmap'});map.mapItems.addMarker({name:'York'});", page);
+			Assert.Contains("libraries=drawing&amp;key=", page);
+			Assert.All(new[] { "jquery.min.js", "map-view.min.js" }, js => Assert.Contains("<script src=\"../" + js + "\">", page));
+			if (mode == GedSite.UserItems.MapEditorMode.Edit)
+				Assert.All(new[] { "mapcenter", "maptype", "mapzoom", "mapscript", "function saveMapEditorProperties()" }, s => Assert.Contains(s, page));
+		}
+	}
 }
