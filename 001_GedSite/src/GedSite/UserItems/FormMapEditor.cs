@@ -53,6 +53,9 @@ namespace GedSite.UserItems
             _editorFolder = string.Empty;
 
             InitializeComponent();
+            // Under Mono a button's own DialogResult closes the form before its Click handler marks the
+            // close as the button's, so Cancel's handler sets the result itself.
+            buttonCancel.DialogResult = DialogResult.None;
 
             panelOkCloseButtons.Layout += new LayoutEventHandler(WinFormsExtensions.BottomButtonPanel_Layout);
             FlatCake.FlatOptions.Options.Changed += new EventHandler(FlatCake_Changed);
@@ -101,15 +104,15 @@ namespace GedSite.UserItems
 
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
-            DialogResult = DialogResult.Cancel;
             doneButtonClicked = true;
+            DialogResult = DialogResult.Cancel;
             Close();
         }
 
         private void ButtonOk_Click(object sender, EventArgs e)
         {
-            DialogResult = DialogResult.OK;
             doneButtonClicked = true;
+            DialogResult = DialogResult.OK;
             Close();
         }
 
@@ -133,7 +136,8 @@ namespace GedSite.UserItems
             // mapscript field
             MapScript = await GetHtmlElementString("mapscript");
 
-            return true;
+            // A page that ran no script (no browser runtime) answers an empty centre: nothing is saved.
+            return MapCenter.Length > 0;
         }
 
         private async Task<string> GetHtmlElementString(string elementId)
