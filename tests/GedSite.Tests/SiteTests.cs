@@ -37,15 +37,14 @@ public class SiteTests
 		return folder;
 	}
 
-	[Fact]
-	public void MakeSiteFromTheCommandLineWritesThePeopleTheirEventsSourcesAndIndexes()
+	/// <summary>
+	/// Starts the program as the README does, on a settings file of the folder with -mx, and
+	/// returns its exit code; the log goes to the folder's "data".
+	/// </summary>
+	static int MakeSiteAndExit(string folder, string settings)
 	{
-		string folder = NewFolder("mx");
-		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
-			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
 		string exe = Path.Combine(RepoFolder, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
-
-		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{Path.Combine(folder, "sample.gsfile")}\"")
+		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" \"{Path.Combine(folder, settings)}\" -mx")
 		{
 			UseShellExecute = false,
 			RedirectStandardOutput = true,
@@ -58,8 +57,17 @@ public class SiteTests
 			process.StandardOutput.ReadToEndAsync();
 			process.StandardError.ReadToEndAsync();
 			Assert.True(process.WaitForExit(180000), "the program did not exit");
-			Assert.Equal(0, process.ExitCode);
+			return process.ExitCode;
 		}
+	}
+
+	[Fact]
+	public void MakeSiteFromTheCommandLineWritesThePeopleTheirEventsSourcesAndIndexes()
+	{
+		string folder = NewFolder("mx");
+		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
+			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+		Assert.Equal(0, MakeSiteAndExit(folder, "sample.gsfile"));
 
 		string site = Path.Combine(folder, "sample-o");
 		string Page(string path) => File.ReadAllText(Path.Combine(site, path));
@@ -91,6 +99,16 @@ public class SiteTests
 		Assert.Contains("#gs-container", css);
 		Assert.Contains("#gs-header { background: #1f4e79;", css);
 		Assert.DoesNotContain("<%", css);
+	}
+
+	[Fact]
+	public void MakeSiteFromTheCommandLineEndsWithAnErrorCodeWhenTheDataFileIsMissing()
+	{
+		string folder = NewFolder("mx-missing");
+		string settings = File.ReadAllText(Path.Combine(RepoFolder, "samples", "sample.gsfile"));
+		File.WriteAllText(Path.Combine(folder, "missing.gsfile"), settings.Replace("sample.ged", "missing.ged"));
+		Assert.Equal(1, MakeSiteAndExit(folder, "missing.gsfile"));
+		Assert.Contains("missing.ged", File.ReadAllText(Path.Combine(folder, "data", "GedSite", "Logs", "GedSite.log")));
 	}
 
 	static PropertiesContext NewContext(string folder, string settings)

@@ -19,7 +19,8 @@ namespace GedSite
         private IFormProgressTask? _dataLoader;
 
         /// <summary>
-        /// Raised on the UI thread when a data file load has ended, loaded or not.
+        /// Raised on the UI thread when a data file load has ended, loaded or not (canceled when no
+        /// data file could be loaded).
         /// </summary>
         internal event RunWorkerCompletedEventHandler? DataLoaded;
 
@@ -86,12 +87,14 @@ namespace GedSite
             if (filePath.Length == 0)
             {
                 log.Info("The settings name no data file");
+                DataLoaded?.Invoke(this, new RunWorkerCompletedEventArgs(null, null, true));
                 return;
             }
             if (!File.Exists(filePath))
             {
                 log.Error("Data file not found: {0}", filePath);
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-not-found"), filePath), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-not-found"), filePath));
+                DataLoaded?.Invoke(this, new RunWorkerCompletedEventArgs(null, null, true));
                 return;
             }
 
@@ -115,7 +118,7 @@ namespace GedSite
             if (e.Error != null)
             {
                 log.Error("Data file {0} not loaded: {1}", filePath, e.Error.Message);
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-error"), filePath, e.Error.Message), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-data-file-error"), filePath, e.Error.Message));
             }
             else if (!e.Cancelled)
             {

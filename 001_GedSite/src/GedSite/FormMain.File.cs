@@ -177,14 +177,16 @@ namespace GedSite
 
         private void FormMain_File_Shown(object? sender, EventArgs e)
         {
-            // The command line names at most one settings file.
-            if (_startup.Files.Count > 0)
-                OpenFile(_startup.Files[0]);
+            // The command line names at most one settings file; one that cannot be opened ends an
+            // unattended run, as there is nothing to make.
+            if (_startup.Files.Count > 0 && !OpenFile(_startup.Files[0]))
+                ExitIfPending(false);
         }
 
         private void FormMain_File_FormClosing(object? sender, FormClosingEventArgs e)
         {
-            if (!QuerySaveChanges())
+            // An unattended run (-mx) ends without asking; its file is left as it was saved.
+            if (!_startup.ExitPending && !QuerySaveChanges())
                 e.Cancel = true;
         }
 
@@ -266,7 +268,8 @@ namespace GedSite
             filePath = Path.GetFullPath(filePath);
             if (!File.Exists(filePath))
             {
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, string.Format(GetName("ui.error-gedsite-file-not-found"), filePath), MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                log.Error("Settings file not found: {0}", filePath);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-gedsite-file-not-found"), filePath));
                 return false;
             }
             if (IsSdfFile(filePath))
@@ -280,7 +283,7 @@ namespace GedSite
             catch (Exception ex) when (ex is IOException or UnauthorizedAccessException or System.Xml.XmlException)
             {
                 log.Error("Open '{0}' failed: {1}", filePath, ex.Message);
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, ex.Message, MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                ShowMakeMessage(MessageBoxIcon.Error, ex.Message);
                 return false;
             }
 
@@ -289,7 +292,7 @@ namespace GedSite
                 log.Warn("'{0}' is version {1}, newer than the program {2}", filePath, file.Version, ProgramVersion.Version);
                 string message = string.Format(GetName("ui.file-version-newer-than-program"), filePath,
                     file.Version.ToString(3), ProgramVersion.ShortVersionString());
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, message, MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                ShowMakeMessage(MessageBoxIcon.Error, message);
                 return false;
             }
 
@@ -300,7 +303,7 @@ namespace GedSite
             catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
             {
                 log.Error("Open '{0}' failed: {1}", filePath, ex.Message);
-                Messenger.ShowMsg(this, MessageBoxIcon.Error, ex.Message, MessageBoxButtons.OK, ApplicationInformation.ApplicationName);
+                ShowMakeMessage(MessageBoxIcon.Error, ex.Message);
                 return false;
             }
             return true;

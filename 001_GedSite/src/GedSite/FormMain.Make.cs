@@ -197,11 +197,11 @@ namespace GedSite
 
         private void ExitIfPending(bool made)
         {
+            // ExitPending stays set, so closing asks nothing and shows no message.
             if (!_startup.ExitPending)
                 return;
-            _startup.ExitPending = false;
             Environment.ExitCode = made ? 0 : 1;
-            log.Info("Exiting after making the site (exit code {0})", Environment.ExitCode);
+            log.Info("Exiting the unattended run (exit code {0})", Environment.ExitCode);
             BeginInvoke(new Action(Close));
         }
     }

@@ -14,7 +14,8 @@ namespace GedSite
 
         /// <summary>
         /// The command line: the settings file to open (Files) and whether to make the site
-        /// (MakePending) and then exit (ExitPending). The jobs that act on them clear the flags.
+        /// (MakePending) and then exit (ExitPending). The make clears MakePending; ExitPending stays
+        /// set until the window closes.
         /// </summary>
         private readonly Startup _startup;
 
