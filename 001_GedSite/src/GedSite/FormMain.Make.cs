@@ -109,7 +109,7 @@ namespace GedSite
                 log.Error("Making the site failed: {0}", ex);
                 _siteMaker?.Dispose();
                 _siteMaker = null;
-                ShowMakeMessage(MessageBoxIcon.Error, GetName("ui.error-making-site") + Environment.NewLine + ex.Message);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-making-site"), ex.Message));
                 ExitIfPending(false);
                 return;
             }
@@ -130,7 +130,7 @@ namespace GedSite
             else if (e.Error != null)
             {
                 log.Error("Making the site failed: {0}", e.Error);
-                ShowMakeMessage(MessageBoxIcon.Error, GetName("ui.error-making-site") + Environment.NewLine + e.Error.Message);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-making-site"), e.Error.Message));
             }
             else
             {
@@ -165,7 +165,7 @@ namespace GedSite
             catch (Exception ex)
             {
                 log.Error("Making the CSS failed: {0}", ex);
-                ShowMakeMessage(MessageBoxIcon.Error, GetName("ui.error-making-styles") + Environment.NewLine + ex.Message);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-making-styles"), ex.Message));
                 return;
             }
 
@@ -178,15 +178,15 @@ namespace GedSite
             if (e.Error != null)
             {
                 log.Error("Making the CSS failed: {0}", e.Error);
-                ShowMakeMessage(MessageBoxIcon.Error, GetName("ui.error-making-styles") + Environment.NewLine + e.Error.Message);
+                ShowMakeMessage(MessageBoxIcon.Error, string.Format(GetName("ui.error-making-styles"), e.Error.Message));
             }
             _styleMaker?.Dispose();
             _styleMaker = null;
         }
 
         /// <summary>
-        /// Messages are logged only when the program runs unattended (-mx), so nothing waits for a
-        /// click.
+        /// Messages are shown only when the program does not run unattended (-mx), so nothing waits
+        /// for a click; the callers log them.
         /// </summary>
         private void ShowMakeMessage(MessageBoxIcon icon, string message)
         {
