@@ -149,12 +149,14 @@ namespace GedSite
 
         private void MakeCss()
         {
-            var pc = PropertiesContext;
-            if (pc == null || _styleMaker != null)
+            if (PropertiesContext == null || _styleMaker != null)
                 return;
 
             try
             {
+                // The theme's values are loaded into a copy, so they do not enter the user's file.
+                var pc = PropertiesContext.ShallowCopy();
+                pc.File = pc.File.Clone();
                 var theme = new GedSiteTheme(pc);
                 theme.Load(false);
                 _styleMaker = new StyleMakerAsync(this, pc, new Layouts(pc), theme)
