@@ -451,9 +451,13 @@ namespace GedSite
                 return false;
             }
 
-            // The project folders follow the file to its new place.
+            // The project folders follow the file to its new place, where its input folder is made
+            // as Open and New make it.
             if (isSaveAs && pc.Paths is GedSitePaths paths)
+            {
                 paths.BasePath = filePath;
+                Directory.CreateDirectory(paths.GetInputFolderPath(filePath));
+            }
 
             UpdateFileTitle();
             FileSaved?.Invoke(this, new ApplicationFileSavedEventArgs(filePath, isSaveAs));
