@@ -6,7 +6,11 @@ namespace GedSite;
 /// </summary>
 internal static class GedSiteConstants
 {
-    public const string PublishLogFilename = "gs-publish.log";
+    /// <summary>
+    /// The publish log in the logs folder; its name holds no "-p", as each start deletes the log
+    /// files whose path holds one.
+    /// </summary>
+    public const string PublishLogFilename = "GedSitePublish.log";
 
     public const string SentenceParseError = "parse error {0} in \"{1}\"";
 
