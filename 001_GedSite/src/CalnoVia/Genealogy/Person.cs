@@ -106,7 +106,7 @@ public sealed class Person : IHasExhibits, IGenItem
 	/// <summary>
 	/// Named attributes of the person (flags and custom facts).
 	/// </summary>
-	public Dictionary<string, string> Attributes { get; } = new(StringComparer.OrdinalIgnoreCase);
+	public AttributeTable Attributes { get; } = new();
 
 	/// <summary>
 	/// When the record was last changed and how exactly that is known.
@@ -241,4 +241,20 @@ public sealed class Person : IHasExhibits, IGenItem
 	}
 
 	public override string ToString() => $"{Name?.Format()} [{ID}]";
+}
+
+/// <summary>
+/// Named attributes by name, ignoring case; a name the person does not have reads as an empty value.
+/// </summary>
+public sealed class AttributeTable : Dictionary<string, string>
+{
+	public AttributeTable() : base(StringComparer.OrdinalIgnoreCase)
+	{
+	}
+
+	public new string this[string name]
+	{
+		get => TryGetValue(name, out string? value) ? value : string.Empty;
+		set => base[name] = value;
+	}
 }
