@@ -124,8 +124,8 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 	private void FormatFullName(List<IDescendantNode> line, StringBuilder sb)
 	{
 		sb.Append("<span class=\"" + _baseClass + " gs-dline-name\">");
-		// Starts at 1, skipping the progenitor at line[0]; names run from the progenitor's child
-		// down to the subject.
+		// Starts at 1, skipping the subject at line[0]; names run from the subject's parent up to
+		// the progenitor.
 		for (int i = 1; i < line.Count; i++)
 		{
 			IDescendantNode descendantNode = line[i];
@@ -205,8 +205,8 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 	private void FormatdAboville(List<IDescendantNode> line, StringBuilder sb, char separator)
 	{
 		sb.Append("<span class=\"" + _baseClass + " gs-dline-number\">");
-		// Walks from line[Count-1] down to line[0], emitting one child number per generation with
-		// ChildIndex + 1 being 1-based, e.g. 1.3.2.
+		// Walks from the progenitor at line[Count-1] down to the subject at line[0], emitting one
+		// child number per generation with ChildIndex + 1 being 1-based, e.g. 1.3.2.
 		for (int i = line.Count; i > 0; i--)
 		{
 			IDescendantNode descendantNode = line[i - 1];
@@ -215,7 +215,7 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 				sb.Append(separator);
 			}
 			string value = (descendantNode.ChildIndex + 1).ToString("d");
-			// i == 1 is line[0], the progenitor, which is never linked.
+			// i == 1 is line[0], the subject, which is never linked.
 			string hRef = _linked && i != 1 ? _oc.PersonLink.GetHRef(_oc.CurrentPersonPage, descendantNode.Person.ID) : string.Empty;
 			if (string.IsNullOrEmpty(hRef))
 			{

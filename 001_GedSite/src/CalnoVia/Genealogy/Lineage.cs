@@ -185,7 +185,7 @@ public sealed class Descendants
 	public bool Contains(Person person) => _nodes.ContainsKey(person.ID);
 
 	/// <summary>
-	/// The line from the progenitor (line[0]) down to the person, or null when the person does not descend from the progenitor.
+	/// The line from the person (line[0]) up to the progenitor, or null when the person does not descend from the progenitor.
 	/// </summary>
 	public List<IDescendantNode>? GetLine(Person person)
 	{
@@ -193,7 +193,7 @@ public sealed class Descendants
 			return null;
 		List<IDescendantNode> line = new();
 		for (Node? n = node; n != null; n = n.Parent)
-			line.Insert(0, n);
+			line.Add(n);
 		return line;
 	}
 }
