@@ -17,11 +17,12 @@ public sealed class TagPredicateCriteria : ITagPredicate, ITagSetPredicate
 	public TagPredicateCriteria(PropertiesContext pc, XmlElement element)
 	{
 		CriteriaTerm.Values values = new(pc, element);
-		// A set written before the accept flags existed has only its trees: a tree means its tags are wanted.
+		// A set written before the accept flags existed has only its trees: a tree means its tags are
+		// wanted, and no tree at all means every tag is.
 		XmlElement? eventsTree = values.Child("criteria-tree-events");
 		XmlElement? namesTree = values.Child("criteria-tree-names");
 		_acceptEvents = values.Child("criteria.accept-events") != null ? values.Bool("criteria.accept-events") : eventsTree != null || namesTree == null;
-		_acceptNames = values.Child("criteria.accept-names") != null ? values.Bool("criteria.accept-names") : namesTree != null;
+		_acceptNames = values.Child("criteria.accept-names") != null ? values.Bool("criteria.accept-names") : namesTree != null || eventsTree == null;
 		_events = CriteriaTree.GetFilter(pc, eventsTree);
 		_names = CriteriaTree.GetFilter(pc, namesTree);
 	}
