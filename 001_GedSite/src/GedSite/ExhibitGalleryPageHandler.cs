@@ -190,7 +190,7 @@ namespace GedSite
         }
 
         /// <summary>
-        /// One gallery box: the exhibit's thumbnail linking to the page that shows the exhibit,
+        /// One gallery box: the exhibit's thumbnail opening the image in the lightbox, the caption linking to the page that shows it,
         /// with the caption the site prefers. Exhibits that are not images get their title only.
         /// </summary>
         public void RenderItem(
@@ -213,7 +213,7 @@ namespace GedSite
                     HRef = GedSitePaths.ThumbFolderHRef + thumbName,
                     FullSizeHRef = GedSitePaths.ExhibitFolderHRef + item.SiteFileName,
                 };
-                ImageOptions options = GetImageOptions(item.PageHRef);
+                ImageOptions options = GetImageOptions(htmlImage.FullSizeHRef);
                 options.AltText = caption;
                 htmlImage.AddImageTag(_html, options);
             }

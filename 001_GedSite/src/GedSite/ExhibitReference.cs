@@ -16,7 +16,9 @@ internal sealed class ExhibitReference : IComparable<ExhibitReference>
 		SiteFileName = handler.SiteFileName ?? string.Empty;
 		PageHRef = pageHRef;
 		Referrer = referrer;
-		ParentType = handler.Parent ?? GetParentType(referrer);
+		// A person's own exhibits are rendered as Individual (the person image settings); the
+		// gallery files them under Person.
+		ParentType = handler.Parent is ExhibitParent parent && parent != ExhibitParent.Individual ? parent : GetParentType(referrer);
 	}
 
 	public ExhibitHandler Handler { get; }
