@@ -16,6 +16,7 @@ internal class ExhibitHandlerDispatcher
     private readonly TextEmbed _textEmbed;
     private readonly TextLink _textLink;
     private readonly VideoEmbed _videoEmbed;
+    private readonly string _mediaFolder;
 
     public ExhibitHandlerDispatcher(OutputContext outputContext)
     {
@@ -27,10 +28,20 @@ internal class ExhibitHandlerDispatcher
         _textEmbed = new(outputContext, fileCopier);
         _textLink = new(outputContext, fileCopier);
         _videoEmbed = new(outputContext, fileCopier);
+        _mediaFolder = outputContext.PropertiesContext.File.GetValueString("exhibits.media-folder");
     }
 
     public void Render(HtmlBuilder html, Exhibit exhibit, ExhibitPage exhibitPage, IHasExhibits? parent, ExhibitParent parentType, IHasExhibits? parentForLinks, bool isFirst)
     {
+        // An Ancestry exhibit whose file Download Media put into the media folder as
+        // <RemoteId>.<RemoteType> is shown from there.
+        string downloaded = Path.Combine(_mediaFolder, Path.GetFileName(exhibit.GetAttribute("RemoteId") + "." + exhibit.GetAttribute("RemoteType")));
+        if (exhibit.GetAttribute("RemoteId").Length > 0 && !File.Exists(exhibit.FilePath) && File.Exists(downloaded))
+        {
+            exhibit.FilePath = downloaded;
+            if (exhibit is ImageExhibit image)
+                image.RawFilePath = downloaded;
+        }
         // The adjusted web type, not the stored type, is what decides the handler.
         ExhibitType exhibitType = Exhibit.GetAdjustedWebType(exhibit);
         var handler = GetHandler(exhibitType, exhibitPage);
