@@ -115,8 +115,9 @@ public class GenDateFormatInformation : IGenDateFormatInformation
 /// A date pattern: d or dd the day, M or MM the month number, MMM the short and MMMM the full month
 /// name, yyy the year and yyyy the year in four digits (yy two), dddd the day of the week; a run of
 /// A is the date's modifier as GEDCOM writes it (ABT, BEF, AFT, CAL, EST, BET .. AND, FROM .. TO,
-/// INT), and a pattern with it writes the whole date that way. Anything else is written as it
-/// stands. A part that the date lacks is left out with the text that leads to it.
+/// INT), and a pattern with it writes the whole date that way; a run of a ("aaa yyy") is the
+/// modifier in the site's words, which leads the date as it does where the pattern has none.
+/// Anything else is written as it stands. A part that the date lacks is left out with the text that leads to it.
 /// </summary>
 public sealed class GenDateFormat
 {
@@ -134,7 +135,7 @@ public sealed class GenDateFormat
 		while (i < Pattern.Length)
 		{
 			char c = Pattern[i];
-			if (c is 'd' or 'M' or 'y' or 'A')
+			if (c is 'd' or 'M' or 'y' or 'A' or 'a')
 			{
 				int count = 1;
 				while (i + count < Pattern.Length && Pattern[i + count] == c)
