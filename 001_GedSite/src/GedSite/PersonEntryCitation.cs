@@ -118,7 +118,7 @@ internal class PersonEntryCitation
 	
 	/// <summary>
 	/// Same as the subject overload, but references go into the context-wide list from
-	/// OutputContext.CitationReferences and anchors use the person ID directly.
+	/// OutputContext.CitationReferences and anchors take that list's set form, as its list writes them.
 	/// </summary>
 	public static void Add(OutputContext outputContext, Person subject, Tag tag, System.Text.StringBuilder sb)
 	{
@@ -150,7 +150,7 @@ internal class PersonEntryCitation
 			{
 				sb.Append(ReferenceSeparator);
 			}
-			sb.Append(GetLink(subject.ID, array[num2]));
+			sb.Append(GetLink(outputContext.CitationReferences, array[num2]));
 			num2++;
 		}
 		sb.Append(ReferencesClose);
