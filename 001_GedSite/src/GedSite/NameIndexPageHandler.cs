@@ -71,8 +71,9 @@ namespace GedSite
 
             _addReferences = options.AddReferences;
             // The source key includes the folder. This keeps references from different name index
-            // folders apart.
-            _referenceSource = _oc.PersonReferences.AddSource("name-index-" + _folder, options.Title, PersonReferenceSourceType.Custom);
+            // folders apart. The main index has no item title; its references take the index's page title.
+            _referenceSource = _oc.PersonReferences.AddSource("name-index-" + _folder,
+                options.Title.Length > 0 ? options.Title : _pc.GetStringsValue("strings-pages.title-name-index"), PersonReferenceSourceType.Custom);
             ItemsPerPage = options.NamesPerIndexPage;
             Reserve = options.NameIndexReserve;
             _firstPageContent = options.FirstNamePageContent;
