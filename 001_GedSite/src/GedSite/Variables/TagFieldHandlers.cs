@@ -1,3 +1,4 @@
+using System.Globalization;
 using CalnoVia.Genealogy;
 using CalnoVia.Text;
 using CalnoVia.VariableFormatter;
@@ -57,34 +58,58 @@ internal sealed class TagDateHandler : TagValueHandler
 }
 
 /// <summary>
-/// L: the tag's place. Options: IN with the "in" prefix of the place strings; NP without (the
-/// default).
+/// L: the tag's place. Options: IN with the "in" prefix of the place strings, NP without (the
+/// default); I2 or I3 the tag's second or third place; RAW the text as entered, CLEAN with empty
+/// parts taken out; LATLONG the latitude and longitude, NOTE the place's note, in place of the
+/// name; NG without the map and place-page links that follow the place.
 /// </summary>
 internal sealed class TagPlaceHandler : TagValueHandler
 {
     private readonly bool _prefix;
+    private readonly int _index = 1;
+    private readonly string _form = string.Empty;
+    private readonly bool _links = true;
 
     public TagPlaceHandler(FormatterContext context, string parameters)
     {
         var cp = new CodeAndParameters(parameters);
         while (cp.Code.Length > 0)
         {
-            if (cp.Code.EqualsIgnoreCase("IN"))
-                _prefix = true;
-            else if (cp.Code.EqualsIgnoreCase("NP"))
-                _prefix = false;
+            string code = cp.Code.ToUpperInvariant();
+            if (code is "IN" or "NP")
+                _prefix = code == "IN";
+            else if (code is "I2" or "I3")
+                _index = code[1] - '0';
+            else if (code is "RAW" or "CLEAN" or "LATLONG" or "NOTE")
+                _form = code;
+            else if (code == "NG")
+                _links = false;
             cp.Reset(cp.Parameters);
         }
     }
 
     public override string GetTagValue(FormatterContext context, Participant participant, Tag tag)
     {
-        string place = tag.Place?.Format() ?? string.Empty;
-        if (place.Length == 0 || !_prefix)
-            return place;
+        Place? place = tag.Place?.GetPlaceByIndex(_index);
+        if (place is null)
+            return string.Empty;
+        string text = _form switch
+        {
+            "RAW" => place.Parts[Place.kText] ?? string.Empty,
+            "CLEAN" => Place.GetCleanedPlace(place.Parts[Place.kText]),
+            "LATLONG" => place.HasLatLong ? string.Format(CultureInfo.InvariantCulture, "{0}, {1}", place.LatLong.Latitude, place.LatLong.Longitude) : string.Empty,
+            "NOTE" => place.Parts[Place.kNote] ?? string.Empty,
+            _ => place.Format(),
+        };
+        if (text.Length == 0)
+            return text;
 
-        var pc = ((VariableContext)context.AppContext).PropertiesContext;
-        return pc.GetStringsValue("strings-places.prefix-in").Wrap(string.Empty, " ") + place;
+        var vc = (VariableContext)context.AppContext;
+        if (_prefix)
+            text = vc.PropertiesContext.GetStringsValue("strings-places.prefix-in").Wrap(string.Empty, " ") + text;
+        if (_links && _form is "" or "CLEAN" && tag is TagEvent tagEvent)
+            text += vc.OutputContext.MapLinks.GetLinks(tagEvent, place, true, true).Trim((char)2, (char)1);
+        return text;
     }
 }
 
