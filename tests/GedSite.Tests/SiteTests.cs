@@ -37,15 +37,20 @@ public class SiteTests
 		return folder;
 	}
 
-	[Fact]
-	public void MakeSiteFromTheCommandLineWritesThePeopleTheirEventsSourcesAndIndexes()
+	/// <summary>
+	/// Copies the sample into a new folder, edits its settings file, makes the site with -mx and
+	/// returns the site's folder.
+	/// </summary>
+	static string MakeSample(string name, Func<string, string> edit)
 	{
-		string folder = NewFolder("mx");
+		string folder = NewFolder(name);
 		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
 			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+		string gsfile = Path.Combine(folder, "sample.gsfile");
+		File.WriteAllText(gsfile, edit(File.ReadAllText(gsfile)));
 		string exe = Path.Combine(RepoFolder, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
 
-		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{Path.Combine(folder, "sample.gsfile")}\"")
+		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{gsfile}\"")
 		{
 			UseShellExecute = false,
 			RedirectStandardOutput = true,
@@ -60,8 +65,13 @@ public class SiteTests
 			Assert.True(process.WaitForExit(180000), "the program did not exit");
 			Assert.Equal(0, process.ExitCode);
 		}
+		return Path.Combine(folder, "sample-o");
+	}
 
-		string site = Path.Combine(folder, "sample-o");
+	[Fact]
+	public void MakeSiteFromTheCommandLineWritesThePeopleTheirEventsSourcesAndIndexes()
+	{
+		string site = MakeSample("mx", s => s);
 		string Page(string path) => File.ReadAllText(Path.Combine(site, path));
 
 		// The root page sends the browser to the main page, which links the indexes.
@@ -91,6 +101,33 @@ public class SiteTests
 		Assert.Contains("#gs-container", css);
 		Assert.Contains("#gs-header { background: #1f4e79;", css);
 		Assert.DoesNotContain("<%", css);
+	}
+
+	[Fact]
+	public void PersonEntryAndUserItemsOnTheSampleSite()
+	{
+		const string on = "<p k=\"item.enabled\" v=\"1\" />";
+		string site = MakeSample("items", s => s
+			.Replace("\"places.place-info-pages\" v=\"0\"", "\"places.place-info-pages\" v=\"1\"")
+			.Replace("<p k=\"person-entry.pe-items\" v=\"\">", "<p k=\"person-entry.pe-items\" v=\"\"><p k=\"pe-item-attribute\">" + on
+				+ "<p k=\"pe-item-attribute.name\" v=\"Website\" /></p><p k=\"pe-item-breadcrumb\">" + on + "<p k=\"item.progenitor\" v=\"1\" />"
+				+ "<p k=\"pe-item-breadcrumb.format\" v=\"daboville\" /><p k=\"pe-item-breadcrumb.linked\" v=\"1\" /><p k=\"pe-item-breadcrumb.generation-format\" v=\"none\" /></p>")
+			.Replace("<p k=\"user-items.user-items\" v=\"\">", "<p k=\"user-items.user-items\" v=\"\"><p k=\"item-exhibit-gallery\">" + on
+				+ "<p k=\"item.filename\" v=\"gallery\" /><p k=\"item.pageset\" v=\"pageset-userpage\" /><p k=\"item-gallery-exhibits.parent-person\" v=\"1\" /></p>"
+				+ "<p k=\"item-custom-index\">" + on + "<p k=\"item.pageset\" v=\"pageset-userpage\" /><p k=\"item-custom-index-main.folder\" v=\"wi\" /></p>"));
+		string Page(string path) => File.ReadAllText(Path.Combine(site, path));
+
+		// An attribute nobody has adds nothing (the build went on); Anna's line runs from the
+		// progenitor (linked) to her, the second child (not linked).
+		string people = Page(Path.Combine("g1", "p1.htm"));
+		Assert.Contains("<span class=\"gs-dline gs-dline-number\"><a href=\"#i1\">1</a>.2</span>", people);
+		// A place with coordinates links to its place page.
+		Assert.Contains("Springfield, Sangamon, Illinois, USA<a class=\"gs-pl gs-pl-ip\" href=\"../up/pi1.htm\"", people);
+		Assert.Contains("39.8017", Page(Path.Combine("up", "pi1.htm")));
+		// The gallery shows the person's photo, opening it in the lightbox.
+		Assert.Contains("<a href=\"../ex/sample-photo.png\" class=\"gs-lightbox\">", Page(Path.Combine("up", "gallery.htm")));
+		// A custom index with no filter trees lists everyone.
+		Assert.Contains("Smith, John</a>", Page(Path.Combine("wi", "ni1.htm")));
 	}
 
 	static PropertiesContext NewContext(string folder, string settings)
