@@ -205,6 +205,11 @@ public abstract class Format {
 
     protected virtual void EmitFamilyExplorer(FormatDataFamilyExplorer familyExplorer) {
         html.AppendLine().TagOpenStart("div").AttributeClass("gs-fex").Attribute("data-id", familyExplorer.PersonID.ToString()).TagOpenEnd();
+        // The open icon is drawn for the person's gender (m, f, or u when not known).
+        if (familyExplorer.ShowIcon) {
+            string gender = familyExplorer.Gender is 'M' or 'F' ? char.ToLowerInvariant(familyExplorer.Gender).ToString() : "u";
+            html.TagOpenStart("div").AttributeClass("fex-open-icon", "fex-open-icon-" + gender).TagOpenEnd().TagClose();
+        }
         if (!string.IsNullOrEmpty(familyExplorer.Text)) {
             html.Append(familyExplorer.Text);
         }
