@@ -7,6 +7,7 @@ public enum PersonReferenceSourceType
     UserPage,
     Custom,
     Other,
+    Chart,
 }
 
 /// <summary>A page or item that links to people (a user page, an index, a chart, a list).</summary>

@@ -343,7 +343,7 @@ namespace GedSite.Charts
 
 		protected void InitializeReferenceSource()
 			{
-			referenceSource = _oc.PersonReferences.AddSource(HtmlID, GetTitle());
+			referenceSource = _oc.PersonReferences.AddSource(HtmlID, GetTitle(), PersonReferenceSourceType.Chart);
 			}
 
 		/// <summary>
