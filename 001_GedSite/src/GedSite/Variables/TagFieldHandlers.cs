@@ -2,6 +2,7 @@ using System.Globalization;
 using CalnoVia.Genealogy;
 using CalnoVia.Text;
 using CalnoVia.VariableFormatter;
+using GedSite.Mapping;
 
 namespace GedSite.Variables;
 
@@ -58,17 +59,18 @@ internal sealed class TagDateHandler : TagValueHandler
 }
 
 /// <summary>
-/// L: the tag's place. Options: IN with the "in" prefix of the place strings, NP without (the
-/// default); I2 or I3 the tag's second or third place; RAW the text as entered, CLEAN with empty
-/// parts taken out; LATLONG the latitude and longitude, NOTE the place's note, in place of the
-/// name; NG without the map and place-page links that follow the place.
+/// L: the tag's place, followed by its map and place-page links. Options: IN with the "in" prefix
+/// of the place strings, NP without (the default); I2 or I3 the tag's second or third place, with
+/// the first place after it (CG) or not (NG), by default as places.add-p1-to-p2 says; RAW the text
+/// as entered, CLEAN with empty parts taken out, LATLONG the latitude and longitude, NOTE the
+/// place's note, each with no links.
 /// </summary>
 internal sealed class TagPlaceHandler : TagValueHandler
 {
     private readonly bool _prefix;
     private readonly int _index = 1;
     private readonly string _form = string.Empty;
-    private readonly bool _links = true;
+    private readonly bool? _addFirst;
 
     public TagPlaceHandler(FormatterContext context, string parameters)
     {
@@ -82,8 +84,8 @@ internal sealed class TagPlaceHandler : TagValueHandler
                 _index = code[1] - '0';
             else if (code is "RAW" or "CLEAN" or "LATLONG" or "NOTE")
                 _form = code;
-            else if (code == "NG")
-                _links = false;
+            else if (code is "CG" or "NG")
+                _addFirst = code == "CG";
             cp.Reset(cp.Parameters);
         }
     }
@@ -105,10 +107,13 @@ internal sealed class TagPlaceHandler : TagValueHandler
             return text;
 
         var vc = (VariableContext)context.AppContext;
+        IPlaceLinks links = vc.OutputContext.MapLinks;
+        if (_form.Length == 0 && _index > 1 && (_addFirst ?? links.AddP1toP2) && tag.Place!.GetPlaceByIndex(1) is Place first)
+            text += ", " + first.Format();
         if (_prefix)
             text = vc.PropertiesContext.GetStringsValue("strings-places.prefix-in").Wrap(string.Empty, " ") + text;
-        if (_links && _form is "" or "CLEAN" && tag is TagEvent tagEvent)
-            text += vc.OutputContext.MapLinks.GetLinks(tagEvent, place, true, true).Trim((char)2, (char)1);
+        if (_form.Length == 0 && tag is TagEvent tagEvent)
+            text += links.GetLinks(tagEvent, place, true, true).Trim((char)2, (char)1);
         return text;
     }
 }
