@@ -61,15 +61,25 @@ public class SiteTests
 		}
 	}
 
+	/// <summary>
+	/// Copies the sample into a new folder, edits its settings file, makes the site with -mx and
+	/// returns the site's folder.
+	/// </summary>
+	static string MakeSample(string name, Func<string, string> edit)
+	{
+		string folder = NewFolder(name);
+		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
+			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+		string gsfile = Path.Combine(folder, "sample.gsfile");
+		File.WriteAllText(gsfile, edit(File.ReadAllText(gsfile)));
+		Assert.Equal(0, MakeSiteAndExit(folder, "sample.gsfile"));
+		return Path.Combine(folder, "sample-o");
+	}
+
 	[Fact]
 	public void MakeSiteFromTheCommandLineWritesThePeopleTheirEventsSourcesAndIndexes()
 	{
-		string folder = NewFolder("mx");
-		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
-			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-		Assert.Equal(0, MakeSiteAndExit(folder, "sample.gsfile"));
-
-		string site = Path.Combine(folder, "sample-o");
+		string site = MakeSample("mx", s => s);
 		string Page(string path) => File.ReadAllText(Path.Combine(site, path));
 
 		// The root page sends the browser to the main page, which links the indexes.
@@ -109,6 +119,33 @@ public class SiteTests
 		File.WriteAllText(Path.Combine(folder, "missing.gsfile"), settings.Replace("sample.ged", "missing.ged"));
 		Assert.Equal(1, MakeSiteAndExit(folder, "missing.gsfile"));
 		Assert.Contains("missing.ged", File.ReadAllText(Path.Combine(folder, "data", "GedSite", "Logs", "GedSite.log")));
+	}
+
+	[Fact]
+	public void PersonEntryAndUserItemsOnTheSampleSite()
+	{
+		const string on = "<p k=\"item.enabled\" v=\"1\" />";
+		string site = MakeSample("items", s => s
+			.Replace("\"places.place-info-pages\" v=\"0\"", "\"places.place-info-pages\" v=\"1\"")
+			.Replace("<p k=\"person-entry.pe-items\" v=\"\">", "<p k=\"person-entry.pe-items\" v=\"\"><p k=\"pe-item-attribute\">" + on
+				+ "<p k=\"pe-item-attribute.name\" v=\"Website\" /></p><p k=\"pe-item-breadcrumb\">" + on + "<p k=\"item.progenitor\" v=\"1\" />"
+				+ "<p k=\"pe-item-breadcrumb.format\" v=\"daboville\" /><p k=\"pe-item-breadcrumb.linked\" v=\"1\" /><p k=\"pe-item-breadcrumb.generation-format\" v=\"none\" /></p>")
+			.Replace("<p k=\"user-items.user-items\" v=\"\">", "<p k=\"user-items.user-items\" v=\"\"><p k=\"item-exhibit-gallery\">" + on
+				+ "<p k=\"item.filename\" v=\"gallery\" /><p k=\"item.pageset\" v=\"pageset-userpage\" /><p k=\"item-gallery-exhibits.parent-person\" v=\"1\" /></p>"
+				+ "<p k=\"item-custom-index\">" + on + "<p k=\"item.pageset\" v=\"pageset-userpage\" /><p k=\"item-custom-index-main.folder\" v=\"wi\" /></p>"));
+		string Page(string path) => File.ReadAllText(Path.Combine(site, path));
+
+		// An attribute nobody has adds nothing (the build went on); Anna's line runs from the
+		// progenitor (linked) to her, the second child (not linked).
+		string people = Page(Path.Combine("g1", "p1.htm"));
+		Assert.Contains("<span class=\"gs-dline gs-dline-number\"><a href=\"#i1\">1</a>.2</span>", people);
+		// A place with coordinates links to its place page.
+		Assert.Contains("Springfield, Sangamon, Illinois, USA<a class=\"gs-pl gs-pl-ip\" href=\"../up/pi1.htm\"", people);
+		Assert.Contains("39.8017", Page(Path.Combine("up", "pi1.htm")));
+		// The gallery shows the person's photo, opening it in the lightbox.
+		Assert.Contains("<a href=\"../ex/sample-photo.png\" class=\"gs-lightbox\">", Page(Path.Combine("up", "gallery.htm")));
+		// A custom index with no filter trees lists everyone.
+		Assert.Contains("Smith, John</a>", Page(Path.Combine("wi", "ni1.htm")));
 	}
 
 	static PropertiesContext NewContext(string folder, string settings)
