@@ -195,7 +195,8 @@ public class PropertiesControl : UserControl
 
     /// <summary>
     /// Opens an item in a property editor window; the changes are kept on OK and undone otherwise
-    /// (a cancelled new item is removed). Returns the item when kept, else null.
+    /// (a cancelled new item is removed; an edited one gets its saved contents back in place, so the
+    /// tree's node still holds it). Returns the item when kept, else null.
     /// </summary>
     internal XmlElement? EditItem(XmlElement item, bool newItem)
     {
@@ -223,7 +224,16 @@ public class PropertiesControl : UserControl
         }
         else
         {
-            item.ParentNode?.ReplaceChild(backup, item);
+            item.RemoveAll();
+            foreach (XmlAttribute attribute in backup.Attributes)
+            {
+                item.SetAttribute(attribute.Name, attribute.Value);
+            }
+
+            while (backup.HasChildNodes)
+            {
+                item.AppendChild(backup.FirstChild!);
+            }
         }
 
         pc.File.Changed = changed;

@@ -69,8 +69,9 @@ public partial class PropertyControlTree : PropertyControl
     private XmlElement? ValueElement => Context.File.GetValueElement(_owner.CurrentElement, Key);
 
     /// <summary>
-    /// Adds a new item of that kind under the selected item when that kind can hold it, else at the
-    /// end of the tree, and opens it for editing; a cancelled new item is removed again.
+    /// Adds a new item of that kind under the selected item, or the nearest item above it, that can
+    /// hold that kind, else at the end of the tree, and opens it for editing; the editor removes a
+    /// cancelled new item again.
     /// </summary>
     public void AddItem(string itemKey)
     {
@@ -81,18 +82,22 @@ public partial class PropertyControlTree : PropertyControl
             valueElement = ValueElement!;
         }
 
-        var parent = _tree.SelectedNode?.Tag is XmlElement selected && CanHold(selected, itemKey) ? selected : valueElement;
+        var parent = valueElement;
+        for (var node = _tree.SelectedNode; node is not null; node = node.Parent)
+        {
+            if (node.Tag is XmlElement selected && CanHold(selected, itemKey))
+            {
+                parent = selected;
+                break;
+            }
+        }
+
         var item = parent.OwnerDocument.CreateElement("p");
         item.SetAttribute("k", itemKey);
         item.SetAttribute("v", string.Empty);
         parent.AppendChild(item);
 
         var edited = _owner.EditItem(item, true);
-        if (edited is null)
-        {
-            parent.RemoveChild(item);
-        }
-
         LoadTree(edited);
         if (edited is not null)
         {
