@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using CalnoVia.Utility;
 
@@ -94,10 +95,13 @@ public abstract class PropertyControl : UserControl
 
 /// <summary>
 /// A line of text (also numbers, colours and the like), stored when the user leaves the box or
-/// presses Enter. A validator named by the definition can refuse the text, which is then undone.
+/// presses Enter. A validator named by the definition can refuse the text, which is then undone; a
+/// setting of class "int" takes whole numbers only.
 /// </summary>
 public class PropertyControlText : PropertyControl
 {
+    private const string kIntClass = "int";
+
     private static readonly ILogger log = LogManager.GetLogger(MethodBase.GetCurrentMethod()!);
 
     private readonly TextBox _textBox;
@@ -135,7 +139,8 @@ public class PropertyControlText : PropertyControl
             return;
         }
 
-        if (_validator is not null && !_validator.IsValid(_textBox.Text))
+        if ((_validator is not null && !_validator.IsValid(_textBox.Text))
+            || (Definition.Class == kIntClass && !int.TryParse(_textBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out _)))
         {
             log.Info("Value '{0}' refused for {1}", _textBox.Text, Key);
             _textBox.Text = _committed;
