@@ -5,6 +5,7 @@ using CalnoVia.Genealogy;
 using CalnoVia.Properties;
 using CalnoVia.Utility;
 using GedSite.Gedcom;
+using GedSite.Wizards;
 using Xunit;
 
 namespace GedSite.Tests;
@@ -242,5 +243,119 @@ public class SiteTests
 			if (mode == GedSite.UserItems.MapEditorMode.Edit)
 				Assert.All(new[] { "mapcenter", "maptype", "mapzoom", "mapscript", "function saveMapEditorProperties()" }, s => Assert.Contains(s, page));
 		}
+	}
+}
+
+/// <summary>
+/// Items put into the settings file by a wizard, a dialog handler, an SDF conversion and the
+/// editor's Add, and the site the program started with -mx makes from it.
+/// </summary>
+public sealed class NewItemsSite
+{
+	public NewItemsSite()
+	{
+		string repo = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
+			repo = Path.GetDirectoryName(repo)!;
+		string folder = Path.Combine(Path.GetTempPath(), "gedsite-site-tests", "new-items");
+		if (Directory.Exists(folder))
+			Directory.Delete(folder, true);
+		Directory.CreateDirectory(folder);
+		foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
+			File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
+		string path = Path.Combine(folder, "sample.gsfile");
+		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
+		var file = new PropertyFile(path);
+		var pc = new PropertiesContext(file, new PropertyDefinitions(runtime.GetFilePath(@"Properties\definitions.xml")), new GedSitePaths { BasePath = path }, runtime);
+		XmlElement Add(XmlElement parent, string kind)
+		{
+			// As the editor's Add leaves a new item.
+			var item = (XmlElement)parent.AppendChild(parent.OwnerDocument!.CreateElement("p"))!;
+			item.SetAttribute("k", kind);
+			file.EnableItems(item);
+			return item;
+		}
+
+		var data = file.DocumentElement.OwnerDocument!.CreateElement("p");
+		data.SetAttribute("k", "wizard-add-pedigree");
+		file.SetPropertyValue(data, "item.title", "Smith Pedigree");
+		file.SetPropertyValue(data, "chart.subject", "3");
+		file.SetPropertyValue(data, "wizard-chart-type.type", "indented");
+		new WizardFactory().GetWizard(pc, data).Apply(pc, data);
+
+		// The table, moved up before the body item, takes the tags first.
+		var peItems = file.GetValueElement("person-entry.pe-items")!;
+		pc.ParentElement = (XmlElement)peItems.PrependChild(Add(peItems, "pe-item-tag-set-table"))!;
+		file.SetPropertyValue(pc.ParentElement, "item.title", "Event Table");
+		var handler = new TagSetDialogHandler(pc, "pe-item-tag-set-table", true);
+		TableCanSave = handler.CanSave();
+
+		var page = Add(file.GetValueElement("user-items.user-items")!, "item-page");
+		file.SetPropertyValue(page, "item.filename", "places");
+		file.SetPropertyValue(page, "item.pageset", "pageset-userpage");
+		var map = Add(page, "item-map");
+		file.SetPropertyValue(map, "item-map-items", "");
+		var events = Add(file.GetValueElement(map, "item-map-items")!, "item-map-events");
+		file.SetPropertyValue(events, "item-map-events.icon-file", "mapicon-dark-red.png");
+
+		file.Save();
+		Make(repo, folder, path);
+		Site = folder;
+
+		// An old settings file opened by the program is converted into births.gsfile and made.
+		string sdfPath = Path.Combine(folder, "births.sdf");
+		File.WriteAllText(sdfPath, "<sdf><s><n>Database</n><p><n>Database</n><v>sample.ged</v></p></s><s><n>User Items</n><p><n>Items</n>" +
+			"<ui-item t=\"SubPage\"><title>Births</title><enabled>1</enabled><url>births.htm</url><ui-item t=\"LoP\"><title>Born</title><enabled>1</enabled>" +
+			"<ps>0</ps><subitems><lop-item t=\"person-field\"><title>Birth</title><field>Birth Date</field></lop-item></subitems></ui-item></ui-item></p></s></sdf>");
+		Make(repo, folder, sdfPath);
+	}
+
+	static void Make(string repo, string folder, string path)
+	{
+		string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
+		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{path}\"") { UseShellExecute = false };
+		start.EnvironmentVariables["MONO_IOMAP"] = "all";
+		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
+		using Process process = Process.Start(start)!;
+		Assert.True(process.WaitForExit(180000), "the program did not exit");
+		Assert.Equal(0, process.ExitCode);
+	}
+
+	public string Site { get; }
+
+	public bool TableCanSave { get; }
+
+	public string Page(string name) => File.ReadAllText(Path.Combine(Site, name));
+}
+
+public class NewItemsTests : IClassFixture<NewItemsSite>
+{
+	private readonly NewItemsSite _site;
+
+	public NewItemsTests(NewItemsSite site) => _site = site;
+
+	[Fact]
+	public void AChartMadeByAWizardIsBuilt()
+	{
+		Assert.Contains("Smith Pedigree", _site.Page(Path.Combine("sample-o", "up", "chart-001.htm")));
+	}
+
+	[Fact]
+	public void ATableWithSeededColumnsCanBeSavedAndIsBuilt()
+	{
+		Assert.True(_site.TableCanSave);
+		Assert.Contains("gs-pe-tag-table", _site.Page(Path.Combine("sample-o", "g1", "p1.htm")));
+	}
+
+	[Fact]
+	public void AListColumnConvertedFromAnSdfFileIsBuilt()
+	{
+		Assert.Contains("12 Mar 1850", _site.Page(Path.Combine("births-o", "up", "births.htm")));
+	}
+
+	[Fact]
+	public void AMapEventsItemAddedInTheEditorPutsItsMarkersOnThePage()
+	{
+		Assert.Contains("Springfield", _site.Page(Path.Combine("sample-o", "up", "places.htm")));
 	}
 }

@@ -105,6 +105,7 @@
 	      		XmlNode el = doc.ImportNode(element, true);
 	      		_pc.ParentElement.AppendChild(el);
 	      	}
+	      	_pc.File.EnableItems(_pc.ParentElement);
 	      }
 	      
 	      string GetTemplatePath(string filename)
@@ -144,6 +145,7 @@
 	      	XmlDocumentFragment fragment = _pc.ParentElement.OwnerDocument.CreateDocumentFragment();
 	      	fragment.InnerXml = xml;
 	      	_pc.ParentElement.AppendChild(fragment);
+	      	_pc.File.EnableItems(_pc.ParentElement);
 	      }
 	
 	      public void DialogOpen()

@@ -45,6 +45,7 @@
 	   
 	   		XmlNode node = propertiesContext.ParentElement.OwnerDocument.ImportNode(doc.DocumentElement, true);
 	   		propertiesContext.ParentElement.AppendChild(node);
+	   		propertiesContext.File.EnableItems((XmlElement)node);
 	   	}
 	
 	   	private static string GetDefaultCalendarEvents()

@@ -19,6 +19,7 @@ public class PropertyFile
     private const string kProperty = "p";
     private const string kKey = "k";
     private const string kValue = "v";
+    private const string kEnabledKey = "item.enabled";
 
     private static readonly ILogger log = LogManager.GetLogger(MethodBase.GetCurrentMethod()!);
 
@@ -275,6 +276,21 @@ public class PropertyFile
 
         element.SetAttribute(kValue, value);
         Changed = true;
+    }
+
+    /// <summary>
+    /// Enables the element and every item under it whose kind the definitions hold as an item and
+    /// that has no item.enabled; a value already set stays. Each path that puts new items into the
+    /// file calls this, since the readers take a missing item.enabled as off.
+    /// </summary>
+    public void EnableItems(XmlElement element)
+    {
+        var items = element.SelectNodes("descendant-or-self::" + kProperty)!.Cast<XmlElement>().ToList();
+        foreach (XmlElement item in items)
+        {
+            if (Definitions != null && Definitions.IsDefinitionGroupItem(item.GetAttribute(kKey)) && GetValueElement(item, kEnabledKey) == null)
+                SetPropertyValue(item, kEnabledKey, "1");
+        }
     }
 
     #endregion

@@ -96,6 +96,7 @@ public partial class PropertyControlTree : PropertyControl
         item.SetAttribute("k", itemKey);
         item.SetAttribute("v", string.Empty);
         parent.AppendChild(item);
+        Context.File.EnableItems(item);
 
         var edited = _owner.EditItem(item, true);
         LoadTree(edited);

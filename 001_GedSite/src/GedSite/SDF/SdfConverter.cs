@@ -315,6 +315,7 @@ namespace GedSite.SDF
 				}
 				if (gsItem.ParentNode == null)
 					gsParent.AppendChild(gsItem);
+				pc.File.EnableItems(gsItem);
 				Log.Info("Item '{0}' of type '{1}' converted to {2}", title, type, gsItem.GetAttribute("k"));
 
 				// The items of an old page are its child items; they go on the new page.

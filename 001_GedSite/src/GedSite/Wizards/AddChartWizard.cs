@@ -72,6 +72,7 @@ namespace GedSite.Wizards
       }
 
       item1.AppendChild(item2);
+      Context.File.EnableItems(item1);
       // Returns the page element rather than the chart.
       return Context.File.GetValueElement("user-items.user-items").AppendChild(item1) as XmlElement;
     }

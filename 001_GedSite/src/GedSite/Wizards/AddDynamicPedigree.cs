@@ -32,10 +32,12 @@ namespace GedSite.Wizards
       Context.File.SetPropertyValue(item1, "item.menu", "menubar");
       CopyWizardProperty(item1, "item.id");
       CopyWizardProperty(item1, "item.dyn-ped-generations");
+      Context.File.EnableItems(item1);
       Context.File.GetValueElement("user-items.user-items").AppendChild(item1);
 
       var item2 = CreateValueElement("pe-item-dyn-ped");
       Context.File.SetPropertyValue(item2, "item.title", title);
+      Context.File.EnableItems(item2);
 
       var peItems = Context.File.GetValueElement("person-entry.pe-items");
       // The person-entry item is placed right after the parent section when that section exists,

@@ -41,6 +41,7 @@ namespace GedSite.Wizards
       // appended to.
       var newNode = element.OwnerDocument!.ImportNode(doc.DocumentElement!, true);
       TargetItem = element.AppendChild(newNode) as XmlElement;
+      Context.File.EnableItems(TargetItem!);
 
       TargetGroup = _targetGroup;
     }

@@ -48,6 +48,7 @@ namespace GedSite.Wizards
       AddColumnItems(item2);
 
       item1.AppendChild(item2);
+      Context.File.EnableItems(item1);
       return Context.File.GetValueElement("user-items.user-items").AppendChild(item1) as XmlElement;
     }
 

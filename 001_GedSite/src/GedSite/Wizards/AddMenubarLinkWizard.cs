@@ -20,6 +20,7 @@ namespace GedSite.Wizards
       Context.File.SetPropertyValue(link, "item.title", title);
       Context.File.SetPropertyValue(link, "item.url", url);
       Context.File.SetPropertyValue(link, "item.menu", "menubar");
+      Context.File.EnableItems(link);
       TargetItem = user.AppendChild(link) as XmlElement;
       TargetGroup = "user-items";
     }
