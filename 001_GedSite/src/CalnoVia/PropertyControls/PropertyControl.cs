@@ -201,8 +201,8 @@ public class PropertyControlEnum : PropertyControl
 }
 
 /// <summary>
-/// A file path with a button to choose the file. A file-name handler named by the definition turns
-/// the chosen file into the value to store, or refuses it.
+/// A file path with a button to choose the file. A file-name handler named by the definition
+/// checks the chosen file, whose name is then stored.
 /// </summary>
 public class PropertyControlFile : PropertyControl
 {
@@ -239,10 +239,15 @@ public class PropertyControlFile : PropertyControl
             return;
         }
 
-        var value = _filenameHandler is null ? dialog.FileName : _filenameHandler.Transform(dialog.FileName);
-        if (value.Length > 0)
+        // A file-name handler checks the chosen file: a file it gives no name is refused, and the
+        // file's name, which the readers use, is stored.
+        if (_filenameHandler is null)
         {
-            PropertyValue = value;
+            PropertyValue = dialog.FileName;
+        }
+        else if (_filenameHandler.Transform(dialog.FileName).Length > 0)
+        {
+            PropertyValue = Path.GetFileName(dialog.FileName);
         }
     }
 }
