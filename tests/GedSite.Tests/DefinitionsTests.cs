@@ -18,7 +18,8 @@ public class DefinitionsTests
 	public void EveryUserItemKindShowsItsCommonSettingsInTheItemEditor()
 	{
 		var definitions = Load();
-		var kinds = definitions.GetProperty("user-items.user-items").Attributes["items"]!.Split(' ');
+		var kinds = definitions.GetProperty("user-items.user-items").Attributes["items"]!.Split(' ')
+			.Concat(definitions.GetProperty("person-entry.pe-items").Attributes["items"]!.Split(' '));
 
 		foreach (var kind in kinds)
 		{
@@ -30,7 +31,8 @@ public class DefinitionsTests
 		var page = definitions.GetGroup("item-page");
 		Assert.True(Has(page, "item.filename") && Has(page, "item.pageset") && Has(page, "item.menu"));
 		Assert.True(Has(definitions.GetGroup("item-link"), "item.url"));
-		// A shared key keeps its one definition wherever it is listed.
+		// A shared key keeps its one definition wherever it is listed, even above it.
+		Assert.Equal("boolean", definitions.GetProperty("item.enabled").Class);
 		Assert.Same(definitions.GetProperty("item.title"), page.Members.First(m => m.Key == "item.title"));
 		// The box chart dialog handler presets the legends of a new chart as lists holding "none".
 		foreach (var legend in new[] { "chart.person-legend", "chart.accent-legend" })

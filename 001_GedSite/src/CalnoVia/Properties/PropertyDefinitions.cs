@@ -9,7 +9,8 @@ namespace CalnoVia.Properties;
 /// &lt;property&gt;, &lt;enum&gt; (with &lt;value k name/&gt; children), &lt;button&gt; and nested
 /// &lt;group&gt; elements. Every element has its key in "k"; the other attributes are the
 /// definition's (class, name, default, handler class names …). A key defined twice keeps its first
-/// definition; the later element only adds it to its group.
+/// definition; the later element only adds it to its group. An element with only a key refers to
+/// the definition of that key, wherever in the file it is.
 /// </summary>
 public class PropertyDefinitions
 {
@@ -90,6 +91,12 @@ public class PropertyDefinitions
                 group?.Add(existing);
                 continue;
             }
+
+            // A bare reference met before its key's definition takes the definition from further
+            // on in the file, so a group may list a setting defined below it.
+            if (element.Name != "group" && !_definitions.ContainsKey(key) && element.Attributes.Count == 1
+                && element.OwnerDocument!.SelectSingleNode("//*[self::property or self::enum or self::button][@k='" + key + "'][@name]") is XmlElement full)
+                element = full;
 
             PropertyDefinition definition;
             switch (element.Name)
