@@ -81,10 +81,10 @@ namespace GedSite
 		{
 			if (e.PropertyValue.Key.Equals(@"item.image"))
 			{
-				// The value is replaced with the relative path first, and the caption is then read
-				// from that relative path, not from the original file.
+				// The value is replaced with the path relative to the input folder, and the caption
+				// is read from the copy there.
 				e.PropertyValue.Value = CopyToInputFolder(_pc, e.PropertyValue.Value);
-				GetCaptionFromImage(e.PropertyValue.Value, true);
+				GetCaptionFromImage(Path.Combine(_pc.Paths.InputFolder(), e.PropertyValue.Value), true);
 			}
 			else if (e.PropertyValue.Key.Equals(@"item.use-embedded-caption"))
 			{
