@@ -251,7 +251,7 @@ namespace GedSite
             using var dialog = new OpenFileDialog
             {
                 Title = GetName("ui.menu-file-open"),
-                Filter = kFileFilter,
+                Filter = kOpenFileFilter,
                 DefaultExt = kFileExtension,
                 CheckFileExists = true,
             };

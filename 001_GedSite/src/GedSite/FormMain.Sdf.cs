@@ -16,6 +16,11 @@ namespace GedSite
         private const string kSdfExtension = ".sdf";
 
         /// <summary>
+        /// File > Open's choices: the settings files, and those of the older format, which it converts.
+        /// </summary>
+        private const string kOpenFileFilter = "GedSite settings (*.gsfile)|*.gsfile|Older settings (*.sdf)|*.sdf|All files (*.*)|*.*";
+
+        /// <summary>
         /// True for a file of the older settings format.
         /// </summary>
         private static bool IsSdfFile(string filePath)
