@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Xml;
 using CalnoVia.Properties;
 using CalnoVia.Utility;
@@ -23,7 +24,7 @@ public class SdfTests
 		"<ui-item t=\"Text\"><title>Note</title><ps>2</ps><text>On the page</text></ui-item></ui-item>" +
 		"<ui-item t=\"Chart\" st=\"Descendant\"><title></title><enabled>1</enabled><subjectid>12</subjectid><generations>All</generations>" +
 		"<url>desc.htm</url><menu>Top</menu><box-width>180</box-width></ui-item>" +
-		"<ui-item t=\"Picture\"><title>photos/ann</title><enabled>1</enabled><ps>1</ps></ui-item>" +
+		"<ui-item t=\"Picture\"><title>photos/ann</title><enabled>1</enabled><ps>1</ps><clear>1</clear></ui-item>" +
 		"<ui-item t=\"Picture\"><title>photos/nobody</title></ui-item>" +
 		"<ui-item t=\"Place Index\"><title>Places</title></ui-item>" +
 		"<ui-item t=\"Locked\"><title>Fixed</title></ui-item>" +
@@ -31,7 +32,13 @@ public class SdfTests
 		"<s><n>User-user-u1</n><p><n>Enabled</n><v>1</v></p><p><n>selector</n><v>.cbp</v></p>" +
 		"<p><n>color</n><v>red</v></p><p><n>border-width</n><v>2</v></p></s>" +
 		"<s><n>Names</n><p><n>Show Surname Counts</n><v>1</v></p></s>" +
+		"<s><n>Date Strings 1</n><p><n>January</n><v>Jan.</v></p><p><n>May</n><v>May</v></p></s>" +
 		"</sdf>";
+
+	/// <summary>
+	/// One logs folder for every conversion: the conversion logger keeps the path it was first given.
+	/// </summary>
+	private static readonly string kLogsFolderPath = Path.Combine(Path.GetTempPath(), "gs-sdf-logs");
 
 	private const string kNewFile =
 		"<gsfile version='5.15.0.0'><p k='main.site-title' v=''/>" +
@@ -55,7 +62,7 @@ public class SdfTests
 			string gsPath = Path.Combine(folder, "old.gsfile");
 			File.WriteAllText(gsPath, kNewFile);
 			ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
-			ApplicationInformation.LogsFolderPath = Path.Combine(folder, "logs");
+			ApplicationInformation.LogsFolderPath = kLogsFolderPath;
 
 			var file = new PropertyFile(gsPath);
 			var pc = new PropertiesContext(file, new PropertyDefinitions(), new GedSitePaths { BasePath = gsPath }, null!);
@@ -92,7 +99,7 @@ public class SdfTests
 			Assert.Equal("12", file.GetValueString(chartPage, "item.subject", false));
 			var chart = file.GetValueElement(chartPage, "item-box-descendant")!;
 			Assert.Equal("[S]", file.GetValueString(chart, "item.title", false));
-			Assert.Equal("0", file.GetValueString(chart, "chart.max-generations", false));
+			Assert.Equal("99", file.GetValueString(chart, "chart.max-generations", false));
 			Assert.Equal("180", file.GetValueString(chart, "item-box-geometry.width", false));
 
 			// The picture is copied into the new input folder; a missing one is left out, as are
@@ -101,6 +108,7 @@ public class SdfTests
 			Assert.NotNull(image);
 			Assert.Equal(Path.Combine("ui", "ann.jpg"), file.GetValueString(image!, "item.image", false));
 			Assert.Equal("sidebar", file.GetValueString(image!, "item.page-section", false));
+			Assert.Equal("left", file.GetValueString(image!, "item.clear", false));
 			Assert.True(File.Exists(Path.Combine(folder, "old-i", "ui", "ann.jpg")));
 			Assert.Equal(3, file.GetValueElement("user-items.user-items")!.SelectNodes("p")!.Count);
 
@@ -118,6 +126,71 @@ public class SdfTests
 			Assert.Contains("Item 'Fixed' of type 'Locked' is not converted", log);
 			Assert.Contains("Names.Show Surname Counts is not supported", log);
 			Assert.Contains("Strings Comparison with 'English (U.S.) - Standard'", log);
+			Assert.Contains("Date Strings 1.January default is 'January', SDF value is 'Jan.'", log);
+			Assert.Contains("1 Strings differences", log);
+			Assert.Contains("4 user items converted", log);
+
+			// XML that is no old settings document is refused.
+			Assert.Throws<XmlException>(() => new SdfConverter(pc, gsPath));
+		}
+		finally
+		{
+			Directory.Delete(folder, true);
+		}
+	}
+
+	/// <summary>
+	/// An untitled pedigree of all generations with a page of its own, and a page of table rows,
+	/// converted into the sample's settings and built by the program with -mx.
+	/// </summary>
+	[Fact]
+	public void AConvertedPedigreeAndTableRowsAreBuilt()
+	{
+		string repo = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
+			repo = Path.GetDirectoryName(repo)!;
+		string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gs-sdf-" + Guid.NewGuid().ToString("N"))).FullName;
+		try
+		{
+			foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
+				File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
+			string path = Path.Combine(folder, "sample.gsfile");
+			string sdfPath = Path.Combine(folder, "old.sdf");
+			File.WriteAllText(sdfPath, "<sdf><s><n>User Items</n><p><n>Items</n>" +
+				"<ui-item t=\"Chart\" st=\"Indented Pedigree\"><enabled>1</enabled><subjectid>3</subjectid><generations>All</generations><url>ped.htm</url></ui-item>" +
+				"<ui-item t=\"SubPage\"><title>Rows</title><enabled>1</enabled><url>rows.htm</url>" +
+				"<ui-item t=\"Row\"><enabled>1</enabled><cells>1</cells><c1>Name</c1></ui-item>" +
+				"<ui-item t=\"Row\"><enabled>1</enabled><row-type>Data</row-type><cells>1</cells><c1>John</c1></ui-item></ui-item>" +
+				"</p></s></sdf>");
+			ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
+			ApplicationInformation.LogsFolderPath = kLogsFolderPath;
+			var file = new PropertyFile(path);
+			new SdfConverter(new PropertiesContext(file, new PropertyDefinitions(), new GedSitePaths { BasePath = path }, null!), sdfPath).Convert();
+			file.Save();
+
+			// The rows are one text item holding a table.
+			var rows = file.GetValueElement("user-items.user-items")!.SelectSingleNode("p[p[@k='item.title' and @v='Rows']]") as XmlElement;
+			Assert.Single(rows!.SelectNodes("p[@k='item-text']")!);
+			Assert.Equal("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", file.GetValueString(file.GetValueElement(rows, "item-text")!, "item.text", false));
+
+			string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
+			var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{path}\"") { UseShellExecute = false };
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
+			using (Process process = Process.Start(start)!)
+			{
+				Assert.True(process.WaitForExit(180000), "the program did not exit");
+				Assert.Equal(0, process.ExitCode);
+			}
+
+			// The pedigree page has its subject's name and both of his parents.
+			string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "ped.htm"));
+			Assert.Contains("<title>William Henry Smith", page);
+			Assert.Contains("<h1 class=\"gs-page-title\">William Henry Smith", page);
+			Assert.Contains("John Smith</a>", page);
+			Assert.Contains("Mary Jones</a>", page);
+			Assert.DoesNotContain("[S]", page);
+			Assert.Contains("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "rows.htm")));
 		}
 		finally
 		{

@@ -227,6 +227,19 @@ namespace GedSite
         }
 
         /// <summary>
+        /// The title; on the page of a chart with a subject (item.subject), [S] is the subject's
+        /// name, as in the chart's own title.
+        /// </summary>
+        public override string GetTitle()
+        {
+            string title = _pc.File.GetValueString(_valueElement, "item.title");
+            int id = _pc.File.GetValueInt(_valueElement, "item.subject", false);
+            if (id != 0 && Database.People.TryGetItem(id, out Person subject))
+                title = TitlePersonSubstitution(title, subject);
+            return _oc.ResolveTextCodes(title);
+        }
+
+        /// <summary>
         /// Returns the path, name and extension.
         /// </summary>
         public override string GetUrl()

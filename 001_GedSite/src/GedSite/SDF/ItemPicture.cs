@@ -101,7 +101,7 @@ namespace GedSite.SDF
 					new PropertyElement(gsDoc, "item.title-attribute", ssHtmlTitle),
 					new PropertyElement(gsDoc, "item.alt-attribute", ssAltText),
 					new PropertyElement(gsDoc, "item.page-section", ssPS),
-					new PropertyElement(gsDoc, "item.clear-both", ssClear),
+					new PropertyElement(gsDoc, "item.clear", ssClear),
 					new PropertyElement(gsDoc, "item.align", ssImageClass),
 					new PropertyElement(gsDoc, "item.show-lightbox", ssShowLightBox),
 					new PropertyElement(gsDoc, "item-image-link.type", linkType),

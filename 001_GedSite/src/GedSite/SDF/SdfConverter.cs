@@ -40,6 +40,13 @@ namespace GedSite.SDF
 		private const string kUserItemsKey = "user-items.user-items";
 		private const string kPersonEntryItemsKey = "person-entry.pe-items";
 		private const string kMainPageSet = "pageset-mainpage";
+		private const string kTableEnd = "</table>";
+
+		/// <summary>
+		/// The generations of an old chart of all generations: more than any tree holds, as the
+		/// charts take every value as a limit.
+		/// </summary>
+		private const string kAllGenerations = "99";
 
 		private static readonly ILogger appLog = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()!);
 		private static ILogger? _log;
@@ -62,6 +69,9 @@ namespace GedSite.SDF
 			SsInputFolderPath = Path.GetDirectoryName(Path.GetFullPath(sdfFilePath)) ?? string.Empty;
 			_sdf = new XmlDocument();
 			_sdf.Load(sdfFilePath);
+			// An old settings document holds named sections; other XML (a new settings file) is refused.
+			if (_sdf.DocumentElement!.SelectSingleNode("s/n") == null)
+				throw new XmlException(string.Format("'{0}' is not a settings file of the older (SDF) format.", sdfFilePath));
 			_ssValues = GetSsValues(_sdf);
 			PropertyMaps = new PropertyMaps(_ssValues, GetGsValues(pc.File));
 		}
@@ -84,6 +94,11 @@ namespace GedSite.SDF
 		/// The folder of the old settings file, to which the old item file names are relative.
 		/// </summary>
 		public string SsInputFolderPath { get; }
+
+		/// <summary>
+		/// Number of old items converted into new items.
+		/// </summary>
+		public int ItemsConverted { get; private set; }
 
 		/// <summary>
 		/// Number of texts whose old class names were renamed.
@@ -113,7 +128,7 @@ namespace GedSite.SDF
 			new StringsComparison(Log, _sdf).Compare();
 
 			Log.Info("{0} user items converted, {1} user styles created, {2} style selectors and urls changed, {3} texts changed",
-				_itemFactory.ItemsCreated, styleConverter.UserStylesCreated, styleConverter.Changes, TextChanges);
+				ItemsConverted, styleConverter.UserStylesCreated, styleConverter.Changes, TextChanges);
 			Log.Info("Conversion done: {0} errors, {1} warnings", Log.ErrorCount, Log.WarnCount);
 			_pc.File.Changed = true;
 		}
@@ -278,10 +293,11 @@ namespace GedSite.SDF
 		/// <summary>
 		/// Converts each old item and appends it to the parent, unless its converter already placed
 		/// it. An item of an unknown type, an ignored item, or one whose conversion fails is logged
-		/// and left out.
+		/// and left out. Consecutive table rows go into one text item that holds them in a table.
 		/// </summary>
 		public void ConvertItems(PropertiesContext pc, XmlElement gsParent, XmlNodeList ssItems)
 		{
+			XmlElement? table = null;
 			foreach (XmlNode node in ssItems)
 			{
 				if (node is not XmlElement ssItem)
@@ -313,9 +329,24 @@ namespace GedSite.SDF
 					Log.Warn("Item '{0}' of type '{1}' is not converted: {2}", title, type, gsItem.InnerText);
 					continue;
 				}
-				if (gsItem.ParentNode == null)
-					gsParent.AppendChild(gsItem);
+				// A row goes into the table of the rows just before it, or starts a table.
+				bool isRow = converter is ItemTableRow { CreatesTableRow: true };
+				string row = isRow ? pc.File.GetValueString(gsItem, "item.text", false) : string.Empty;
+				if (isRow && table != null)
+				{
+					string text = pc.File.GetValueString(table, "item.text", false);
+					pc.File.SetPropertyValue(table, "item.text", text.Insert(text.Length - kTableEnd.Length, row));
+				}
+				else
+				{
+					if (isRow)
+						pc.File.SetPropertyValue(gsItem, "item.text", "<table>" + row + kTableEnd);
+					if (gsItem.ParentNode == null)
+						gsParent.AppendChild(gsItem);
+					table = isRow ? gsItem : null;
+				}
 				pc.File.EnableItems(gsItem);
+				ItemsConverted++;
 				Log.Info("Item '{0}' of type '{1}' converted to {2}", title, type, gsItem.GetAttribute("k"));
 
 				// The items of an old page are its child items; they go on the new page.
@@ -416,12 +447,12 @@ namespace GedSite.SDF
 		}
 
 		/// <summary>
-		/// The number of generations of an old chart; "All" and an empty value mean no limit (0).
+		/// The number of generations of an old chart; "All" and an empty value mean all generations.
 		/// </summary>
 		public static string GetChartGenerations(XmlElement ssElement)
 		{
 			string value = ssElement.GetChildValue(PropertyMaps.kPropertyGenerations, "").Trim();
-			return int.TryParse(value, out int count) ? count.ToString() : "0";
+			return int.TryParse(value, out int count) ? count.ToString() : kAllGenerations;
 		}
 
 		/// <summary>
