@@ -1,10 +1,11 @@
-namespace GedSite;
-
-/// <summary>Ends the current container, so the records after it start a new one.</summary>
-internal sealed class PersonEntryNewContainer : PersonEntry
+namespace GedSite
 {
-    public override void AddFormatData(PersonEntrySubject subject)
+    /// <summary>Ends the current container, so the records after it start a new one.</summary>
+    internal sealed class PersonEntryNewContainer : PersonEntry
     {
-        subject.DataRecords.Add(new FormatDataText(string.Empty, true));
+        public override void AddFormatData(PersonEntrySubject subject)
+        {
+            subject.DataRecords.Add(new FormatDataText(string.Empty, true));
+        }
     }
 }

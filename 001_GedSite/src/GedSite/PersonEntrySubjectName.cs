@@ -1,12 +1,13 @@
-namespace GedSite;
-
-/// <summary>Puts the subject's name heading (name and lifespan) at this place of the entry list.</summary>
-internal sealed class PersonEntrySubjectName : PersonEntry
+namespace GedSite
 {
-    private static readonly FormatDataSubjectName s_record = new();
-
-    public override void AddFormatData(PersonEntrySubject subject)
+    /// <summary>Puts the subject's name heading (name and lifespan) at this place of the entry list.</summary>
+    internal sealed class PersonEntrySubjectName : PersonEntry
     {
-        subject.DataRecords.Add(s_record);
+        private static readonly FormatDataSubjectName _record = new();
+
+        public override void AddFormatData(PersonEntrySubject subject)
+        {
+            subject.DataRecords.Add(_record);
+        }
     }
 }
