@@ -2,21 +2,27 @@ using System.Text;
 using CalnoVia.VariableExpression;
 using CalnoVia.VariableFormatter;
 
-namespace GedSite.Variables.FamilyHistorian;
-
-/// <summary>
-/// Gives expressions the value of a variable: what the dispatcher's handler for it emits.
-/// </summary>
-internal sealed class Adapter(IIdentifierResolver resolver) : IAdapter
+namespace GedSite.Variables.FamilyHistorian
 {
-    private readonly IIdentifierResolver _resolver = resolver;
+	/// <summary>
+	/// Gives expressions the value of a variable: what the dispatcher's handler for it emits.
+	/// </summary>
+	internal sealed class Adapter : IAdapter
+	{
+		private readonly IIdentifierResolver _resolver;
 
-    public string GetVariableText(FormatterContext context, string variableText)
-    {
-        var sb = new StringBuilder();
-        var scratch = new FormatterContext(context.Formatter, context.VariableDispatcher, sb, context.RemoveEscapes);
-        IVariableHandler handler = context.VariableDispatcher.GetItemHandler(scratch, variableText);
-        handler.Emit(scratch, variableText);
-        return sb.ToString();
-    }
+		public Adapter(IIdentifierResolver resolver)
+		{
+			_resolver = resolver;
+		}
+
+		public string GetVariableText(FormatterContext context, string variableText)
+		{
+			var sb = new StringBuilder();
+			var scratch = new FormatterContext(context.Formatter, context.VariableDispatcher, sb, context.RemoveEscapes);
+			IVariableHandler handler = context.VariableDispatcher.GetItemHandler(scratch, variableText);
+			handler.Emit(scratch, variableText);
+			return sb.ToString();
+		}
+	}
 }
