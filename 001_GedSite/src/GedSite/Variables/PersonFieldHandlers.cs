@@ -15,7 +15,7 @@ internal sealed class PersonNameHandler : PersonValueHandler
 {
     private enum NamePart { Full, Given, First, Surname }
 
-    private static readonly string[] s_nameParts =
+    private static readonly string[] _nameParts =
         [TagName.kTitle, TagName.kGiven, TagName.kNickname, TagName.kPreSurname, TagName.kSurname, TagName.kSuffix, TagName.kOther, TagName.kType];
 
     private readonly NamePart _part;
@@ -75,7 +75,7 @@ internal sealed class PersonNameHandler : PersonValueHandler
     private static string FormatWithMiddleInitials(TagName name, PartsFormatType formatType)
     {
         var parts = new NamedParts();
-        foreach (var part in s_nameParts)
+        foreach (var part in _nameParts)
             parts[part] = name.Parts[part];
 
         var given = name.Given.Split([' '], StringSplitOptions.RemoveEmptyEntries);
@@ -157,16 +157,26 @@ internal sealed class PersonGenderHandler : PersonValueHandler
 /// <summary>
 /// ID: the person's number.
 /// </summary>
-internal sealed class PersonIdHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+internal sealed class PersonIdHandler : PersonValueHandler
 {
+    public PersonIdHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+    }
+
     public override string GetPersonValue(FormatterContext context, Participant participant) => participant.Person.ID.ToString();
 }
 
 /// <summary>
 /// RL: the person's role label in the tag.
 /// </summary>
-internal sealed class PersonRoleHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+internal sealed class PersonRoleHandler : PersonValueHandler
 {
+    public PersonRoleHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+    }
+
     public override string GetPersonValue(FormatterContext context, Participant participant) =>
         string.IsNullOrEmpty(participant.Label) ? participant.Role : participant.Label;
 }
@@ -174,8 +184,13 @@ internal sealed class PersonRoleHandler(FormatterContext context, string paramet
 /// <summary>
 /// WRL: the role label of a witness; nothing for a principal.
 /// </summary>
-internal sealed class WitnessRoleHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+internal sealed class WitnessRoleHandler : PersonValueHandler
 {
+    public WitnessRoleHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+    }
+
     public override string GetPersonValue(FormatterContext context, Participant participant) =>
         participant.IsPrincipal ? string.Empty : string.IsNullOrEmpty(participant.Label) ? participant.Role : participant.Label;
 }
@@ -183,8 +198,13 @@ internal sealed class WitnessRoleHandler(FormatterContext context, string parame
 /// <summary>
 /// RLORTL: the role label of a witness, or the tag's label for a principal.
 /// </summary>
-internal sealed class RoleOrTagLabelHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+internal sealed class RoleOrTagLabelHandler : PersonValueHandler
 {
+    public RoleOrTagLabelHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+    }
+
     public override string GetPersonValue(FormatterContext context, Participant participant)
     {
         if (!participant.IsPrincipal)
@@ -196,8 +216,13 @@ internal sealed class RoleOrTagLabelHandler(FormatterContext context, string par
 /// <summary>
 /// LED: the date the person was last edited.
 /// </summary>
-internal sealed class LastEditedHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+internal sealed class LastEditedHandler : PersonValueHandler
 {
+    public LastEditedHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+    }
+
     public override string GetPersonValue(FormatterContext context, Participant participant)
     {
         DateTime changed = participant.Person.ChangeDate.DateTime;
@@ -208,9 +233,15 @@ internal sealed class LastEditedHandler(FormatterContext context, string paramet
 /// <summary>
 /// ATTRIBUTE:name: a flag or attribute of the person.
 /// </summary>
-internal sealed class PersonAttributeHandler(FormatterContext context, string parameters) : PersonValueHandler(context, parameters)
+internal sealed class PersonAttributeHandler : PersonValueHandler
 {
-    private readonly string _name = parameters;
+    private readonly string _name;
+
+    public PersonAttributeHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+        _name = parameters;
+    }
 
     public override string GetPersonValue(FormatterContext context, Participant participant) =>
         participant.Person.Attributes.TryGetValue(_name, out var value) ? value : string.Empty;

@@ -13,12 +13,12 @@ namespace GedSite.Variables;
 /// </summary>
 internal static class PersonSelector
 {
-    private static readonly HashSet<string> s_selectors = new(StringComparer.OrdinalIgnoreCase)
+    private static readonly HashSet<string> _selectors = new(StringComparer.OrdinalIgnoreCase)
     {
         "S", "P", "P1", "P2", "PO", "PO1", "C", "CO", Constants.kAllPeopleCode, "AO", "R", "RO", "WO",
     };
 
-    public static bool IsSelector(string code) => s_selectors.Contains(code);
+    public static bool IsSelector(string code) => _selectors.Contains(code);
 
     /// <summary>
     /// The number of segments the selector takes from the start of <paramref name="segments"/>.

@@ -65,8 +65,8 @@ internal partial class TagLabelHandler : TagValueHandler
     /// Removes four digits only at the start or end, leaving spaces: "1850 Census" becomes "
     /// Census", and "1850" alone becomes empty.
     /// </summary>
-    private static readonly Regex s_removeYear = new(@"(?:^\d{4}|\d{4}$)", RegexOptions.Compiled);
-    private static Regex RemoveYearRe() => s_removeYear;
+    private static readonly Regex _removeYearRegex = new(@"(?:^\d{4}|\d{4}$)", RegexOptions.Compiled);
+    private static Regex RemoveYearRe() => _removeYearRegex;
 
     public override string GetTagValue(FormatterContext context, Participant participant, Tag tag)
     {

@@ -38,8 +38,13 @@ internal sealed class IncludeFileHandler : IVariableHandler
 /// <summary>
 /// LCIT:source[:surety]:detail: a citation written as CIT writes it.
 /// </summary>
-internal sealed class LinkedCitationHandler(FormatterContext context, string parameters) : AliasHandler(context, parameters)
+internal sealed class LinkedCitationHandler : AliasHandler
 {
+    public LinkedCitationHandler(FormatterContext context, string parameters)
+        : base(context, parameters)
+    {
+    }
+
     public override string GetAlias(string code, string parameters) => $"CIT:{parameters}";
 }
 

@@ -15,7 +15,7 @@ internal sealed class TmgParser : Parser
     /// TMG person variables and the GedSite selector each stands for: [P] is the current principal
     /// and [PO] the other one.
     /// </summary>
-    private static readonly Dictionary<string, string> s_personVariables = new(StringComparer.OrdinalIgnoreCase)
+    private static readonly Dictionary<string, string> _personVariables = new(StringComparer.OrdinalIgnoreCase)
     {
         { "P", "C" },
         { "P1", "P1" },
@@ -39,7 +39,7 @@ internal sealed class TmgParser : Parser
     public static bool TryConvertVariable(string tmgVariable, out string gedsiteVariable)
     {
         var cp = new CodeAndParameters(tmgVariable);
-        if (s_personVariables.TryGetValue(cp.Code, out string selector))
+        if (_personVariables.TryGetValue(cp.Code, out string selector))
         {
             gedsiteVariable = $"{selector}:N{cp.Parameters.Wrap(":")}";
             return true;
