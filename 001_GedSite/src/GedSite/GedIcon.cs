@@ -6,7 +6,7 @@ namespace GedSite;
 /// </summary>
 internal static class GedIcon
 {
-    private static readonly Dictionary<string, string> s_icons = new(StringComparer.OrdinalIgnoreCase)
+    private static readonly Dictionary<string, string> _icons = new(StringComparer.OrdinalIgnoreCase)
     {
         [".url"] = "gs-icon-link.png",
         [".htm"] = "gs-icon-text.png",
@@ -39,6 +39,6 @@ internal static class GedIcon
     public static string GetIconFilename(string fileName)
     {
         string extension = fileName.StartsWith(".", StringComparison.Ordinal) ? fileName : Path.GetExtension(fileName);
-        return s_icons.TryGetValue(extension, out string? icon) ? icon : "gs-icon-file.png";
+        return _icons.TryGetValue(extension, out string? icon) ? icon : "gs-icon-file.png";
     }
 }

@@ -12,7 +12,7 @@ namespace GedSite;
 /// </summary>
 public sealed class GedSiteCss
 {
-    private static readonly Regex s_propertyReference = new(@"<%\$\s*([^%\s]+)\s*%>", RegexOptions.Compiled);
+    private static readonly Regex _propertyReference = new(@"<%\$\s*([^%\s]+)\s*%>", RegexOptions.Compiled);
 
     private readonly PropertiesContext _pc;
 
@@ -28,7 +28,7 @@ public sealed class GedSiteCss
         {
             return css;
         }
-        return s_propertyReference.Replace(css, match => GetValue(match.Groups[1].Value));
+        return _propertyReference.Replace(css, match => GetValue(match.Groups[1].Value));
     }
 
     public string GetValue(string key)
