@@ -8,7 +8,7 @@ namespace CalnoVia.Html;
 /// </summary>
 public static class EmailReplace
 {
-    private static readonly Regex s_emailRegex = new(
+    private static readonly Regex _emailRegex = new(
         MarkupPattern.kSkip + @"|(?<email>\b[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,}\b)",
         RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
@@ -19,7 +19,7 @@ public static class EmailReplace
     {
         if (string.IsNullOrEmpty(text) || text.IndexOf('@') < 0)
             return text;
-        return s_emailRegex.Replace(text, m => m.Groups["email"].Success
+        return _emailRegex.Replace(text, m => m.Groups["email"].Success
             ? "<a href=\"mailto:" + m.Value + "\">" + m.Value + "</a>"
             : m.Value);
     }

@@ -10,7 +10,7 @@ namespace CalnoVia.Html;
 /// </summary>
 public class HtmlBuilder : IHtmlBuilder
 {
-    private static readonly HashSet<string> s_voidElements = new(StringComparer.OrdinalIgnoreCase)
+    private static readonly HashSet<string> _voidElements = new(StringComparer.OrdinalIgnoreCase)
     {
         "area", "base", "br", "col", "embed", "hr", "img", "input", "link", "meta", "param", "source", "track", "wbr",
     };
@@ -89,7 +89,7 @@ public class HtmlBuilder : IHtmlBuilder
     /// <summary>
     /// True for the elements that have no content and no end tag.
     /// </summary>
-    public static bool IsVoidElement(string name) => s_voidElements.Contains(name);
+    public static bool IsVoidElement(string name) => _voidElements.Contains(name);
 
     /// <summary>
     /// Convert text to html replacing line breaks with the break tag.

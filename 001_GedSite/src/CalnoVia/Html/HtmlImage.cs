@@ -9,8 +9,8 @@ namespace CalnoVia.Html;
 /// </summary>
 public class HtmlImage : IHtmlImage
 {
-    private static readonly Regex s_areaHRefRegex = new("href=\"([^\"]*)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase);
-    private static int s_mapNumber;
+    private static readonly Regex _areaHRefRegex = new("href=\"([^\"]*)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+    private static int _mapNumber;
 
     /// <summary>
     /// Creates an image whose details are all set afterwards.
@@ -147,7 +147,7 @@ public class HtmlImage : IHtmlImage
 
     private void WriteImage(HtmlBuilder html, string alt, string cssClass, bool suppressDimensions)
     {
-        var mapName = ImageMap.Length > 0 ? "gs-map" + Interlocked.Increment(ref s_mapNumber) : string.Empty;
+        var mapName = ImageMap.Length > 0 ? "gs-map" + Interlocked.Increment(ref _mapNumber) : string.Empty;
         html.TagOpenStart("img").AttributeSrc(HRef);
         if (!suppressDimensions && Width > 0 && Height > 0)
             html.Attribute("width", Width).Attribute("height", Height);
@@ -166,6 +166,6 @@ public class HtmlImage : IHtmlImage
     {
         if (ImageMapLinkResolver is null)
             return areas;
-        return s_areaHRefRegex.Replace(areas, m => "href=\"" + (ImageMapLinkResolver(m.Groups[1].Value) ?? m.Groups[1].Value) + "\"");
+        return _areaHRefRegex.Replace(areas, m => "href=\"" + (ImageMapLinkResolver(m.Groups[1].Value) ?? m.Groups[1].Value) + "\"");
     }
 }

@@ -15,9 +15,9 @@ namespace CalnoVia.Html;
 public static class HtmlUtility
 {
     private const string kBreakTag = "<br />";
-    private static readonly Regex s_tagRegex = new("<[^>]*>", RegexOptions.Compiled);
-    private static readonly Regex s_whiteSpaceRegex = new(@"\s+", RegexOptions.Compiled);
-    private static readonly Regex s_paragraphBreakRegex = new(@"\n[ \t]*\n\s*", RegexOptions.Compiled);
+    private static readonly Regex _tagRegex = new("<[^>]*>", RegexOptions.Compiled);
+    private static readonly Regex _whiteSpaceRegex = new(@"\s+", RegexOptions.Compiled);
+    private static readonly Regex _paragraphBreakRegex = new(@"\n[ \t]*\n\s*", RegexOptions.Compiled);
 
     /// <summary>
     /// Gets <c>name="value" </c>.
@@ -108,8 +108,8 @@ public static class HtmlUtility
     {
         if (string.IsNullOrEmpty(caption))
             return string.Empty;
-        var text = s_tagRegex.Replace(caption, " ");
-        return s_whiteSpaceRegex.Replace(text, " ").Trim();
+        var text = _tagRegex.Replace(caption, " ");
+        return _whiteSpaceRegex.Replace(text, " ").Trim();
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public static class HtmlUtility
             return text;
         var normalized = text!.Replace("\r\n", "\n").Replace('\r', '\n').Trim();
         var sb = new StringBuilder();
-        foreach (var block in s_paragraphBreakRegex.Split(normalized))
+        foreach (var block in _paragraphBreakRegex.Split(normalized))
         {
             var paragraph = block.Trim();
             if (paragraph.Length == 0)

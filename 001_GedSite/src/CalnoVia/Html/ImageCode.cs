@@ -5,7 +5,7 @@ namespace CalnoVia.Html;
 /// </summary>
 public static class ImageCode
 {
-    private static readonly string[] s_extensions = { ".png", ".jpg", ".jpeg", ".gif", ".svg", ".webp", ".bmp" };
+    private static readonly string[] _extensions = { ".png", ".jpg", ".jpeg", ".gif", ".svg", ".webp", ".bmp" };
 
     /// <summary>
     /// Gets the path of the image in the folder whose name without extension is the code, or ""
@@ -15,7 +15,7 @@ public static class ImageCode
     {
         if (string.IsNullOrEmpty(imageCode) || !Directory.Exists(folder))
             return string.Empty;
-        foreach (var extension in s_extensions)
+        foreach (var extension in _extensions)
         {
             var path = Path.Combine(folder, imageCode + extension);
             if (File.Exists(path))

@@ -9,7 +9,7 @@ namespace CalnoVia.Html;
 /// </summary>
 public static class ReplaceUrl
 {
-    private static readonly Regex s_urlRegex = new(
+    private static readonly Regex _urlRegex = new(
         MarkupPattern.kSkip + @"|(?<url>\b(?:https?|ftp)://[^\s<>""']+[^\s<>""'.,;:!?)\]])",
         RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
@@ -20,7 +20,7 @@ public static class ReplaceUrl
     {
         if (string.IsNullOrEmpty(text) || text.IndexOf("://", StringComparison.Ordinal) < 0)
             return text;
-        return s_urlRegex.Replace(text, m => m.Groups["url"].Success ? linkify(m.Value) : m.Value);
+        return _urlRegex.Replace(text, m => m.Groups["url"].Success ? linkify(m.Value) : m.Value);
     }
 
     /// <summary>
