@@ -6,7 +6,7 @@ namespace CalnoVia.Imaging;
 /// </summary>
 public class AssociatedText
 {
-    private static readonly string[] s_extensions = { ".htm", ".html", ".txt" };
+    private static readonly string[] _extensions = { ".htm", ".html", ".txt" };
 
     /// <summary>
     /// Finds and reads the companion file of the image, if there is one.
@@ -15,7 +15,7 @@ public class AssociatedText
     {
         var folder = Path.GetDirectoryName(imagePath) ?? string.Empty;
         var baseName = Path.GetFileNameWithoutExtension(imagePath);
-        foreach (var extension in s_extensions)
+        foreach (var extension in _extensions)
         {
             var path = Path.Combine(folder, baseName + extension);
             if (File.Exists(path))

@@ -10,7 +10,7 @@ namespace CalnoVia.Imaging;
 /// </summary>
 public class OptimizeImage
 {
-    private static readonly long[] s_qualities = { ImageFile.kJpegQuality, 75, 65, 55, 45 };
+    private static readonly long[] _qualities = { ImageFile.kJpegQuality, 75, 65, 55, 45 };
 
     private readonly string _outputFolder;
 
@@ -109,7 +109,7 @@ public class OptimizeImage
             ImageFile.Save(bitmap, outputPath);
             return;
         }
-        foreach (var quality in s_qualities)
+        foreach (var quality in _qualities)
         {
             ImageFile.Save(bitmap, outputPath, quality);
             if (TargetLength <= 0 || new FileInfo(outputPath).Length <= TargetLength)
