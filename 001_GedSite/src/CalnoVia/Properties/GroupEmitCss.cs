@@ -22,7 +22,7 @@ public class GroupEmitCss
     /// <summary>
     /// CSS lengths given as bare numbers are pixels.
     /// </summary>
-    private static readonly HashSet<string> s_pixelProperties = new(StringComparer.Ordinal)
+    private static readonly HashSet<string> _pixelProperties = new(StringComparer.Ordinal)
     {
         "font-size", "border-width", "width", "height", "line-height", "text-indent",
         "margin-top", "margin-right", "margin-bottom", "margin-left",
@@ -56,7 +56,7 @@ public class GroupEmitCss
                 value = CssColor.ColorValue(value);
             else if (name == "background-image")
                 value = CopyImage(pc, value);
-            else if (s_pixelProperties.Contains(name) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _))
+            else if (_pixelProperties.Contains(name) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out _))
                 value += "px";
 
             if (value.Length > 0)
