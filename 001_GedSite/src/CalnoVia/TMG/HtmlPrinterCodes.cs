@@ -10,11 +10,11 @@ namespace CalnoVia.TMG;
 	/// </summary>
 	public sealed class HtmlPrinterCodes : IPrinterCodes
 	{
-		private static readonly Regex s_code = new Regex(@"\[(?<end>:)?(?<name>[A-Z]+)(?<start>:)?(?<value>[^\]]*)\]", RegexOptions.Compiled);
-		private static readonly Regex s_hidden = new Regex(@"\[HID:\].*?\[:HID\]", RegexOptions.Compiled | RegexOptions.Singleline);
-		private static readonly Regex s_link = new Regex(@"\[(?<name>URL|EMAIL|WEB):\](?<target>.*?)\[:\k<name>\]", RegexOptions.Compiled | RegexOptions.Singleline);
+		private static readonly Regex _code = new Regex(@"\[(?<end>:)?(?<name>[A-Z]+)(?<start>:)?(?<value>[^\]]*)\]", RegexOptions.Compiled);
+		private static readonly Regex _hidden = new Regex(@"\[HID:\].*?\[:HID\]", RegexOptions.Compiled | RegexOptions.Singleline);
+		private static readonly Regex _link = new Regex(@"\[(?<name>URL|EMAIL|WEB):\](?<target>.*?)\[:\k<name>\]", RegexOptions.Compiled | RegexOptions.Singleline);
 
-		private static readonly Dictionary<string, string> s_elements = new Dictionary<string, string>
+		private static readonly Dictionary<string, string> _elements = new Dictionary<string, string>
 		{
 			{ "BOLD", "b" },
 			{ "ITAL", "i" },
@@ -27,20 +27,20 @@ namespace CalnoVia.TMG;
 		{
 			if (string.IsNullOrEmpty(text) || text.IndexOf('[') < 0)
 				return text;
-			text = s_hidden.Replace(text, string.Empty);
-			text = s_link.Replace(text, m =>
+			text = _hidden.Replace(text, string.Empty);
+			text = _link.Replace(text, m =>
 			{
 				string target = m.Groups["target"].Value.Trim();
 				string href = m.Groups["name"].Value == "EMAIL" ? "mailto:" + target : target;
 				return "<a href=\"" + href + "\">" + target + "</a>";
 			});
-			return s_code.Replace(text, m =>
+			return _code.Replace(text, m =>
 			{
 				string name = m.Groups["name"].Value;
 				bool isEnd = m.Groups["end"].Success;
 				if (!isEnd && !m.Groups["start"].Success)
 					return m.Value;
-				if (s_elements.TryGetValue(name, out string? element))
+				if (_elements.TryGetValue(name, out string? element))
 					return isEnd ? "</" + element + ">" : "<" + element + ">";
 				switch (name)
 				{

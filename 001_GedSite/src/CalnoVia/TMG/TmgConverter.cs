@@ -22,17 +22,17 @@ namespace CalnoVia.TMG;
 		/// <summary>Separates the parts of a TMG memo.</summary>
 		private const string kMemoPartDelimiter = "||";
 
-		private static readonly Regex s_styleVariable = new Regex(@"\[([^\]:]+)\]", RegexOptions.Compiled);
+		private static readonly Regex _styleVariable = new Regex(@"\[([^\]:]+)\]", RegexOptions.Compiled);
 
-		private static readonly Regex s_doubleExcluded = new Regex(@"\{\{(.*?)\}\}", RegexOptions.Compiled | RegexOptions.Singleline);
-		private static readonly Regex s_singleExcluded = new Regex(@"\{([^{}]*)\}", RegexOptions.Compiled);
+		private static readonly Regex _doubleExcluded = new Regex(@"\{\{(.*?)\}\}", RegexOptions.Compiled | RegexOptions.Singleline);
+		private static readonly Regex _singleExcluded = new Regex(@"\{([^{}]*)\}", RegexOptions.Compiled);
 
-		private static readonly Regex s_printerCode = new Regex(@"\[/?:?[A-Z_]+:?\]", RegexOptions.Compiled);
+		private static readonly Regex _printerCodeRegex = new Regex(@"\[/?:?[A-Z_]+:?\]", RegexOptions.Compiled);
 
 		/// <summary>
 		/// The place levels L1 to L10, each by the names its part type may have.
 		/// </summary>
-		private static readonly string[][] s_placeLevels =
+		private static readonly string[][] _placeLevels =
 		{
 			new[] { "Addressee" }, new[] { "Detail" }, new[] { "City" }, new[] { "County" }, new[] { "State" },
 			new[] { "Country" }, new[] { "Postal", "PostalCode", "Zip" }, new[] { "Phone" }, new[] { "LatLong", "Lat/Long" }, new[] { "Temple" },
@@ -112,10 +112,10 @@ namespace CalnoVia.TMG;
 			if (text!.IndexOf('{') >= 0)
 			{
 				// TMG marks excluded text with {single} and {{double}} braces.
-				text = s_doubleExcluded.Replace(text, m => Options.ShowDoubleExcluded ? m.Groups[1].Value : string.Empty);
-				text = s_singleExcluded.Replace(text, m => Options.ShowSingleExcluded ? m.Groups[1].Value : string.Empty);
+				text = _doubleExcluded.Replace(text, m => Options.ShowDoubleExcluded ? m.Groups[1].Value : string.Empty);
+				text = _singleExcluded.Replace(text, m => Options.ShowSingleExcluded ? m.Groups[1].Value : string.Empty);
 			}
-			return (_printerCodes != null ? _printerCodes.Convert(text!) : s_printerCode.Replace(text!, string.Empty)).Trim();
+			return (_printerCodes != null ? _printerCodes.Convert(text!) : _printerCodeRegex.Replace(text!, string.Empty)).Trim();
 		}
 
 		/// <summary>
@@ -328,16 +328,16 @@ namespace CalnoVia.TMG;
 		/// </summary>
 		private static string FormatStyle(string template, NamedParts parts)
 		{
-			string text = s_styleVariable.Replace(template, m => parts[m.Groups[1].Value.Trim()]);
+			string text = _styleVariable.Replace(template, m => parts[m.Groups[1].Value.Trim()]);
 			return string.Join(", ", text.Split(',').Select(p => p.Trim()).Where(p => p.Length > 0));
 		}
 
 		private static int GetPlaceLevel(string name)
 		{
 			string key = name.Replace(" ", string.Empty);
-			for (int i = 0; i < s_placeLevels.Length; i++)
+			for (int i = 0; i < _placeLevels.Length; i++)
 			{
-				if (s_placeLevels[i].Any(n => n.Equals(key, StringComparison.OrdinalIgnoreCase)))
+				if (_placeLevels[i].Any(n => n.Equals(key, StringComparison.OrdinalIgnoreCase)))
 					return i;
 			}
 			return -1;

@@ -50,10 +50,10 @@ namespace CalnoVia.TMG;
 		/// </summary>
 		public string? GetFlagValue(string field)
 		{
-			return s_columns.TryGetValue(field, out var property) ? property.GetValue(this)?.ToString() : null;
+			return _columns.TryGetValue(field, out var property) ? property.GetValue(this)?.ToString() : null;
 		}
 
-		private static readonly Dictionary<string, System.Reflection.PropertyInfo> s_columns = typeof(PersonRecord).GetProperties()
+		private static readonly Dictionary<string, System.Reflection.PropertyInfo> _columns = typeof(PersonRecord).GetProperties()
 			.Select(p => (Property: p, Column: (XBaseColumnAttribute?)Attribute.GetCustomAttribute(p, typeof(XBaseColumnAttribute))))
 			.Where(p => p.Column != null)
 			.ToDictionary(p => p.Column!.Field, p => p.Property, StringComparer.OrdinalIgnoreCase);

@@ -22,13 +22,13 @@ namespace CalnoVia.TMG;
 		/// <summary>Separates the male and female form of a sentence.</summary>
 		public const string kDelimiter = "$!&";
 
-		private static readonly Regex s_labels = new Regex(@"\[LABELS:\](?<labels>.*?)\[:LABELS\]", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-		private static readonly Regex s_language = new Regex(@"\[L=(?<language>[A-Z0-9]+)\]", RegexOptions.IgnoreCase);
-		private static readonly Regex s_roleLabel = new Regex(@"\[RL=(?<role>[^\]]*)\]", RegexOptions.IgnoreCase);
-		private static readonly Regex s_role = new Regex(@"\[R=(?<role>[^\]]*)\]", RegexOptions.IgnoreCase);
-		private static readonly Regex s_condition = new Regex(@"^\s*\[C=[^\]]*\]", RegexOptions.IgnoreCase);
+		private static readonly Regex _labels = new Regex(@"\[LABELS:\](?<labels>.*?)\[:LABELS\]", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+		private static readonly Regex _language = new Regex(@"\[L=(?<language>[A-Z0-9]+)\]", RegexOptions.IgnoreCase);
+		private static readonly Regex _roleLabel = new Regex(@"\[RL=(?<role>[^\]]*)\]", RegexOptions.IgnoreCase);
+		private static readonly Regex _role = new Regex(@"\[R=(?<role>[^\]]*)\]", RegexOptions.IgnoreCase);
+		private static readonly Regex _condition = new Regex(@"^\s*\[C=[^\]]*\]", RegexOptions.IgnoreCase);
 
-		private static readonly Dictionary<string, string> s_languages = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+		private static readonly Dictionary<string, string> _languages = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 		{
 			{ "af", "AFRIKAANS" },
 			{ "da", "DANISH" },
@@ -58,10 +58,10 @@ namespace CalnoVia.TMG;
 		public static string GetTmgLanguage(string? culture)
 		{
 			culture = (culture ?? string.Empty).Trim();
-			if (s_languages.TryGetValue(culture, out string? language))
+			if (_languages.TryGetValue(culture, out string? language))
 				return language;
 			int dash = culture.IndexOf('-');
-			if (dash > 0 && s_languages.TryGetValue(culture.Substring(0, dash), out language))
+			if (dash > 0 && _languages.TryGetValue(culture.Substring(0, dash), out language))
 				return language;
 			return "ENGLISH";
 		}
@@ -75,23 +75,23 @@ namespace CalnoVia.TMG;
 			var result = new TmgSentences();
 			text ??= string.Empty;
 
-			var labels = s_labels.Match(text);
+			var labels = _labels.Match(text);
 			if (labels.Success)
 			{
-				foreach (var pair in Split(s_roleLabel, labels.Groups["labels"].Value))
+				foreach (var pair in Split(_roleLabel, labels.Groups["labels"].Value))
 					result.Labels.Add(new KeyValuePair<string, string>(NormalizeRole(pair.Key), SelectLanguage(pair.Value, language).Trim()));
 				text = text.Remove(labels.Index, labels.Length);
 			}
 
 			string sentences = SelectLanguage(text, language);
-			if (!s_role.IsMatch(sentences))
+			if (!_role.IsMatch(sentences))
 			{
 				if (sentences.Trim().Length > 0)
 					result.Sentences[kPrincipalRole] = sentences.Trim();
 				return result;
 			}
-			foreach (var pair in Split(s_role, sentences))
-				result.Sentences[NormalizeRole(pair.Key)] = s_condition.Replace(pair.Value, string.Empty).Trim();
+			foreach (var pair in Split(_role, sentences))
+				result.Sentences[NormalizeRole(pair.Key)] = _condition.Replace(pair.Value, string.Empty).Trim();
 			return result;
 		}
 
@@ -112,7 +112,7 @@ namespace CalnoVia.TMG;
 		/// </summary>
 		public static string SelectLanguage(string text, string language)
 		{
-			var parts = Split(s_language, text);
+			var parts = Split(_language, text);
 			if (parts.Count == 0)
 				return text;
 			foreach (string wanted in new[] { language, "ENGLISH" })
