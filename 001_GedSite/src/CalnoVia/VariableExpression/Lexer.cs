@@ -21,11 +21,17 @@ public class Lexer
         End,
     }
 
-    public sealed class Lexeme(LexemeType lexemeType, string text)
+    public sealed class Lexeme
     {
-        public LexemeType LexemeType { get; } = lexemeType;
+        public Lexeme(LexemeType lexemeType, string text)
+        {
+            LexemeType = lexemeType;
+            Text = text;
+        }
 
-        public string Text { get; } = text;
+        public LexemeType LexemeType { get; }
+
+        public string Text { get; }
     }
 
     private const char kDataReferenceChar = '%';

@@ -6,11 +6,17 @@ namespace CalnoVia.VariableExpression.Expressions;
 /// A call of a function with its argument expressions. In a template by itself it emits through
 /// the function's CallOuter.
 /// </summary>
-public sealed class FunctionCall(IFunction function, List<IExpression> parameters) : IExpression, IEmitter
+public sealed class FunctionCall : IExpression, IEmitter
 {
-    public IFunction Function { get; } = function;
+    public FunctionCall(IFunction function, List<IExpression> parameters)
+    {
+        Function = function;
+        Parameters = parameters;
+    }
 
-    public List<IExpression> Parameters { get; } = parameters;
+    public IFunction Function { get; }
+
+    public List<IExpression> Parameters { get; }
 
     public ExpressionType ExpressionType => Function.ExpressionType;
 

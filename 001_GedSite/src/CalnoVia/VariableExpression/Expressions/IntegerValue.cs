@@ -5,9 +5,14 @@ namespace CalnoVia.VariableExpression.Expressions;
 /// <summary>
 /// An integer literal.
 /// </summary>
-public sealed class IntegerValue(int value) : IExpression, IEmitter
+public sealed class IntegerValue : IExpression, IEmitter
 {
-    public int Value { get; } = value;
+    public IntegerValue(int value)
+    {
+        Value = value;
+    }
+
+    public int Value { get; }
 
     public ExpressionType ExpressionType => ExpressionType.Integer;
 

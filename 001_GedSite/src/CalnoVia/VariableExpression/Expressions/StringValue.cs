@@ -5,9 +5,14 @@ namespace CalnoVia.VariableExpression.Expressions;
 /// <summary>
 /// A string literal.
 /// </summary>
-public sealed class StringValue(string value) : IExpression, IEmitter
+public sealed class StringValue : IExpression, IEmitter
 {
-    public string Value { get; } = value;
+    public StringValue(string value)
+    {
+        Value = value;
+    }
+
+    public string Value { get; }
 
     public ExpressionType ExpressionType => ExpressionType.String;
 
