@@ -75,9 +75,14 @@ public class Formatter
         PunctuationHandler?.Adjust(sb, context.StartIndex);
     }
 
-    private sealed class GroupState(int start)
+    private sealed class GroupState
     {
-        public int Start { get; } = start;
+        public GroupState(int start)
+        {
+            Start = start;
+        }
+
+        public int Start { get; }
 
         public bool Failed { get; set; }
     }

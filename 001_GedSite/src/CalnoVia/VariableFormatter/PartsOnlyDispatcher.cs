@@ -80,15 +80,22 @@ public class PartsOnlyDispatcher : IVariableDispatcher
         return GetParts(group)?[name] ?? string.Empty;
     }
 
-    private sealed class PartHandler(PartsOnlyDispatcher dispatcher) : IVariableHandler
+    private sealed class PartHandler : IVariableHandler
     {
+        private readonly PartsOnlyDispatcher _dispatcher;
+
+        public PartHandler(PartsOnlyDispatcher dispatcher)
+        {
+            _dispatcher = dispatcher;
+        }
+
         public IVariableHandler Handler => this;
 
         public bool IncludePrefix { get; set; }
 
         public bool Emit(FormatterContext context, string parameters)
         {
-            string value = dispatcher.GetPart(parameters);
+            string value = _dispatcher.GetPart(parameters);
             context.StringBuilder.Append(value);
             return value.Length > 0;
         }
