@@ -212,17 +212,26 @@ public abstract class SourceTemplateMakerBase : ISourceTemplateMaker
 	/// <summary>
 	/// Parts with GEDCOM dates written in the site's format.
 	/// </summary>
-	private sealed class DatedParts(INamedParts parts, DateFormatterContext dateFormatterContext) : INamedParts
+	private sealed class DatedParts : INamedParts
 	{
+		private readonly INamedParts _parts;
+		private readonly DateFormatterContext _dateFormatterContext;
+
+		public DatedParts(INamedParts parts, DateFormatterContext dateFormatterContext)
+		{
+			_parts = parts;
+			_dateFormatterContext = dateFormatterContext;
+		}
+
 		public string this[string partName]
 		{
 			get
 			{
-				string value = parts[partName] ?? string.Empty;
+				string value = _parts[partName] ?? string.Empty;
 				if (value.Length == 0 || !partName.EndsWith("Date", StringComparison.OrdinalIgnoreCase))
 					return value;
 				GenDateRange date = GenDateRange.Parse(value);
-				return date.IsRegular ? dateFormatterContext.Format(date) : value;
+				return date.IsRegular ? _dateFormatterContext.Format(date) : value;
 			}
 		}
 	}
