@@ -115,14 +115,23 @@ public sealed class MixedContent : IEnumerable<IMixedContentItem>
         return line;
     }
 
-    private sealed class MixedContentItem(MixedContentItemType itemType, string content, string name) : IMixedContentItem
+    private sealed class MixedContentItem : IMixedContentItem
     {
-        public MixedContentItemType ItemType { get; } = itemType;
+        private readonly string _content;
 
-        public string Name { get; } = name;
+        public MixedContentItem(MixedContentItemType itemType, string content, string name)
+        {
+            ItemType = itemType;
+            _content = content;
+            Name = name;
+        }
 
-        public void AppendToStringBuilder(StringBuilder sb) => sb.Append(content);
+        public MixedContentItemType ItemType { get; }
 
-        public override string ToString() => content;
+        public string Name { get; }
+
+        public void AppendToStringBuilder(StringBuilder sb) => sb.Append(_content);
+
+        public override string ToString() => _content;
     }
 }
