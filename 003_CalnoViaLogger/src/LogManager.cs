@@ -30,10 +30,16 @@ public static class LogManager
     /// <summary>
     /// Resolves the factory's logger when it is first needed.
     /// </summary>
-    private sealed class DeferredLogger(string name) : ILogger
+    private sealed class DeferredLogger : ILogger
     {
+        private readonly string _name;
         private ILogger? _logger;
         private ILoggerFactory? _factory;
+
+        public DeferredLogger(string name)
+        {
+            _name = name;
+        }
 
         private ILogger? Logger
         {
@@ -44,7 +50,7 @@ public static class LogManager
                     return null;
                 if (_logger is null || !ReferenceEquals(factory, _factory))
                 {
-                    _logger = factory.GetLogger(name);
+                    _logger = factory.GetLogger(_name);
                     _factory = factory;
                 }
                 return _logger;
