@@ -6,9 +6,14 @@ namespace CalnoVia.Logger;
 /// <summary>
 /// An <see cref="ILogger"/> over a log4net logger, counting the entries written at each level.
 /// </summary>
-internal sealed class Log4NetLogger(ILog log) : ILogger
+internal sealed class Log4NetLogger : ILogger
 {
-    private readonly ILog _log = log;
+    private readonly ILog _log;
+
+    public Log4NetLogger(ILog log)
+    {
+        _log = log;
+    }
 
     public bool IsDebugEnabled => _log.IsDebugEnabled;
     public bool IsErrorEnabled => _log.IsErrorEnabled;
