@@ -1,6 +1,9 @@
 using System.Diagnostics;
+using System.Xml;
 using CalnoVia.Properties;
+using CalnoVia.PropertyControls;
 using CalnoVia.Utility;
+using CalnoVia.Xml;
 using GedSite.Wizards;
 using Xunit;
 
@@ -72,44 +75,131 @@ public class DefinitionsTests
 		Assert.Equal("Lifespan", ((PropertyDefinitionEnum)definitions.GetProperty("lop-pi.field")).GetEnumNameByKey("lifespan"));
 	}
 
-	[Fact]
-	public void AListMadeByAWizardIsShownOnItsPageInTheMadeSite()
+	/// <summary>
+	/// A copy of the sample in a fresh folder, its settings file opened with the definitions.
+	/// </summary>
+	private static PropertiesContext CopySample(string name, out string repo, out string folder)
 	{
-		string repo = AppDomain.CurrentDomain.BaseDirectory;
+		repo = AppDomain.CurrentDomain.BaseDirectory;
 		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
 			repo = Path.GetDirectoryName(repo)!;
-		string folder = Path.Combine(Path.GetTempPath(), "gedsite-defs-tests");
+		folder = Path.Combine(Path.GetTempPath(), name);
 		if (Directory.Exists(folder))
 			Directory.Delete(folder, true);
 		Directory.CreateDirectory(folder);
 		foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
 			File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
 		string path = Path.Combine(folder, "sample.gsfile");
+		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
+		return new PropertiesContext(new PropertyFile(path), Load(), new GedSitePaths { BasePath = path }, runtime);
+	}
+
+	/// <summary>
+	/// Saves the settings file and makes its site with the program, as -mx does; the exit code.
+	/// </summary>
+	private static int MakeSite(PropertiesContext pc, string repo, string folder)
+	{
+		pc.File.Save();
+		string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
+		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{Path.Combine(folder, "sample.gsfile")}\"") { UseShellExecute = false };
+		start.EnvironmentVariables["MONO_IOMAP"] = "all";
+		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
+		using Process process = Process.Start(start)!;
+		Assert.True(process.WaitForExit(180000), "the program did not exit");
+		return process.ExitCode;
+	}
+
+	[Fact]
+	public void AListMadeByAWizardIsShownOnItsPageInTheMadeSite()
+	{
+		var pc = CopySample("gedsite-defs-tests", out string repo, out string folder);
+		var file = pc.File;
 
 		// The wizard's answers, as its form leaves them, applied to the file and saved.
-		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
-		var file = new PropertyFile(path);
-		var pc = new PropertiesContext(file, Load(), new GedSitePaths { BasePath = path }, runtime);
 		var data = file.DocumentElement.OwnerDocument!.CreateElement("p");
 		data.SetAttribute("k", "wizard-add-lop-early-death");
 		file.SetPropertyValue(data, "item.title", "Early Deaths");
 		file.SetPropertyValue(data, "criteria.count-years", "100");
 		new WizardFactory().GetWizard(pc, data).Apply(pc, data);
-		file.Save();
-
-		string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
-		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{path}\"") { UseShellExecute = false };
-		start.EnvironmentVariables["MONO_IOMAP"] = "all";
-		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
-		using (Process process = Process.Start(start)!)
-		{
-			Assert.True(process.WaitForExit(180000), "the program did not exit");
-			Assert.Equal(0, process.ExitCode);
-		}
+		Assert.Equal(0, MakeSite(pc, repo, folder));
 
 		// The list has no page section of its own, so it goes to the page's content.
 		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "lop-early-death.htm"));
 		Assert.Contains("<h1 class=\"gs-page-title\">Early Deaths</h1>", page);
 		Assert.Contains("John Smith", page.Substring(page.IndexOf("id=\"gs-content\"")));
+	}
+
+	[Fact]
+	public void AnItemOfEveryKindAddedWithItsDefaultsIsBuiltIntoTheSite()
+	{
+		var pc = CopySample("gedsite-defs-kinds", out string repo, out string folder);
+		var file = pc.File;
+
+		// What the user types beside the defaults ("{0}" is the kind): names, texts and files, the
+		// person a kind is about, a chart's generations (its reader takes no default).
+		var given = new Dictionary<string, string>
+		{
+			["item.title"] = "Title of {0}", ["item.filename"] = "{0}", ["item.text"] = "Text of {0}", ["item.text-only"] = "Text of {0}",
+			["item.url"] = "{0}.url", ["item.url-fixed"] = "{0}.htm", ["item.image"] = "ui/sample-photo.png", ["item.user-folder"] = "ex",
+			["item-include.filepath"] = Path.Combine(folder, "include.txt"), ["chart.subject"] = "1", ["chart.subject1"] = "3",
+			["chart.subject2"] = "4", ["chart.common-ancestor"] = "1", ["item.id"] = "1", ["chart.max-generations"] = "3",
+		};
+		File.WriteAllText(given["item-include.filepath"], "Text of item-include");
+		XmlElement Add(XmlElement parent, string kind)
+		{
+			var item = (XmlElement)parent.AppendChild(file.DocumentElement.OwnerDocument!.CreateElement("p"));
+			item.SetAttribute("k", kind);
+			item.SetAttribute("v", string.Empty);
+			file.SetPropertyValue(item, "item.enabled", "1");
+			var group = pc.Definitions.GetGroup(kind);
+			foreach (var member in group.Members.Where(m => given.ContainsKey(m.Key)))
+				file.SetPropertyValue(item, member.Key, string.Format(given[member.Key], kind));
+			// The editor makes the kind's dialog handler for a new item; some seed its sub-items.
+			var itemPc = pc.ShallowCopy();
+			itemPc.ParentElement = item;
+			HandlerFactory.Create<IGroupDialogHandler>(group.DialogHandlerClassName, itemPc, kind, true);
+			return item;
+		}
+
+		ApplicationInformation.RtPath = new RuntimeConfigurationPath("Runtime");
+		var page = Add(file.GetValueElement("user-items.user-items")!, "item-page");
+		foreach (string kind in pc.Definitions.GetGroup("item-page").Attributes["items"]!.Split(' ').Where(k => k != "item-page"))
+			Add(page, kind);
+		// Sub-items the user adds: the person Box Relations charts with the common ancestor, a list's column.
+		XmlElement Tree(string kind, string key)
+		{
+			var item = page.SelectSingleElement($"p[@k='{kind}']")!;
+			file.SetPropertyValue(item, key, string.Empty);
+			return file.GetValueElement(item, key)!;
+		}
+		file.SetPropertyValue(Add(Tree("item-box-relations", "item-people"), "item-person"), "item.id", "3");
+		file.SetPropertyValue(Add(Tree("item-lop", "lop-items"), "lop-pi"), "lop-pi.field", "name");
+		// The image dialog copies the picked image into the input folder.
+		Directory.CreateDirectory(Path.Combine(folder, "sample-i", "ui"));
+		File.Copy(Path.Combine(folder, "sample-photo.png"), Path.Combine(folder, "sample-i", given["item.image"]));
+		Assert.Equal(0, MakeSite(pc, repo, folder));
+
+		// Each kind writes its title or text, or the element named here; a data item, a list type and
+		// a name icons table with no icons write nothing of their own.
+		var markers = new Dictionary<string, string>
+		{
+			["item-anchor"] = "<a id=\"gsa-\">", ["item-box-descendant"] = "gs-c-grid-desc", ["item-box-pedigree"] = "gs-c-grid-ped",
+			["item-box-relations"] = "gs-c-grid-rel", ["item-box-relationship"] = "gs-c-grid-rel", ["item-id-lookup"] = "idlookup-set",
+			["item-image"] = "gs-img gs-img-center\"", ["item-image-gallery"] = "gs-gallery", ["item-image-person"] = "gs-img-exh-person",
+			["item-indented-descendant"] = "gs-c-list-desc", ["item-indented-pedigree"] = "gs-c-list-ped", ["item-lop"] = "gs-lop",
+			["item-map"] = "gs-map-oc", ["item-person-events"] = "birth on 12 Mar 1850", ["item-search"] = "search-set",
+			["item-slideshow"] = "gs-slideshow-container", ["item-calendar"] = "gs-cal",
+		};
+		string html = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "item-page.htm"));
+		foreach (string kind in page.ChildNodes.Cast<XmlElement>().Select(e => e.GetAttribute("k")).Where(k => k.StartsWith("item-")).Except(["item-data", "item-list-type", "item-name-icons-table", "item-calendar"]))
+		{
+			string marker = markers.TryGetValue(kind, out string? m) ? m : "of " + kind + "<";
+			Assert.True(html.Split([marker], StringSplitOptions.None).Length > markers.Values.Count(v => v == marker), kind);
+		}
+
+		// The numbers the search, the pedigree and the box charts take from their defaults.
+		Assert.Contains("maxPages:10,itemsPerPage:20,", html);
+		Assert.Contains(".gs-c-box{height:60px; width:160px;}", html);
+		Assert.Contains("boxHeight:40,boxWidth:160,", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "item-dyn-ped.htm")));
 	}
 }
