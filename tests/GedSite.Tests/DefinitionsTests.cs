@@ -142,7 +142,7 @@ public class DefinitionsTests
 			["item.title"] = "Title of {0}", ["item.filename"] = "{0}", ["item.text"] = "Text of {0}", ["item.text-only"] = "Text of {0}",
 			["item.url"] = "{0}.url", ["item.url-fixed"] = "{0}.htm", ["item.image"] = "ui/sample-photo.png", ["item.user-folder"] = "ex",
 			["item-include.filepath"] = Path.Combine(folder, "include.txt"), ["chart.subject"] = "1", ["chart.subject1"] = "3",
-			["chart.subject2"] = "4", ["chart.common-ancestor"] = "1", ["item.id"] = "1", ["chart.max-generations"] = "3",
+			["chart.subject2"] = "4", ["chart.common-ancestor"] = "1", ["item.id"] = "1", ["item.progenitor"] = "1", ["chart.max-generations"] = "3",
 		};
 		File.WriteAllText(given["item-include.filepath"], "Text of item-include");
 		XmlElement Add(XmlElement parent, string kind)
@@ -150,7 +150,7 @@ public class DefinitionsTests
 			var item = (XmlElement)parent.AppendChild(file.DocumentElement.OwnerDocument!.CreateElement("p"));
 			item.SetAttribute("k", kind);
 			item.SetAttribute("v", string.Empty);
-			file.SetPropertyValue(item, "item.enabled", "1");
+			file.EnableItems(item);
 			var group = pc.Definitions.GetGroup(kind);
 			foreach (var member in group.Members.Where(m => given.ContainsKey(m.Key)))
 				file.SetPropertyValue(item, member.Key, string.Format(given[member.Key], kind));
@@ -165,6 +165,10 @@ public class DefinitionsTests
 		var page = Add(file.GetValueElement("user-items.user-items")!, "item-page");
 		foreach (string kind in pc.Definitions.GetGroup("item-page").Attributes["items"]!.Split(' ').Where(k => k != "item-page"))
 			Add(page, kind);
+		var entries = file.GetValueElement("person-entry.pe-items")!;
+		entries.InnerXml = string.Empty;
+		foreach (string kind in pc.Definitions.GetProperty("person-entry.pe-items").Attributes["items"]!.Split(' ').Where(k => k != "pe-item-tag-set-cards"))
+			Add(entries, kind);
 		// Sub-items the user adds: the person Box Relations charts with the common ancestor, a list's column.
 		XmlElement Tree(string kind, string key)
 		{
@@ -172,7 +176,9 @@ public class DefinitionsTests
 			file.SetPropertyValue(item, key, string.Empty);
 			return file.GetValueElement(item, key)!;
 		}
-		file.SetPropertyValue(Add(Tree("item-box-relations", "item-people"), "item-person"), "item.id", "3");
+		var person = Add(Tree("item-box-relations", "item-people"), "item-person");
+		file.SetPropertyValue(person, "item.id", "3");
+		file.SetPropertyValue(person, "item.enabled", "1");
 		file.SetPropertyValue(Add(Tree("item-lop", "lop-items"), "lop-pi"), "lop-pi.field", "name");
 		// The image dialog copies the picked image into the input folder.
 		Directory.CreateDirectory(Path.Combine(folder, "sample-i", "ui"));
@@ -191,7 +197,7 @@ public class DefinitionsTests
 			["item-slideshow"] = "gs-slideshow-container", ["item-calendar"] = "gs-cal",
 		};
 		string html = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "item-page.htm"));
-		foreach (string kind in page.ChildNodes.Cast<XmlElement>().Select(e => e.GetAttribute("k")).Where(k => k.StartsWith("item-")).Except(["item-data", "item-list-type", "item-name-icons-table", "item-calendar"]))
+		foreach (string kind in page.ChildNodes.Cast<XmlElement>().Select(e => e.GetAttribute("k")).Where(k => k.StartsWith("item-")).Except(["item-data", "item-list-type", "item-name-icons-table"]))
 		{
 			string marker = markers.TryGetValue(kind, out string? m) ? m : "of " + kind + "<";
 			Assert.True(html.Split([marker], StringSplitOptions.None).Length > markers.Values.Count(v => v == marker), kind);
@@ -201,5 +207,11 @@ public class DefinitionsTests
 		Assert.Contains("maxPages:10,itemsPerPage:20,", html);
 		Assert.Contains(".gs-c-box{height:60px; width:160px;}", html);
 		Assert.Contains("boxHeight:40,boxWidth:160,", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "item-dyn-ped.htm")));
+
+		// The entries on John Smith's part of his person page. The first tag set takes all his tags.
+		string entry = File.ReadAllText(Path.Combine(folder, "sample-o", "g1", "p1.htm")).Split(["id=\"i2\""], StringSplitOptions.None)[0];
+		foreach (string marker in new[] { "gs-pe-clear-both", "gs-pe-ip-button-icon-and-text", "gs-fex", "Children of</span>", "Last edited", "gs-exhibits-person",
+			"gs-pe-relationships", "gs-person-name", "gs-pe-summary", "gs-pe-pan-bpt\"><a href=\"#i1\">John Smith</a> birth on 12 Mar 1850" })
+			Assert.Contains(marker, entry);
 	}
 }

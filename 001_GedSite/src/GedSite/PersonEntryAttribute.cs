@@ -30,7 +30,7 @@ namespace GedSite
 
 		public override void AddFormatData(PersonEntrySubject subject)
 		{
-			string attribute = subject.Person.Attributes[_name];
+			subject.Person.Attributes.TryGetValue(_name, out string attribute);
 
 			if (!string.IsNullOrEmpty(attribute))
 			{
