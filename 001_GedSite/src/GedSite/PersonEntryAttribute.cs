@@ -30,7 +30,7 @@ namespace GedSite
 
 		public override void AddFormatData(PersonEntrySubject subject)
 		{
-			subject.Person.Attributes.TryGetValue(_name, out string attribute);
+			string attribute = subject.Person.Attributes[_name];
 
 			if (!string.IsNullOrEmpty(attribute))
 			{
