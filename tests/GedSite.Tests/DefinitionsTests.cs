@@ -142,7 +142,7 @@ public class DefinitionsTests
 			["item.title"] = "Title of {0}", ["item.filename"] = "{0}", ["item.text"] = "Text of {0}", ["item.text-only"] = "Text of {0}",
 			["item.url"] = "{0}.url", ["item.url-fixed"] = "{0}.htm", ["item.image"] = "ui/sample-photo.png", ["item.user-folder"] = "ex",
 			["item-include.filepath"] = Path.Combine(folder, "include.txt"), ["chart.subject"] = "1", ["chart.subject1"] = "3",
-			["chart.subject2"] = "4", ["chart.common-ancestor"] = "1", ["item.id"] = "1", ["item.progenitor"] = "1", ["chart.max-generations"] = "3",
+			["chart.subject2"] = "4", ["chart.common-ancestor"] = "1", ["item.id"] = "1", ["item.progenitor"] = "1", ["item.subject"] = "3", ["chart.max-generations"] = "3",
 		};
 		File.WriteAllText(given["item-include.filepath"], "Text of item-include");
 		XmlElement Add(XmlElement parent, string kind)
@@ -165,11 +165,11 @@ public class DefinitionsTests
 		var page = Add(file.GetValueElement("user-items.user-items")!, "item-page");
 		foreach (string kind in pc.Definitions.GetGroup("item-page").Attributes["items"]!.Split(' ').Where(k => k != "item-page"))
 			Add(page, kind);
-		// An attribute entry stops the build for a person without the attribute, and a new cards
-		// entry has no card template yet: both are left to the issues that mend them.
+		// An attribute entry stops the build for a person without the attribute (left to the site
+		// output issue).
 		var entries = file.GetValueElement("person-entry.pe-items")!;
 		entries.InnerXml = string.Empty;
-		foreach (string kind in pc.Definitions.GetProperty("person-entry.pe-items").Attributes["items"]!.Split(' ').Except(["pe-item-attribute", "pe-item-tag-set-cards"]))
+		foreach (string kind in pc.Definitions.GetProperty("person-entry.pe-items").Attributes["items"]!.Split(' ').Except(["pe-item-attribute"]))
 			Add(entries, kind);
 		// Sub-items the user adds: the person Box Relations charts with the common ancestor, a list's column.
 		XmlElement Tree(string kind, string key)
@@ -210,10 +210,13 @@ public class DefinitionsTests
 		Assert.Contains(".gs-c-box{height:60px; width:160px;}", html);
 		Assert.Contains("boxHeight:40,boxWidth:160,", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "item-dyn-ped.htm")));
 
-		// The entries on John Smith's part of his person page. The first tag set takes all his tags.
-		string entry = File.ReadAllText(Path.Combine(folder, "sample-o", "g1", "p1.htm")).Split(["id=\"i2\""], StringSplitOptions.None)[0];
-		foreach (string marker in new[] { "gs-pe-clear-both", "gs-pe-ip-button-icon-and-text", "gs-fex", "Children of</span>", "Last edited", "gs-exhibits-person",
-			"gs-pe-relationships", "gs-person-name", "gs-pe-summary", "gs-pe-pan-bpt\"><a href=\"#i1\">John Smith</a> birth on 12 Mar 1850" })
-			Assert.Contains(marker, entry);
+		// The entries on the person page. The first tag set takes every tag, so the later ones have
+		// none to show; ethnicity, links and references have no data here, a new container and
+		// a citation list nothing of their own.
+		string people = File.ReadAllText(Path.Combine(folder, "sample-o", "g1", "p1.htm"));
+		foreach (string marker in new[] { "gs-aline-name", "gs-dline-name", "gs-pe-clear-both", "gs-pe-ip-button-icon-and-text", "gs-fex", "Children of</span>",
+			"Last edited", "gs-pe-personparent", "gs-exhibits-person", "gs-pe-relationships", "gs-person-name", "gs-pe-summary",
+			"gs-pe-pan-bpt\"><a href=\"#i1\">John Smith</a> birth on 12 Mar 1850", "Text of pe-item-text" })
+			Assert.Contains(marker, people);
 	}
 }
