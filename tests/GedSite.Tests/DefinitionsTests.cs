@@ -178,9 +178,7 @@ public class DefinitionsTests
 			file.SetPropertyValue(item, key, string.Empty);
 			return file.GetValueElement(item, key)!;
 		}
-		var person = Add(Tree("item-box-relations", "item-people"), "item-person");
-		file.SetPropertyValue(person, "item.id", "3");
-		file.SetPropertyValue(person, "item.enabled", "1");
+		file.SetPropertyValue(Add(Tree("item-box-relations", "item-people"), "item-person"), "item.id", "3");
 		file.SetPropertyValue(Add(Tree("item-lop", "lop-items"), "lop-pi"), "lop-pi.field", "name");
 		// The image dialog copies the picked image into the input folder.
 		Directory.CreateDirectory(Path.Combine(folder, "sample-i", "ui"));
