@@ -165,11 +165,9 @@ public class DefinitionsTests
 		var page = Add(file.GetValueElement("user-items.user-items")!, "item-page");
 		foreach (string kind in pc.Definitions.GetGroup("item-page").Attributes["items"]!.Split(' ').Where(k => k != "item-page"))
 			Add(page, kind);
-		// An attribute entry stops the build for a person without the attribute (left to the site
-		// output issue).
 		var entries = file.GetValueElement("person-entry.pe-items")!;
 		entries.InnerXml = string.Empty;
-		foreach (string kind in pc.Definitions.GetProperty("person-entry.pe-items").Attributes["items"]!.Split(' ').Except(["pe-item-attribute"]))
+		foreach (string kind in pc.Definitions.GetProperty("person-entry.pe-items").Attributes["items"]!.Split(' '))
 			Add(entries, kind);
 		// Sub-items the user adds: the person Box Relations charts with the common ancestor, a list's column.
 		XmlElement Tree(string kind, string key)
@@ -209,8 +207,8 @@ public class DefinitionsTests
 		Assert.Contains("boxHeight:40,boxWidth:160,", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "item-dyn-ped.htm")));
 
 		// The entries on the person page. The first tag set takes every tag, so the later ones have
-		// none to show; ethnicity, links and references have no data here, a new container and
-		// a citation list nothing of their own.
+		// none to show; an attribute, ethnicity, links and references have no data here, a new
+		// container and a citation list nothing of their own.
 		string people = File.ReadAllText(Path.Combine(folder, "sample-o", "g1", "p1.htm"));
 		foreach (string marker in new[] { "gs-aline-name", "gs-dline-name", "gs-pe-clear-both", "gs-pe-ip-button-icon-and-text", "gs-fex", "Children of</span>",
 			"Last edited", "gs-pe-personparent", "gs-exhibits-person", "gs-pe-relationships", "gs-person-name", "gs-pe-summary",
