@@ -31,12 +31,13 @@ public static class GenealogyExtensions
 	}
 
 	/// <summary>
-	/// "all", "primary" or "non-primary" (anything else is all).
+	/// "all", "primary" or "non-primary", or the person exhibits' "both", "primary-only" or
+	/// "not-primary" (anything else is all).
 	/// </summary>
 	public static PrimaryStatusFilter GetPrimaryStatusFilter(this string value) => value switch
 	{
-		"primary" => PrimaryStatusFilter.Primary,
-		"non-primary" or "nonprimary" => PrimaryStatusFilter.NonPrimary,
+		"primary" or "primary-only" => PrimaryStatusFilter.Primary,
+		"non-primary" or "nonprimary" or "not-primary" => PrimaryStatusFilter.NonPrimary,
 		_ => PrimaryStatusFilter.All,
 	};
 
