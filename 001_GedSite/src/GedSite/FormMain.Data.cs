@@ -15,7 +15,6 @@ namespace GedSite
     /// </summary>
     public partial class FormMain
     {
-        private ToolStripMenuItem? _menuFileReloadDataFile;
         private IFormProgressTask? _dataLoader;
 
         /// <summary>
@@ -29,18 +28,15 @@ namespace GedSite
         /// </summary>
         internal bool IsDataLoading => _dataLoader != null;
 
-        protected override void OnCreateControl()
+        /// <summary>
+        /// File > Reload Data File, before the File menu's separator.
+        /// </summary>
+        private void InitializeReloadMenu()
         {
-            base.OnCreateControl();
-            if (_menuFileReloadDataFile != null)
-                return;
-
-            // The File menu exists once the handle is made; the command goes before its separator.
-            _menuFileReloadDataFile = new ToolStripMenuItem(GetName("ui.menu-file-reload-data-file"), null, (s, e) => ReloadDataFile()) { Name = "menuFileReloadDataFile" };
+            var menuFileReloadDataFile = new ToolStripMenuItem(GetName("ui.menu-file-reload-data-file"), null, (s, e) => ReloadDataFile()) { Name = "menuFileReloadDataFile" };
             int separator = MenuFile.DropDownItems.IndexOf(MenuFile.DropDownItems.OfType<ToolStripSeparator>().FirstOrDefault());
-            MenuFile.DropDownItems.Insert(separator < 0 ? MenuFile.DropDownItems.Count : separator, _menuFileReloadDataFile);
-            MenuFile.DropDownOpening += (s, e) => _menuFileReloadDataFile.Enabled = PropertiesContext != null;
-            FileOpened += (s, e) => LoadDataFile();
+            MenuFile.DropDownItems.Insert(separator < 0 ? MenuFile.DropDownItems.Count : separator, menuFileReloadDataFile);
+            MenuFile.DropDownOpening += (s, e) => menuFileReloadDataFile.Enabled = PropertiesContext != null;
         }
 
         private void ReloadDataFile()

@@ -17,9 +17,7 @@ namespace GedSite
         private const string kDefinitionsFileName = @"Properties\definitions.xml";
         private const string kNewFileTemplate = @"Templates\new.gsfile";
 
-        private MenuStrip? _menuStrip;
         private ToolStripMenuItem? _menuFile;
-        private ToolStripMenuItem? _menuEdit;
         private StatusStrip? _statusStrip;
         private ToolStripStatusLabel? _statusFile;
 
@@ -38,31 +36,9 @@ namespace GedSite
         internal event EventHandler<ApplicationFileOpenedEventArgs>? FileOpened;
 
         /// <summary>
-        /// Raised after the settings file was saved.
-        /// </summary>
-        internal event EventHandler<ApplicationFileSavedEventArgs>? FileSaved;
-
-        /// <summary>
         /// The main menu's File menu, to which the other parts of the window add their commands.
         /// </summary>
         internal ToolStripMenuItem MenuFile => _menuFile!;
-
-        /// <summary>
-        /// The main menu's Edit menu.
-        /// </summary>
-        internal ToolStripMenuItem MenuEdit => _menuEdit!;
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            if (_menuStrip != null)
-                return;
-
-            InitializeFileMenu();
-            propertiesControl.PropertyValueChanged += (s, a) => UpdateFileTitle();
-            Shown += FormMain_File_Shown;
-            FormClosing += FormMain_File_FormClosing;
-        }
 
         #region Runtime data
 
@@ -110,7 +86,7 @@ namespace GedSite
 
         private void InitializeFileMenu()
         {
-            _menuStrip = new MenuStrip { Name = "menuStrip" };
+            var menuStrip = new MenuStrip { Name = "menuStrip" };
             _menuFile = new ToolStripMenuItem(GetName("ui.menu-file")) { Name = "menuFile" };
             _menuFile.DropDownItems.AddRange(new ToolStripItem[]
             {
@@ -125,19 +101,19 @@ namespace GedSite
                 new ToolStripMenuItem(GetName("ui.menu-file-exit"), null, (s, e) => Close()) { Name = "menuFileExit" },
             });
             _menuFile.DropDownOpening += (s, e) => UpdateFileMenu();
-            _menuStrip.Items.Add(_menuFile);
+            menuStrip.Items.Add(_menuFile);
 
-            _menuEdit = new ToolStripMenuItem(GetName("ui.menu-edit")) { Name = "menuEdit" };
-            _menuEdit.DropDownItems.Add(new ToolStripMenuItem(GetName("ui.menu-edit-preferences"), null, (s, e) => EditPreferences()) { Name = "menuEditPreferences" });
-            _menuStrip.Items.Add(_menuEdit);
+            var menuEdit = new ToolStripMenuItem(GetName("ui.menu-edit")) { Name = "menuEdit" };
+            menuEdit.DropDownItems.Add(new ToolStripMenuItem(GetName("ui.menu-edit-preferences"), null, (s, e) => EditPreferences()) { Name = "menuEditPreferences" });
+            menuStrip.Items.Add(menuEdit);
 
             _statusFile = new ToolStripStatusLabel { Name = "statusFile", Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
             _statusStrip = new StatusStrip { Name = "statusStrip" };
             _statusStrip.Items.Add(_statusFile);
 
             Controls.Add(_statusStrip);
-            Controls.Add(_menuStrip);
-            MainMenuStrip = _menuStrip;
+            Controls.Add(menuStrip);
+            MainMenuStrip = menuStrip;
             UpdateFileMenu();
             UpdateFileTitle();
         }
@@ -460,7 +436,6 @@ namespace GedSite
             }
 
             UpdateFileTitle();
-            FileSaved?.Invoke(this, new ApplicationFileSavedEventArgs(filePath, isSaveAs));
             return true;
         }
 

@@ -25,20 +25,8 @@ namespace GedSite
         /// </summary>
         private bool _makeUserPages = true;
 
-        protected override void OnShown(EventArgs e)
-        {
-            // Added before the Shown handlers run, since they open the command line's file and
-            // start loading its data.
-            InitializeMakeMenu();
-            DataLoaded += FormMain_Make_DataLoaded;
-            base.OnShown(e);
-        }
-
         private void InitializeMakeMenu()
         {
-            if (_menuFileMakeSite != null)
-                return;
-
             _menuFileMakeSite = new ToolStripMenuItem(GetName("ui.menu-file-make-site"), null, (s, e) => MakeSite(), Keys.F5) { Name = "menuFileMakeSite" };
             _menuFileMakeCss = new ToolStripMenuItem(GetName("ui.menu-file-make-css"), null, (s, e) => MakeCss()) { Name = "menuFileMakeCss" };
             _menuFileMakeUserPages = new ToolStripMenuItem(GetName("ui.make-user-pages-on"), null, (s, e) => ToggleMakeUserPages()) { Name = "menuFileMakeUserPages" };

@@ -13,21 +13,17 @@ namespace GedSite
     /// </summary>
     public partial class FormMain
     {
-        private ToolStripMenuItem? _menuFhh;
         private ToolStripMenuItem? _menuFhhPublish;
         private PublishAsync? _publisher;
 
         private void InitializePublishMenu()
         {
-            if (_menuFhh != null)
-                return;
-
             _menuFhhPublish = new ToolStripMenuItem(GetName("ui.menu-fhh-publish"), null, (s, e) => PublishSite()) { Name = "menuFhhPublish" };
-            _menuFhh = new ToolStripMenuItem(GetName("ui.menu-fhh")) { Name = "menuFhh" };
-            _menuFhh.DropDownItems.Add(_menuFhhPublish);
-            _menuFhh.DropDownOpening += (s, e) => _menuFhhPublish.Enabled = CanPublish;
+            var menuFhh = new ToolStripMenuItem(GetName("ui.menu-fhh")) { Name = "menuFhh" };
+            menuFhh.DropDownItems.Add(_menuFhhPublish);
+            menuFhh.DropDownOpening += (s, e) => _menuFhhPublish.Enabled = CanPublish;
             _menuFhhPublish.Enabled = CanPublish;
-            MainMenuStrip.Items.Add(_menuFhh);
+            MainMenuStrip.Items.Add(menuFhh);
         }
 
         /// <summary>

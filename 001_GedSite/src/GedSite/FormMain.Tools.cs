@@ -16,33 +16,22 @@ namespace GedSite
         /// </summary>
         private const string kWizardsGroupKey = "menu-wizards";
 
-        private ToolStripMenuItem? _menuWizards;
-
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            base.OnVisibleChanged(e);
-            // The main menu is made with the window's handle (FormMain.File.cs).
-            if (!Visible || _menuWizards != null || MainMenuStrip == null)
-                return;
-
-            InitializeToolsMenus();
-        }
 
         private void InitializeToolsMenus()
         {
-            _menuWizards = new ToolStripMenuItem(GetName("ui.menu-wizards")) { Name = "menuWizards" };
+            var menuWizards = new ToolStripMenuItem(GetName("ui.menu-wizards")) { Name = "menuWizards" };
             foreach (var wizard in GetDefinitions().GetGroup(kWizardsGroupKey).Members)
             {
                 string key = wizard.Key;
-                _menuWizards.DropDownItems.Add(new ToolStripMenuItem(wizard.Name, null, (s, e) => LaunchWizard(key)) { Name = "menu-" + key });
+                menuWizards.DropDownItems.Add(new ToolStripMenuItem(wizard.Name, null, (s, e) => LaunchWizard(key)) { Name = "menu-" + key });
             }
-            _menuWizards.DropDownOpening += (s, e) => EnableItems(_menuWizards, PropertiesContext != null);
-            EnableItems(_menuWizards, false);
+            menuWizards.DropDownOpening += (s, e) => EnableItems(menuWizards, PropertiesContext != null);
+            EnableItems(menuWizards, false);
 
             var menuHelp = new ToolStripMenuItem(GetName("ui.menu-help")) { Name = "menuHelp" };
             menuHelp.DropDownItems.Add(new ToolStripMenuItem(GetName("ui.menu-help-about"), null, (s, e) => ShowAbout()) { Name = "menuHelpAbout" });
 
-            MainMenuStrip.Items.Add(_menuWizards);
+            MainMenuStrip.Items.Add(menuWizards);
             InitializePublishMenu();
             MainMenuStrip.Items.Add(menuHelp);
         }

@@ -25,8 +25,27 @@ namespace GedSite
             Text = ApplicationInformation.ApplicationName;
 
             _startup = new Startup();
-            propertiesControl.PropertyValueChanged += (_, _) => UpdateFileTitle();
+            InitializeMenus();
             log.Info("Main window created");
+        }
+
+        /// <summary>
+        /// The main menu in its order (File with its reload and make commands, Edit, Wizards, Publish,
+        /// Help) and the status bar; then the handlers that open the command line's file when the
+        /// window is shown, load the data of each opened file and make the site once it is loaded.
+        /// </summary>
+        private void InitializeMenus()
+        {
+            InitializeFileMenu();
+            InitializeReloadMenu();
+            InitializeMakeMenu();
+            InitializeToolsMenus();
+
+            propertiesControl.PropertyValueChanged += (_, _) => UpdateFileTitle();
+            Shown += FormMain_File_Shown;
+            FormClosing += FormMain_File_FormClosing;
+            FileOpened += (s, e) => LoadDataFile();
+            DataLoaded += FormMain_Make_DataLoaded;
         }
 
         /// <summary>
