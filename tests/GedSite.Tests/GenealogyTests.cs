@@ -58,7 +58,7 @@ public class GenealogyTests
 		Assert.Equal("1850-03-12", GenDateRange.Parse("12 MAR 1850").Format(new GenDateFormat("yyyy-MM-dd")));
 
 		string[] sorted = new[] { "AFT 1850", "1851", "12 MAR 1850", "(text)", "BEF 1850", "1850", "44 B.C.", "" }
-			.Select(GenDateRange.Parse).OrderBy(d => d).Select(d => d.ToGedcom()).ToArray();
+			.OrderBy(GenDateRange.Parse).ToArray();
 		Assert.Equal(new[] { "", "(text)", "44 B.C.", "BEF 1850", "1850", "12 MAR 1850", "AFT 1850", "1851" }, sorted);
 	}
 
@@ -71,9 +71,7 @@ public class GenealogyTests
 		// The header's CHAR decides how the file is read.
 		string text = "0 HEAD\n1 CHAR ANSEL\n0 @I1@ INDI\n1 NAME Jos\u00E2e /G\u00E2omez/\n";
 		byte[] file = text.Select(c => (byte)c).ToArray();
-		GedcomReader reader = new();
-		string decoded = reader.Decode(file, "from-file");
-		Assert.Equal("ANSEL", reader.CharacterSet);
+		string decoded = new GedcomReader().Decode(file, "from-file");
 		Assert.Contains("José /Gómez/", decoded);
 		// A forced character set wins over the header.
 		Assert.DoesNotContain("José", new GedcomReader().Decode(file, "ascii"));

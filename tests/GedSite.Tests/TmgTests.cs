@@ -214,7 +214,6 @@ public class TmgTests
 		Assert.Equal("John Clerk", Database.Sources[5].Formatter!.Format(citation.Parts, CalnoVia.Utility.PartsFormatType.ShortSource));
 		Assert.Equal("Unknown Format", Database.Sources[6].Formatter!.Format(Database.Sources[6].Parts));
 		Participant witness = birth.Participants.Single(p => p.Person == mary);
-		Assert.True(witness.IsWitness);
 		Assert.Equal("Witness", birth.TagType.GetRoleByParticipant(witness)!.Label);
 		Assert.Contains(birth, mary.Tags);
 
@@ -247,7 +246,6 @@ public class TmgTests
 		var between = TmgConverter.ConvertDate("119420000051943000000");
 		Assert.Equal((GenDateRangeType.BetweenAnd, 1942, 1943), (between.RangeType, between.Date1.Year, between.Date2.Year));
 		Assert.Equal(GenDateRangeType.Before, TmgConverter.ConvertDate("119610924000000000001").RangeType);
-		Assert.True(TmgDate.Parse("119610924000000000001").Doubtful);
 		Assert.Equal(GenDateRangeType.Say, TmgConverter.ConvertDate("119000000010000000000").RangeType);
 		Assert.Equal(GenDateRangeType.After, TmgConverter.ConvertDate("119000000040000000000").RangeType);
 		Assert.Equal(GenDateRangeType.EitherOr, TmgConverter.ConvertDate("119000000061901000000").RangeType);

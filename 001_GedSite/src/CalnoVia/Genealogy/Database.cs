@@ -48,8 +48,6 @@ public static class Database
 	/// </summary>
 	public static bool HasFamilyExhibits { get; private set; }
 
-	public static bool IsLoaded => Picklist != null;
-
 	/// <summary>
 	/// Empties the database before a load.
 	/// </summary>

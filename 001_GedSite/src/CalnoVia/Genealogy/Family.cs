@@ -5,11 +5,6 @@ namespace CalnoVia.Genealogy;
 /// </summary>
 public sealed class Family : IHasExhibits, IGenItem
 {
-	/// <summary>
-	/// The ID of a family made up only for sorting.
-	/// </summary>
-	public const int kSortingFamilyID = -1;
-
 	private GenDateRange? _sortDate;
 
 	public Family(int id)

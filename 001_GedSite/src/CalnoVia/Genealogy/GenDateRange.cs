@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Text;
 
 namespace CalnoVia.Genealogy;
 
@@ -284,39 +283,6 @@ public sealed class GenDateRange : IComparable<GenDateRange>
 		if (RangeType == GenDateRangeType.Interpreted && Text.Length > 0)
 			text += " (" + Text + ")";
 		return text.Trim();
-	}
-
-	/// <summary>
-	/// The date as GEDCOM writes it.
-	/// </summary>
-	public string ToGedcom()
-	{
-		static string Value(GenDateValue v)
-		{
-			StringBuilder sb = new();
-			if (v.Day != 0) sb.Append(v.Day).Append(' ');
-			if (v.Month is >= 1 and <= 12) sb.Append(gedcomMonths[v.Month - 1]).Append(' ');
-			sb.Append(string.IsNullOrEmpty(v.DualYear) ? v.Year.ToString(CultureInfo.InvariantCulture) : v.DualYear);
-			if (v.IsBC) sb.Append(" B.C.");
-			return sb.ToString();
-		}
-		return RangeType switch
-		{
-			GenDateRangeType.None => string.Empty,
-			GenDateRangeType.Text => "(" + Text + ")",
-			GenDateRangeType.Exact => Value(Date1),
-			GenDateRangeType.Before => "BEF " + Value(Date1),
-			GenDateRangeType.After => "AFT " + Value(Date1),
-			GenDateRangeType.About or GenDateRangeType.Circa or GenDateRangeType.Say => "ABT " + Value(Date1),
-			GenDateRangeType.Calculated => "CAL " + Value(Date1),
-			GenDateRangeType.Estimated => "EST " + Value(Date1),
-			GenDateRangeType.BetweenAnd or GenDateRangeType.EitherOr => "BET " + Value(Date1) + " AND " + Value(Date2),
-			GenDateRangeType.FromTo => "FROM " + Value(Date1) + " TO " + Value(Date2),
-			GenDateRangeType.From => "FROM " + Value(Date1),
-			GenDateRangeType.To => "TO " + Value(Date1.IsEmpty ? Date2 : Date1),
-			GenDateRangeType.Interpreted => "INT " + Value(Date1) + " (" + Text + ")",
-			_ => Value(Date1),
-		};
 	}
 
 	/// <summary>

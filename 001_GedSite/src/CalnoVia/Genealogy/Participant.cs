@@ -86,8 +86,6 @@ public sealed class Participant
 	/// </summary>
 	public bool IsPrincipal => Code is ParticipantCode.Principal or ParticipantCode.Father or ParticipantCode.Mother or ParticipantCode.Parent;
 
-	public bool IsWitness => Code == ParticipantCode.Witness;
-
 	public bool IsParent => Code is ParticipantCode.Father or ParticipantCode.Mother or ParticipantCode.Parent;
 
 	public bool IsChild => Code == ParticipantCode.Child;
@@ -170,8 +168,6 @@ public sealed class Participants : List<Participant>
 		}
 		return null;
 	}
-
-	public IEnumerable<Participant> Principals => this.Where(p => p.IsPrincipal);
 
 	public IEnumerable<Participant> Children => this.Where(p => p.IsChild);
 

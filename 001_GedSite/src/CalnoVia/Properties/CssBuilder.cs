@@ -1,21 +1,18 @@
 using System.Text;
-using CalnoVia.Colors;
 
 namespace CalnoVia.Properties;
 
 /// <summary>
 /// Writes CSS rules into a StringBuilder for the scripts that make a site's CSS (the layout
-/// scripts): selectors get the SelectorPrefix, and values can be read from the settings.
+/// scripts): selectors get the SelectorPrefix.
 /// </summary>
 public class CssBuilder
 {
-    private readonly PropertiesContext _pc;
     private readonly StringBuilder _sb;
     private int _openSelectors;
 
     public CssBuilder(PropertiesContext propertiesContext, StringBuilder sb)
     {
-        _pc = propertiesContext;
         _sb = sb;
     }
 
@@ -55,17 +52,6 @@ public class CssBuilder
         if (string.IsNullOrEmpty(value))
             return;
         _sb.Append('\t').Append(name).Append(": ").Append(value).AppendLine(";");
-    }
-
-    /// <summary>
-    /// Writes the setting's value as the CSS property; a colour setting as a CSS colour.
-    /// </summary>
-    public void PropertyFromKey(string name, string key)
-    {
-        string value = _pc.File.GetValueString(key);
-        if (_pc.Definitions.TryGetProperty(key, out var definition) && definition.Class == "color")
-            value = CssColor.ColorValue(value);
-        Property(name, value);
     }
 
     /// <summary>

@@ -200,10 +200,4 @@ public class PropertiesContext
     /// Registers a named list of choices (e.g. "attributes") that list settings can offer.
     /// </summary>
     public void AddDataList(string name, List<IPropertySourceListItem> items) => _shared.DataLists[name] = items;
-
-    /// <summary>
-    /// The named list of choices, or null.
-    /// </summary>
-    public List<IPropertySourceListItem>? GetDataList(string name)
-        => _shared.DataLists.TryGetValue(name, out var items) ? items : null;
 }

@@ -33,7 +33,6 @@ namespace CalnoVia.TMG;
 			PropertiesContext propertiesContext, DateFormatterContext dateFormatterContext)
 		{
 			_filePath = filePath;
-			DateFormatterContext = dateFormatterContext;
 			var file = propertiesContext.File;
 			var options = new TmgOptions
 			{
@@ -61,17 +60,11 @@ namespace CalnoVia.TMG;
 		/// </summary>
 		public event ProgressChangedEventHandler? ProgressChanged;
 
-		/// <summary>Gets how dates are written.</summary>
-		public DateFormatterContext DateFormatterContext { get; }
-
 		/// <summary>Gets the dispatcher that resolves the elements of the source templates.</summary>
 		public SourceDispatcher SourceDispatcher { get; } = new SourceDispatcher();
 
 		/// <summary>Gets the converter of the people; its People are filled by <see cref="Convert"/>.</summary>
 		public PersonConverter PersonConverter => _converter.PersonConverter;
-
-		/// <summary>Gets the data set that is loaded.</summary>
-		public int Dsid => _tables.Dsid;
 
 		/// <summary>
 		/// Reads the records of the data set from the project's tables.

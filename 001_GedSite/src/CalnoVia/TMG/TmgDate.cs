@@ -21,7 +21,7 @@ namespace CalnoVia.TMG;
 	/// <remarks>
 	/// A regular date starts with '1': date 1 as YYYYMMDD, its Old Style (dual year) flag, the
 	/// qualifier, date 2 as YYYYMMDD (for between, or and from-to), its Old Style flag and a
-	/// question-mark flag. Month or day 00 is unknown. An irregular date starts with '0' and holds
+	/// question-mark flag, which is not read. Month or day 00 is unknown. An irregular date starts with '0' and holds
 	/// free text. A blank field, or a regular date whose date 1 is all zeros, is empty.
 	/// </remarks>
 	internal sealed class TmgDate
@@ -44,7 +44,6 @@ namespace CalnoVia.TMG;
 		public int Month2 { get; private set; }
 		public int Day2 { get; private set; }
 		public bool OldStyle2 { get; private set; }
-		public bool Doubtful { get; private set; }
 
 		/// <summary>Gets whether the date has a second date (between, or, from-to).</summary>
 		public bool HasDate2 => Qualifier is TmgDateQualifier.Between or TmgDateQualifier.Or or TmgDateQualifier.FromTo;
@@ -90,7 +89,6 @@ namespace CalnoVia.TMG;
 				date.Day2 = Number(text, 17, 2);
 				date.OldStyle2 = text[19] == '1';
 			}
-			date.Doubtful = text[20] == '1';
 			date.IsEmpty = date.Year1 == 0 && date.Month1 == 0 && date.Day1 == 0;
 			return date;
 		}

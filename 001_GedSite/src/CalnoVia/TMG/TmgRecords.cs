@@ -14,8 +14,6 @@ namespace CalnoVia.TMG;
 		[XBaseColumn(Field = "DSID", Index = 4)] public int Dsid { get; set; }
 		[XBaseColumn(Field = "REF_ID", Index = 5)] public int RefId { get; set; }
 		[XBaseColumn(Field = "REFERENCE", Index = 6)] public string Reference { get; set; } = "";
-		[XBaseColumn(Field = "PBIRTH", Index = 7)] public string BirthDate { get; set; } = "";
-		[XBaseColumn(Field = "PDEATH", Index = 8)] public string DeathDate { get; set; } = "";
 		[XBaseColumn(Field = "SEX", Index = 9)] public string Sex { get; set; } = "";
 		[XBaseColumn(Field = "LIVING", Index = 10)] public string Living { get; set; } = "";
 		[XBaseColumn(Field = "BIRTHORDER", Index = 11)] public string BirthOrder { get; set; } = "";
@@ -94,7 +92,6 @@ namespace CalnoVia.TMG;
 		[XBaseColumn(Field = "ID", Index = 0)] public int Id { get; set; }
 		[XBaseColumn(Field = "VALUE", Index = 1)] public string Value { get; set; } = "";
 		[XBaseColumn(Field = "TYPE", Index = 2)] public int Type { get; set; }
-		[XBaseColumn(Field = "SHORTVALUE", Index = 3)] public string ShortValue { get; set; } = "";
 		[XBaseColumn(Field = "DSID", Index = 4)] public int Dsid { get; set; }
 		[XBaseColumn(Field = "TEMPLATE", Index = 5)] public string Template { get; set; } = "";
 	}
@@ -118,8 +115,6 @@ namespace CalnoVia.TMG;
 	{
 		[XBaseColumn(Field = "ETYPE", Index = 0)] public int TagTypeId { get; set; }
 		[XBaseColumn(Field = "DSID", Index = 1)] public int Dsid { get; set; }
-		[XBaseColumn(Field = "PER1SHOW", Index = 2)] public bool Person1Show { get; set; }
-		[XBaseColumn(Field = "PER2SHOW", Index = 3)] public bool Person2Show { get; set; }
 		[XBaseColumn(Field = "PER1", Index = 4)] public int Person1 { get; set; }
 		[XBaseColumn(Field = "PER2", Index = 5)] public int Person2 { get; set; }
 		[XBaseColumn(Field = "EDATE", Index = 6)] public string Date { get; set; } = "";
@@ -169,7 +164,6 @@ namespace CalnoVia.TMG;
 		[XBaseColumn(Field = "STYLEID", Index = 1)] public int StyleId { get; set; }
 		[XBaseColumn(Field = "DSID", Index = 2)] public int Dsid { get; set; }
 		[XBaseColumn(Field = "COMMENT", Index = 3)] public string Comment { get; set; } = "";
-		[XBaseColumn(Field = "SHORTPLACE", Index = 4)] public string ShortPlace { get; set; } = "";
 	}
 
 	/// <summary>
@@ -178,11 +172,9 @@ namespace CalnoVia.TMG;
 	internal sealed class StyleRecord
 	{
 		[XBaseColumn(Field = "STYLEID", Index = 0)] public int StyleId { get; set; }
-		[XBaseColumn(Field = "ST_DISPLAY", Index = 1)] public string Display { get; set; } = "";
 		[XBaseColumn(Field = "ST_OUTPUT", Index = 2)] public string Output { get; set; } = "";
 		[XBaseColumn(Field = "GROUP", Index = 3)] public string Group { get; set; } = "";
 		[XBaseColumn(Field = "DSID", Index = 4)] public int Dsid { get; set; }
-		[XBaseColumn(Field = "STYLENAME", Index = 5)] public string StyleName { get; set; } = "";
 	}
 
 	/// <summary>
@@ -193,13 +185,11 @@ namespace CalnoVia.TMG;
 		[XBaseColumn(Field = "DSID", Index = 0)] public int Dsid { get; set; }
 		[XBaseColumn(Field = "ACTIVE", Index = 1)] public bool Active { get; set; }
 		[XBaseColumn(Field = "ETYPENUM", Index = 2)] public int TagTypeId { get; set; }
-		[XBaseColumn(Field = "ORIGETYPE", Index = 3)] public int OriginalTypeId { get; set; }
 		[XBaseColumn(Field = "ADMIN", Index = 4)] public int Admin { get; set; }
 		[XBaseColumn(Field = "ETYPENAME", Index = 5)] public string Name { get; set; } = "";
 		[XBaseColumn(Field = "GEDCOM_TAG", Index = 6)] public string GedcomTag { get; set; } = "";
 		[XBaseColumn(Field = "TSENTENCE", Index = 7)] public string Sentence { get; set; } = "";
 		[XBaseColumn(Field = "ABBREV", Index = 8)] public string Abbreviation { get; set; } = "";
-		[XBaseColumn(Field = "PASTTENSE", Index = 9)] public string PastTense { get; set; } = "";
 		[XBaseColumn(Field = "PROPERTIES", Index = 10)] public string Properties { get; set; } = "";
 	}
 
@@ -329,7 +319,6 @@ namespace CalnoVia.TMG;
 		[XBaseColumn(Field = "FLAGVALUE", Index = 2)] public string Values { get; set; } = "";
 		[XBaseColumn(Field = "SEQUENCE", Index = 3)] public int Sequence { get; set; }
 		[XBaseColumn(Field = "ACTIVE", Index = 4)] public bool Active { get; set; }
-		[XBaseColumn(Field = "FLAGID", Index = 5)] public int FlagId { get; set; }
 		[XBaseColumn(Field = "DSID", Index = 6)] public int Dsid { get; set; }
 	}
 
@@ -341,6 +330,5 @@ namespace CalnoVia.TMG;
 		[XBaseColumn(Field = "DSID", Index = 0)] public int Dsid { get; set; }
 		[XBaseColumn(Field = "DSNAME", Index = 1)] public string Name { get; set; } = "";
 		[XBaseColumn(Field = "DSENABLED", Index = 2)] public bool Enabled { get; set; }
-		[XBaseColumn(Field = "NAMESTYLE", Index = 3)] public int NameStyle { get; set; }
 		[XBaseColumn(Field = "PLACESTYLE", Index = 4)] public int PlaceStyle { get; set; }
 	}
