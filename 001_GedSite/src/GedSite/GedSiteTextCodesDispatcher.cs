@@ -65,6 +65,11 @@ namespace GedSite
 
         public int HandlerCount => _handlers.Count;
 
+        /// <summary>
+        /// The handler type of each text code.
+        /// </summary>
+        internal IReadOnlyDictionary<string, Type> Handlers => _handlers;
+
         public ITextHandler TextHandler { get; }
 
         public void RegisterHandler(string code, Type handlerType)

@@ -14,3 +14,45 @@ namespace GedSite.Utility
     {
     }
 }
+
+namespace ScriptLibrary
+{
+    internal static class ScriptLibraryNamespace
+    {
+    }
+}
+
+namespace CalnoVia.Collections
+{
+    internal static class CollectionsNamespace
+    {
+    }
+}
+
+namespace CalnoVia.Extensions
+{
+    internal static class ExtensionsNamespace
+    {
+    }
+}
+
+namespace CalnoVia.Include
+{
+    internal static class IncludeNamespace
+    {
+    }
+}
+
+namespace CalnoVia.Support
+{
+    internal static class SupportNamespace
+    {
+    }
+}
+
+namespace CalnoVia.Web
+{
+    internal static class WebNamespace
+    {
+    }
+}

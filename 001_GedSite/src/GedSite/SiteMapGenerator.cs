@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Text;
 using System.Xml;
+using CalnoVia.Utility;
 
 namespace GedSite
 {
@@ -69,7 +70,7 @@ namespace GedSite
                 if (!AllowedExtensions.Contains(extension))
                     continue;
 
-                var relative = file.Substring(_rootFolder.Length).TrimStart('\\', '/').Replace("\\", "/");
+                var relative = DirectoryUtility.TryGetRelativePath(_rootFolder, file);
 
                 if (_mapIndexToFolder)
                 {

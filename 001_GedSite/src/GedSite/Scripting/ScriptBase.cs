@@ -1,4 +1,5 @@
 using CalnoVia.Html;
+using CalnoVia.Properties;
 using GedSite.ScriptLibrary;
 
 namespace GedSite.Scripting
@@ -7,7 +8,7 @@ namespace GedSite.Scripting
     /// Base of the classes the script templates make: gives the script the site, the page and the
     /// builder of the context it runs in.
     /// </summary>
-    public abstract partial class ScriptBase
+    public abstract class ScriptBase
     {
         public IScriptSite Site { get; private set; }
 
@@ -15,20 +16,17 @@ namespace GedSite.Scripting
 
         public HtmlBuilder Html { get; private set; }
 
+        public CssBuilder Css { get; private set; }
+
         /// <summary>
-        /// Sets the script's site, page and builder from the context.
+        /// Sets the script's site, page and builders from the context.
         /// </summary>
         public virtual void ApplyContext(ScriptContext context)
         {
             Site = context.Site;
             Page = context.Page;
             Html = context.Html as HtmlBuilder;
-            ApplyCss(context);
+            Css = context.Css;
         }
-
-        /// <summary>
-        /// Sets the script's CSS builder from the context.
-        /// </summary>
-        partial void ApplyCss(ScriptContext context);
     }
 }

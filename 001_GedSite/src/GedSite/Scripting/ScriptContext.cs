@@ -1,4 +1,5 @@
 using CalnoVia.Html;
+using CalnoVia.Properties;
 using GedSite.ScriptLibrary;
 
 namespace GedSite.Scripting
@@ -7,7 +8,7 @@ namespace GedSite.Scripting
     /// What a running script writes to and reads from: the site, the page (null where there is
     /// none) and the builder the output goes to.
     /// </summary>
-    public partial class ScriptContext
+    public class ScriptContext
     {
         public ScriptContext(IScriptSite site, IScriptPage pageScript, IHtmlBuilder html)
         {
@@ -16,10 +17,22 @@ namespace GedSite.Scripting
             Html = html;
         }
 
+        /// <summary>
+        /// The context of a layout's CSS script, which writes to a CSS builder.
+        /// </summary>
+        public ScriptContext(IScriptSite site, IScriptPage pageScript, CssBuilder css)
+        {
+            Site = site;
+            Page = pageScript;
+            Css = css;
+        }
+
         public IScriptSite Site { get; }
 
         public IScriptPage Page { get; }
 
         public IHtmlBuilder Html { get; }
+
+        public CssBuilder Css { get; }
     }
 }

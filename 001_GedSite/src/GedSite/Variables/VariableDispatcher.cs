@@ -99,23 +99,12 @@ internal sealed class VariableDispatcher : IVariableDispatcher
     }
 
     /// <summary>
-    /// Registers the text codes of free text (GedSite text codes).
+    /// Registers the text codes of free text, as <see cref="GedSiteTextCodesDispatcher"/> lists them.
     /// </summary>
     public void RegisterOtherHandlers(string label)
     {
-        RegisterHandler("ALINK", typeof(AnchorLinkHandler));
-        RegisterHandler("ANCHOR", typeof(AnchorHandler));
-        RegisterHandler("CIT", typeof(CitationHandler));
-        RegisterHandler("CITE", typeof(CitationHandler));
-        RegisterHandler("FOOTNOTE", typeof(CitationHandler));
-        RegisterHandler("INCLUDE", typeof(IncludeFileHandler));
-        RegisterHandler("LCIT", typeof(LinkedCitationHandler));
-        RegisterHandler("PERSONID", typeof(PersonIdTextCodeHandler));
-        RegisterHandler("PERSON", typeof(PersonLinkHandler));
-        RegisterHandler("PERSON-IMAGE", typeof(PersonImageVariableHandler));
-        RegisterHandler("SOURCE", typeof(SourceLinkHandler));
-        RegisterHandler("TRANSFORM", typeof(TransformHandler));
-        RegisterHandler("VARIABLE", typeof(VariableTextCodeHandler));
+        foreach (var handler in new GedSiteTextCodesDispatcher(VariableContext).Handlers)
+            RegisterHandler(handler.Key, handler.Value);
     }
 
     public void RegisterHandler(string code, Type handlerType)
