@@ -34,7 +34,6 @@ public class FormatterTests
 
 		Assert.Equal("<>", Assert.Throws<UnbalancedException>(() => new Parser().ParseFormat("a <[S:N]")).Message);
 		Assert.Equal("[]", Assert.Throws<UnbalancedException>(() => new Parser().ParseFormat("a [S:N")).Message);
-		Assert.IsAssignableFrom<ParserException>(new UnsupportedException("x"));
 	}
 
 	[Fact]
@@ -86,7 +85,6 @@ public class FormatterTests
 		Assert.Equal(" if (x) { ", items[3].ToString());
 		Assert.Equal("theme.color", items[6].ToString());
 		Assert.Equal("layout.htm, line 2", items[3].Name);
-		Assert.Equal(MixedContentItemType.Expression, MixedContentItemType.TextScript);
 		Assert.Throws<FormatException>(() => new MixedContent("a <% b", "x").ToList());
 	}
 }

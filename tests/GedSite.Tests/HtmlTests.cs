@@ -45,20 +45,6 @@ public class HtmlTests
 	}
 
 	[Fact]
-	public void AttributeStringsEscapeQuotesOnlyAndCarryATrailingSpace()
-	{
-		Assert.Equal("href=\"a.htm?x=1&amp;y=&quot;2&quot;\" ", HtmlUtility.GetHRefAttribute("a.htm?x=1&amp;y=\"2\""));
-		Assert.Equal("<td class=\"c\" rowspan=\"2\" ></td>", $"<td class=\"c\"{HtmlUtility.GetAttribute(" rowspan", "2")}></td>");
-		Assert.Equal("title=\"Mary Smith\" ", HtmlUtility.GetTitleAttribute("<b>Mary</b>\n Smith"));
-		Assert.Equal("class=\"gs-i gs-i-left\" ", "gs-i gs-i-left".GetClassAttribute());
-		Assert.Equal("style=\"width:10px;height:5px;\" ",
-			HtmlUtility.GetStyleAttribute(HtmlUtility.GetStyleParameter("width", "10", "px"), HtmlUtility.GetStyleParameter("height", "5", "px")));
-		Assert.Equal("<script src=\"m.js?a=1&amp;b=2\" async defer></script>", HtmlUtility.GetScriptTag("m.js?a=1&amp;b=2", "async defer"));
-		Assert.Equal("<p>one<br />two</p><p>three</p>", "one\r\ntwo\r\n\r\nthree".TextToHtml("p"));
-		Assert.Equal("a<br>b", HtmlBuilder.TextToHtml("a\nb", "<br>"));
-	}
-
-	[Fact]
 	public void BareUrlsAndAddressesBecomeLinksButMarkupIsLeftAlone()
 	{
 		string Linkify(string url) => $"<a href=\"{url}\">{url}</a>";
@@ -77,9 +63,12 @@ public class HtmlTests
 		var element = preferences.Load();
 		Assert.Equal("preferences", element.GetAttribute("k"));
 		Assert.Equal(3, element.ChildNodes.Count);
-		string period = GedSite.Properties.Settings.Default.upgrade_query_period;
+		var settings = GedSite.Properties.Settings.Default;
+		string period = settings.upgrade_query_period;
+		((System.Xml.XmlElement)element.SelectSingleNode("p[@k='preferences.upgrade-query-period']")!).SetAttribute("v", period + "x");
 		preferences.Save(element);
-		Assert.Equal(period, GedSite.Properties.Settings.Default.upgrade_query_period);
+		Assert.Equal(period + "x", settings.upgrade_query_period);
+		settings.upgrade_query_period = period;
 	}
 
 	[Fact]

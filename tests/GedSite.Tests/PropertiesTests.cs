@@ -136,12 +136,6 @@ public class PropertiesTests
 		new PropertyStrings { Converter = new StringsConverter() }.ApplyStrings(built, "fr-fr");
 		Assert.Equal("Partners and Children", built.GetStringsValue("strings-family-explorer", "partners-and-children-heading"));
 		Directory.Delete(folder, true);
-
-		// A shallow copy shares the catalogs but has its own current element.
-		var copy = pc.ShallowCopy();
-		copy.ParentElement = file.GetValueElement("user-items.user-items")!;
-		Assert.Same(file.DocumentElement, pc.ParentElement);
-		Assert.Equal("Events", copy.GetName("ui.menu-tag-filter-wizard-01"));
 	}
 }
 

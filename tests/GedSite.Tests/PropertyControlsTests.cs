@@ -8,6 +8,8 @@ using Xunit;
 
 namespace GedSite.Tests;
 
+// Windows are made on one thread at a time, and the logs folder is set by one test at a time.
+[Collection("Windows and logs")]
 public class PropertyControlsTests
 {
 	[Fact]
@@ -25,14 +27,7 @@ public class PropertyControlsTests
 	[Fact]
 	public void ItemsAddedCancelledEditedAndDeletedInTheItemTreeLeaveTheFileAsAnswered()
 	{
-		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
-		{
-			// A private X server for the windows; it is stopped when this process ends and closes its input.
-			var xvfb = Process.Start(new ProcessStartInfo("sh", "-c \"Xvfb -displayfd 1 -nolisten tcp & read _; kill $!; wait\"")
-				{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true })!;
-			Environment.SetEnvironmentVariable("DISPLAY", ":" + xvfb.StandardOutput.ReadLine());
-		}
-
+		EnsureDisplay();
 		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
 		var file = new PropertyFile();
 		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths(), new FolderSet(runtime));
@@ -98,6 +93,21 @@ public class PropertyControlsTests
 			All(form).OfType<Button>().Single(b => b.Text == (ok ? "OK" : "Cancel")).PerformClick();
 		};
 		timer.Start();
+	}
+
+	// Kept so that its input stays open, and the server running, while the tests run.
+	private static Process? _xvfb;
+
+	/// <summary>
+	/// A private X server for the windows when there is no display; it is stopped when this process ends and closes its input.
+	/// </summary>
+	internal static void EnsureDisplay()
+	{
+		if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+			return;
+		_xvfb = Process.Start(new ProcessStartInfo("sh", "-c \"Xvfb -displayfd 1 -nolisten tcp & read _; kill $!; wait\"")
+			{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true })!;
+		Environment.SetEnvironmentVariable("DISPLAY", ":" + _xvfb.StandardOutput.ReadLine());
 	}
 
 	private static IEnumerable<Control> All(Control parent)

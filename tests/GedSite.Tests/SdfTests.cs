@@ -7,6 +7,7 @@ using Xunit;
 
 namespace GedSite.Tests;
 
+[Collection("Windows and logs")]
 public class SdfTests
 {
 	private const string kSdf =

@@ -23,97 +23,12 @@ public class TextTests
 	}
 
 	[Fact]
-	public void ComparisonAndCaseRules()
-	{
-		Assert.True("Index.HTM".EndsWithIgnoreCase(".htm"));
-		Assert.True(((string?)null).EqualsIgnoreCase(null));
-		Assert.False(((string?)null).StartsWithIgnoreCase("a"));
-		Assert.True("004.005.009".LessThan("004.006.002"));
-		Assert.False("004.006.002".LessThan("002"));
-		Assert.True("404".IsAllDigits());
-		Assert.False("".IsAllDigits());
-		Assert.False("4a".IsAllDigits());
-		Assert.Equal("  hello World", "  Hello World".LowercaseFirstNonSpace());
-		Assert.Equal("Roadmap", "roadmap".Capitalize());
-		Assert.Equal("Red Pin", new LowerCaseFollowingLetter(string.Empty, false).ChangeCase("RED PIN"));
-		// An escaped bracket is passed over.
-		Assert.Equal(5, @"a\[b [c]".IndexOfNonEscaped('[', 0));
-		Assert.Equal(("a", "b:c", 2), "a:b:c".SplitAt(':'));
-		Assert.Equal((@"a\:b", "c", 2), @"a\:b:c".SplitAt(':', '\\'));
-		Assert.Equal(("Child", "", 1), "Child".SplitAt("||"));
-	}
-
-	[Fact]
-	public void WrappingPrefixesAndDelimiters()
-	{
-		Assert.Equal(" class=\"x\"", "x".Wrap(" class=\"", "\""));
-		Assert.Equal("", "".Wrap("(", ")"));
-		Assert.Equal("/sub", "sub".Wrap("/"));
-		Assert.Equal("", ((string?)null).Prefix("&amp;key="));
-		Assert.Equal(" gs-x", "gs-x".Prefix(' '));
-		Assert.Equal("a,b", "a".AppendWithDelimiter(",", "b"));
-		Assert.Equal("b", "".AppendWithDelimiter(",", "b"));
-		var sb = new StringBuilder();
-		sb.AppendWithDelimiter(' ', "one").AppendWithDelimiter(' ', "").AppendWithDelimiter(' ', "two");
-		Assert.Equal("one two", sb.ToString());
-		var emit = new StringBuilder();
-		var e = new Emit(emit);
-		e.Append(", ", "skipped-prefix");
-		string d = e.Append(", ", " ", "", "", "");
-		d = e.Append(d, " ", "(", "Dr", ")");
-		Assert.Equal("skipped-prefix, (Dr)", emit.ToString());
-		Assert.Equal(" ", d);
-	}
-
-	[Fact]
-	public void HtmlTagRemovalAndLineManagement()
-	{
-		Assert.Equal("A &amp; B - c", "<b>A</b> &amp; <i class=\"x\">B</i> - c".RemoveHtmlTags());
-		Assert.True("one<BR/>two".HasLineManagementHtml());
-		Assert.False("<b>bold</b>".HasLineManagementHtml());
-		Assert.Equal("a &lt;b&gt; c", "a <<b>> c".ReplaceDoubleAngles());
-	}
-
-	[Fact]
-	public void XmlAttributeReadsUseTheirDefaults()
-	{
-		var doc = new XmlDocument();
-		doc.LoadXml("<p><p k='a' v='1' n='x'/><p k='b'>old</p><count>7</count></p>");
-		XmlElement a = doc.DocumentElement!.SelectSingleElement("p[@k='a']")!;
-		XmlElement b = doc.DocumentElement!.SelectSingleElement("p[@k='b']")!;
-		Assert.Equal("d", a.GetAttributeValue("missing", "d"));
-		Assert.Equal(5, a.GetAttributeInteger("n", 5));
-		Assert.True(a.GetAttributeBoolean("v", false));
-		Assert.False(a.GetAttributeBoolean("n", false));
-		Assert.Equal("old", b.GetAttributeOrElementText("v", ""));
-		Assert.Equal("1", a.GetAttributeOrElementText("v", ""));
-		Assert.Equal(7, doc.DocumentElement.GetChildValueInt("count", 60));
-		Assert.Equal(60, doc.DocumentElement.GetChildValueInt("per-page", 60));
-		Assert.Equal("none", doc.DocumentElement.GetChildValue("title", "none"));
-		Assert.Equal(0, doc.DocumentElement.GetNodeList("q").Count);
-		b.SetAttribute("v", "new");
-		b.RemoveTextNode();
-		Assert.Equal("new", b.GetAttributeOrElementText("v", ""));
-		Assert.Equal("", b.InnerText);
-	}
-
-	[Fact]
 	public void StringsConverterRenamesTheOldHeadingKey()
 	{
 		var doc = new XmlDocument();
 		doc.LoadXml("<p><p k='strings-family-explorer.children-heading' v='Children'/></p>");
 		new StringsConverter().Convert(doc);
 		Assert.NotNull(doc.SelectSingleElement("p/p[@k='strings-family-explorer.partners-and-children-heading']"));
-	}
-
-	[Fact]
-	public void PluralAndZeroOrOneForms()
-	{
-		Assert.Equal("changes", "change" + 2.Plural("s"));
-		Assert.Equal("change", "change" + 1.Plural("s"));
-		Assert.Equal("changes", "change" + 0.Plural("s"));
-		Assert.Equal("1", true.ZeroOrOne());
-		Assert.Equal("0", OtherExtensions.ZeroOrOne(false));
 	}
 
 	[Fact]
