@@ -9,11 +9,12 @@ namespace GedSite.Variables.FamilyHistorian
 	/// </summary>
 	internal sealed class Adapter : IAdapter
 	{
-		private readonly IIdentifierResolver _resolver;
-
+		/// <summary>
+		/// The parser passes itself as the resolver; variables are read through the context's
+		/// dispatcher instead.
+		/// </summary>
 		public Adapter(IIdentifierResolver resolver)
 		{
-			_resolver = resolver;
 		}
 
 		public string GetVariableText(FormatterContext context, string variableText)
