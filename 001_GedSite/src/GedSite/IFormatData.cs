@@ -8,7 +8,7 @@ public interface IFormatData {
     FormatDataRecordType RecordType { get; }
 
     /// <summary>
-    /// Defaults to false, so records that do not override this reuse the current container.
+    /// True when the record opens a new container; false reuses the current one.
     /// </summary>
     bool OpenNewContainer { get; }
 }

@@ -15,6 +15,14 @@ public class PropertyElement
         Element.SetAttribute("v", value ?? string.Empty);
     }
 
+    /// <summary>
+    /// A setting of a whole number, written as invariant digits.
+    /// </summary>
+    public PropertyElement(XmlDocument owner, string key, int value)
+        : this(owner, key, value.ToString(System.Globalization.CultureInfo.InvariantCulture))
+    {
+    }
+
     public PropertyElement(XmlDocument owner, string key, params PropertyElement[] children)
     {
         Element = owner.CreateElement("p");

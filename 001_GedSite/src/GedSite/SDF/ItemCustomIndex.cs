@@ -176,7 +176,6 @@ namespace GedSite.SDF
 #pragma warning disable IDE0017 // Simplify object initialization method seems clearer in this case
 			// Fixed positions assume MM/DD/YYYY with one-character separators, for example
 			// "03/15/2020" gives month 3, day 15, year 2020.
-			ReadOnlySpan<char> span = dateString;
 			// A failed parse leaves 0, which the check below turns into today.
 			int month; int.TryParse( dateString.Substring( 0, 2 ), out month );
 			int day; int.TryParse( dateString.Substring( 3, 2 ), out day );

@@ -44,11 +44,11 @@ namespace GedSite.SDF
 									,	new PropertyElement( owner, "item.filename", urlString )
 									,	new PropertyElement( owner, "item.menu", menu )
 									,	new PropertyElement( owner, "item-gallery-header.sort-sequence", sortOrder )
-									,	new PropertyElement( owner, "item-gallery-header.items-per-page", perPage.ToString() )
-									,	new PropertyElement( owner, "item-gallery-header.box-height", boxHeight.ToString() )
-									,	new PropertyElement( owner, "item-gallery-header.box-width", boxWidth.ToString() )
-									,	new PropertyElement( owner, "item-gallery-header.thumb-width", thumbWidth.ToString() )
-									,	new PropertyElement( owner, "item-gallery-header.thumb-height", thumbHeight.ToString() )
+									,	new PropertyElement( owner, "item-gallery-header.items-per-page", perPage )
+									,	new PropertyElement( owner, "item-gallery-header.box-height", boxHeight )
+									,	new PropertyElement( owner, "item-gallery-header.box-width", boxWidth )
+									,	new PropertyElement( owner, "item-gallery-header.thumb-width", thumbWidth )
+									,	new PropertyElement( owner, "item-gallery-header.thumb-height", thumbHeight )
 				).Element;
 
 			// The record types, exhibit filter and flag filter are appended in this order after

@@ -36,7 +36,7 @@ namespace GedSite.SDF
           new PropertyElement(gsDoc, "item-map-events.show-place-note", ssComment),
           new PropertyElement(gsDoc, "item-map-events.add-line", ssAddLine),
           new PropertyElement(gsDoc, "item-map-events.line-color", ssColor),
-          new PropertyElement(gsDoc, "item-map-events.line-width", ssWidth.ToString()),
+          new PropertyElement(gsDoc, "item-map-events.line-width", ssWidth),
           new PropertyElement(gsDoc, "item-map-events.icon-file", "mapicon-" + ssImageName + ".png"),
         }).Element;
 
