@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Xml;
 using CalnoVia.Properties;
 using CalnoVia.PropertyControls;
@@ -13,44 +12,12 @@ public class DefinitionsTests
 	private static PropertyDefinitions Load()
 		=> new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime", "Properties", "definitions.xml"));
 
-	/// <summary>
-	/// A copy of the sample in a fresh folder, its settings file opened with the definitions.
-	/// </summary>
-	private static PropertiesContext CopySample(string name, out string repo, out string folder)
-	{
-		repo = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
-			repo = Path.GetDirectoryName(repo)!;
-		folder = Path.Combine(Path.GetTempPath(), name);
-		if (Directory.Exists(folder))
-			Directory.Delete(folder, true);
-		Directory.CreateDirectory(folder);
-		foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
-			File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
-		string path = Path.Combine(folder, "sample.gsfile");
-		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
-		return new PropertiesContext(new PropertyFile(path), Load(), new GedSitePaths { BasePath = path }, runtime);
-	}
-
-	/// <summary>
-	/// Saves the settings file and makes its site with the program, as -mx does; the exit code.
-	/// </summary>
-	private static int MakeSite(PropertiesContext pc, string repo, string folder)
-	{
-		pc.File.Save();
-		string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
-		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{Path.Combine(folder, "sample.gsfile")}\"") { UseShellExecute = false };
-		start.EnvironmentVariables["MONO_IOMAP"] = "all";
-		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
-		using Process process = Process.Start(start)!;
-		Assert.True(process.WaitForExit(180000), "the program did not exit");
-		return process.ExitCode;
-	}
-
 	[Fact]
 	public void AnItemOfEveryKindAddedWithItsDefaultsIsBuiltIntoTheSite()
 	{
-		var pc = CopySample("gedsite-defs-kinds", out string repo, out string folder);
+		string folder = SampleSite.CopySample("defs-kinds"), path = Path.Combine(folder, "sample.gsfile");
+		var pc = new PropertiesContext(new PropertyFile(path), Load(), new GedSitePaths { BasePath = path },
+			new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime")));
 		var file = pc.File;
 
 		// What the user types beside the defaults ("{0}" is the kind): names, texts and files, the
@@ -99,7 +66,8 @@ public class DefinitionsTests
 		// The image dialog copies the picked image into the input folder.
 		Directory.CreateDirectory(Path.Combine(folder, "sample-i", "ui"));
 		File.Copy(Path.Combine(folder, "sample-photo.png"), Path.Combine(folder, "sample-i", given["item.image"]));
-		Assert.Equal(0, MakeSite(pc, repo, folder));
+		file.Save();
+		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
 
 		// Each kind writes its title or text, or the element named here; a data item, a list type and
 		// a name icons table with no icons write nothing of their own.

@@ -13,17 +13,7 @@ namespace GedSite.Tests;
 [Collection("Database")]
 public class GenealogyTests
 {
-	private static string SamplePath
-	{
-		get
-		{
-			string? folder = AppDomain.CurrentDomain.BaseDirectory;
-			while (folder != null && !File.Exists(Path.Combine(folder, "samples", "sample.ged")))
-				folder = Path.GetDirectoryName(folder);
-			Assert.NotNull(folder);
-			return Path.Combine(folder!, "samples", "sample.ged");
-		}
-	}
+	private static string SamplePath => Path.Combine(SampleSite.RepoFolder, "samples", "sample.ged");
 
 	private static Person LoadSample(int id)
 	{

@@ -78,9 +78,7 @@ public class PropertiesTests
 	[Fact]
 	public void TheSampleAndTheNewFileTemplateAreWrittenBackUnchanged()
 	{
-		string folder = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(folder, "samples", "sample.gsfile")))
-			folder = Path.GetDirectoryName(folder)!;
+		string folder = SampleSite.RepoFolder;
 		string copy = Path.Combine(Path.GetTempPath(), "gs-save-" + Guid.NewGuid().ToString("N") + ".gsfile");
 		foreach (string path in new[] { Path.Combine(folder, "samples", "sample.gsfile"), Path.Combine(folder, "001_GedSite", "Runtime", "Templates", "new.gsfile") })
 		{

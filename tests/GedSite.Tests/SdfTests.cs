@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Xml;
 using CalnoVia.Properties;
 using CalnoVia.Utility;
@@ -147,55 +146,34 @@ public class SdfTests
 	[Fact]
 	public void AConvertedPedigreeAndTableRowsAreBuilt()
 	{
-		string repo = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
-			repo = Path.GetDirectoryName(repo)!;
-		string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gs-sdf-" + Guid.NewGuid().ToString("N"))).FullName;
-		try
-		{
-			foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
-				File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
-			string path = Path.Combine(folder, "sample.gsfile");
-			string sdfPath = Path.Combine(folder, "old.sdf");
-			File.WriteAllText(sdfPath, "<sdf><s><n>User Items</n><p><n>Items</n>" +
-				"<ui-item t=\"Chart\" st=\"Indented Pedigree\"><enabled>1</enabled><subjectid>3</subjectid><generations>All</generations><url>ped.htm</url></ui-item>" +
-				"<ui-item t=\"SubPage\"><title>Rows</title><enabled>1</enabled><url>rows.htm</url>" +
-				"<ui-item t=\"Row\"><enabled>1</enabled><cells>1</cells><c1>Name</c1></ui-item>" +
-				"<ui-item t=\"Row\"><enabled>1</enabled><row-type>Data</row-type><cells>1</cells><c1>John</c1></ui-item></ui-item>" +
-				"</p></s></sdf>");
-			ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
-			ApplicationInformation.LogsFolderPath = kLogsFolderPath;
-			var file = new PropertyFile(path);
-			new SdfConverter(new PropertiesContext(file, new PropertyDefinitions(), new GedSitePaths { BasePath = path }, null!), sdfPath).Convert();
-			file.Save();
+		string folder = SampleSite.CopySample("sdf-pedigree");
+		string path = Path.Combine(folder, "sample.gsfile");
+		string sdfPath = Path.Combine(folder, "old.sdf");
+		File.WriteAllText(sdfPath, "<sdf><s><n>User Items</n><p><n>Items</n>" +
+			"<ui-item t=\"Chart\" st=\"Indented Pedigree\"><enabled>1</enabled><subjectid>3</subjectid><generations>All</generations><url>ped.htm</url></ui-item>" +
+			"<ui-item t=\"SubPage\"><title>Rows</title><enabled>1</enabled><url>rows.htm</url>" +
+			"<ui-item t=\"Row\"><enabled>1</enabled><cells>1</cells><c1>Name</c1></ui-item>" +
+			"<ui-item t=\"Row\"><enabled>1</enabled><row-type>Data</row-type><cells>1</cells><c1>John</c1></ui-item></ui-item>" +
+			"</p></s></sdf>");
+		ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
+		ApplicationInformation.LogsFolderPath = kLogsFolderPath;
+		var file = new PropertyFile(path);
+		new SdfConverter(new PropertiesContext(file, new PropertyDefinitions(), new GedSitePaths { BasePath = path }, null!), sdfPath).Convert();
+		file.Save();
 
-			// The rows are one text item holding a table.
-			var rows = file.GetValueElement("user-items.user-items")!.SelectSingleNode("p[p[@k='item.title' and @v='Rows']]") as XmlElement;
-			Assert.Single(rows!.SelectNodes("p[@k='item-text']")!);
-			Assert.Equal("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", file.GetValueString(file.GetValueElement(rows, "item-text")!, "item.text", false));
+		// The rows are one text item holding a table.
+		var rows = file.GetValueElement("user-items.user-items")!.SelectSingleNode("p[p[@k='item.title' and @v='Rows']]") as XmlElement;
+		Assert.Single(rows!.SelectNodes("p[@k='item-text']")!);
+		Assert.Equal("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", file.GetValueString(file.GetValueElement(rows, "item-text")!, "item.text", false));
+		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, path));
 
-			string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
-			var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{path}\"") { UseShellExecute = false };
-			start.EnvironmentVariables["MONO_IOMAP"] = "all";
-			start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
-			using (Process process = Process.Start(start)!)
-			{
-				Assert.True(process.WaitForExit(180000), "the program did not exit");
-				Assert.Equal(0, process.ExitCode);
-			}
-
-			// The pedigree page has its subject's name and both of his parents.
-			string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "ped.htm"));
-			Assert.Contains("<title>William Henry Smith", page);
-			Assert.Contains("<h1 class=\"gs-page-title\">William Henry Smith", page);
-			Assert.Contains("John Smith</a>", page);
-			Assert.Contains("Mary Jones</a>", page);
-			Assert.DoesNotContain("[S]", page);
-			Assert.Contains("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "rows.htm")));
-		}
-		finally
-		{
-			Directory.Delete(folder, true);
-		}
+		// The pedigree page has its subject's name and both of his parents.
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "ped.htm"));
+		Assert.Contains("<title>William Henry Smith", page);
+		Assert.Contains("<h1 class=\"gs-page-title\">William Henry Smith", page);
+		Assert.Contains("John Smith</a>", page);
+		Assert.Contains("Mary Jones</a>", page);
+		Assert.DoesNotContain("[S]", page);
+		Assert.Contains("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "rows.htm")));
 	}
 }

@@ -14,17 +14,7 @@ namespace GedSite.Tests;
 [Collection("Database")]
 public class SentenceTests
 {
-	static string SampleFolder
-	{
-		get
-		{
-			string folder = AppDomain.CurrentDomain.BaseDirectory;
-			while (folder != null && !File.Exists(Path.Combine(folder, "samples", "sample.ged")))
-				folder = Path.GetDirectoryName(folder);
-			Assert.NotNull(folder);
-			return Path.Combine(folder, "samples");
-		}
-	}
+	static string SampleFolder => Path.Combine(SampleSite.RepoFolder, "samples");
 
 	static OutputContext NewOutputContext()
 	{

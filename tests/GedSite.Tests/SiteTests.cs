@@ -7,17 +7,18 @@ using CalnoVia.Utility;
 using GedSite.Gedcom;
 using GedSite.Wizards;
 using Xunit;
+using static GedSite.Tests.SampleSite;
 
 namespace GedSite.Tests;
 
 /// <summary>
-/// Make Site: the sample site made by the program started with -mx, and the choice of the people
-/// who go on the site.
+/// The repository's sample, copied into a folder of each test's own, and the program started on it
+/// with -mx.
 /// </summary>
-[Collection("Database")]
-public class SiteTests
+internal static class SampleSite
 {
-	static string RepoFolder
+	/// <summary>The repository's folder, the one that holds samples/sample.ged.</summary>
+	public static string RepoFolder
 	{
 		get
 		{
@@ -29,7 +30,8 @@ public class SiteTests
 		}
 	}
 
-	static string NewFolder(string name)
+	/// <summary>An empty folder of the given name under the tests' one temporary folder.</summary>
+	public static string NewFolder(string name)
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "gedsite-site-tests", name);
 		if (Directory.Exists(folder))
@@ -38,11 +40,20 @@ public class SiteTests
 		return folder;
 	}
 
+	/// <summary>A new folder of the given name holding a copy of the sample's files.</summary>
+	public static string CopySample(string name)
+	{
+		string folder = NewFolder(name);
+		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
+			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+		return folder;
+	}
+
 	/// <summary>
 	/// Starts the program as the README does, on a settings file of the folder with -mx, and
 	/// returns its exit code; the log goes to the folder's "data".
 	/// </summary>
-	static int MakeSiteAndExit(string folder, string settings)
+	public static int MakeSiteAndExit(string folder, string settings)
 	{
 		string exe = Path.Combine(RepoFolder, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
 		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" \"{Path.Combine(folder, settings)}\" -mx")
@@ -61,16 +72,22 @@ public class SiteTests
 			return process.ExitCode;
 		}
 	}
+}
 
+/// <summary>
+/// Make Site: the sample site made by the program started with -mx, and the choice of the people
+/// who go on the site.
+/// </summary>
+[Collection("Database")]
+public class SiteTests
+{
 	/// <summary>
 	/// Copies the sample into a new folder, edits its settings file, makes the site with -mx and
 	/// returns the site's folder.
 	/// </summary>
 	static string MakeSample(string name, Func<string, string> edit)
 	{
-		string folder = NewFolder(name);
-		foreach (string file in Directory.GetFiles(Path.Combine(RepoFolder, "samples")))
-			File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+		string folder = CopySample(name);
 		string gsfile = Path.Combine(folder, "sample.gsfile");
 		File.WriteAllText(gsfile, edit(File.ReadAllText(gsfile)));
 		Assert.Equal(0, MakeSiteAndExit(folder, "sample.gsfile"));
@@ -254,15 +271,7 @@ public sealed class NewItemsSite
 {
 	public NewItemsSite()
 	{
-		string repo = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(repo, "samples", "sample.ged")))
-			repo = Path.GetDirectoryName(repo)!;
-		string folder = Path.Combine(Path.GetTempPath(), "gedsite-site-tests", "new-items");
-		if (Directory.Exists(folder))
-			Directory.Delete(folder, true);
-		Directory.CreateDirectory(folder);
-		foreach (string sample in Directory.GetFiles(Path.Combine(repo, "samples")))
-			File.Copy(sample, Path.Combine(folder, Path.GetFileName(sample)));
+		string folder = CopySample("new-items");
 		string path = Path.Combine(folder, "sample.gsfile");
 		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
 		var file = new PropertyFile(path);
@@ -299,7 +308,7 @@ public sealed class NewItemsSite
 		file.SetPropertyValue(events, "item-map-events.icon-file", "mapicon-dark-red.png");
 
 		file.Save();
-		Make(repo, folder, path);
+		Assert.Equal(0, MakeSiteAndExit(folder, path));
 		Site = folder;
 
 		// An old settings file opened by the program is converted into births.gsfile and made.
@@ -307,18 +316,7 @@ public sealed class NewItemsSite
 		File.WriteAllText(sdfPath, "<sdf><s><n>Database</n><p><n>Database</n><v>sample.ged</v></p></s><s><n>User Items</n><p><n>Items</n>" +
 			"<ui-item t=\"SubPage\"><title>Births</title><enabled>1</enabled><url>births.htm</url><ui-item t=\"LoP\"><title>Born</title><enabled>1</enabled>" +
 			"<ps>0</ps><subitems><lop-item t=\"person-field\"><title>Birth</title><field>Birth Date</field></lop-item></subitems></ui-item></ui-item></p></s></sdf>");
-		Make(repo, folder, sdfPath);
-	}
-
-	static void Make(string repo, string folder, string path)
-	{
-		string exe = Path.Combine(repo, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
-		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" -mx \"{path}\"") { UseShellExecute = false };
-		start.EnvironmentVariables["MONO_IOMAP"] = "all";
-		start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(folder, "data");
-		using Process process = Process.Start(start)!;
-		Assert.True(process.WaitForExit(180000), "the program did not exit");
-		Assert.Equal(0, process.ExitCode);
+		Assert.Equal(0, MakeSiteAndExit(folder, sdfPath));
 	}
 
 	public string Site { get; }
