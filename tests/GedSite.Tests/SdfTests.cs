@@ -38,7 +38,7 @@ public class SdfTests
 	/// <summary>
 	/// One logs folder for every conversion: the conversion logger keeps the path it was first given.
 	/// </summary>
-	private static readonly string kLogsFolderPath = Path.Combine(Path.GetTempPath(), "gs-sdf-logs");
+	private static readonly string kLogsFolderPath = SampleSite.NewFolder("sdf-logs");
 
 	private const string kNewFile =
 		"<gsfile version='5.15.0.0'><p k='main.site-title' v=''/>" +

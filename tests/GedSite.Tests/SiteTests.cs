@@ -30,10 +30,13 @@ internal static class SampleSite
 		}
 	}
 
-	/// <summary>An empty folder of the given name under the tests' one temporary folder.</summary>
+	/// <summary>
+	/// An empty folder of the given name under the test build's folder, so that suites of other
+	/// checkouts run at the same time have folders of their own.
+	/// </summary>
 	public static string NewFolder(string name)
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "gedsite-site-tests", name);
+		string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site-tests", name);
 		if (Directory.Exists(folder))
 			Directory.Delete(folder, true);
 		Directory.CreateDirectory(folder);
