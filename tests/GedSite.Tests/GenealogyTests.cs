@@ -176,7 +176,7 @@ public class GenealogyTests
 	public void AMalformedLineIsReportedWithItsLineNumber()
 	{
 		LoadSample(1);
-		string path = Path.Combine(Path.GetTempPath(), "gedsite-malformed.ged");
+		string path = Path.Combine(SampleSite.NewFolder("malformed"), "malformed.ged");
 		File.WriteAllText(path, "0 HEAD\n1 CHAR UTF-8\n0 @I1@ INDI\nNAME John /Smith/\n0 TRLR\n");
 		GedcomException error = Assert.Throws<GedcomException>(() => GedcomLoader.Load(path, "from-file"));
 		Assert.Equal(4, error.LineNumber);
