@@ -345,7 +345,8 @@ public class NewItemsTests : IClassFixture<NewItemsSite>
 	public void ATableWithSeededColumnsCanBeSavedAndIsBuilt()
 	{
 		Assert.True(_site.TableCanSave);
-		Assert.Contains("gs-pe-tag-table", _site.Page(Path.Combine("sample-o", "g1", "p1.htm")));
+		// A cell per seeded column: label, date and the tag's sentence.
+		Assert.Contains("<tr><td class=\"gs-pe-label\">Birth</td><td class=\"gs-pe-date\">12 Mar 1850</td><td class=\"gs-pe-sentence\">", _site.Page(Path.Combine("sample-o", "g1", "p1.htm")));
 	}
 
 	[Fact]
