@@ -299,6 +299,9 @@ public sealed class NewItemsSite
 		var peItems = file.GetValueElement("person-entry.pe-items")!;
 		pc.ParentElement = (XmlElement)peItems.PrependChild(Add(peItems, "pe-item-tag-set-table"))!;
 		file.SetPropertyValue(pc.ParentElement, "item.title", "Event Table");
+		// As the tag filter wizard's event entries leave it: events accepted, an events tree.
+		file.SetPropertyValue(pc.ParentElement, "criteria.accept-events", "1");
+		file.SetPropertyValue(pc.ParentElement, "criteria-tree-events", "");
 		var handler = new TagSetDialogHandler(pc, "pe-item-tag-set-table", true);
 		TableCanSave = handler.CanSave();
 
@@ -345,8 +348,10 @@ public class NewItemsTests : IClassFixture<NewItemsSite>
 	public void ATableWithSeededColumnsCanBeSavedAndIsBuilt()
 	{
 		Assert.True(_site.TableCanSave);
-		// A cell per seeded column: label, date and the tag's sentence.
-		Assert.Contains("<tr><td class=\"gs-pe-label\">Birth</td><td class=\"gs-pe-date\">12 Mar 1850</td><td class=\"gs-pe-sentence\">", _site.Page(Path.Combine("sample-o", "g1", "p1.htm")));
+		// A cell per seeded column: label, date and the tag's sentence; events only, no names.
+		string page = _site.Page(Path.Combine("sample-o", "g1", "p1.htm"));
+		Assert.Contains("<tr><td class=\"gs-pe-label\">Birth</td><td class=\"gs-pe-date\">12 Mar 1850</td><td class=\"gs-pe-sentence\">", page);
+		Assert.DoesNotContain("<tr><td class=\"gs-pe-label\">Name</td>", page);
 	}
 
 	[Fact]

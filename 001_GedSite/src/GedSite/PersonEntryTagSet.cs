@@ -1,6 +1,7 @@
 using System.Text;
 using System.Xml;
 using CalnoVia.Genealogy;
+using CalnoVia.Genealogy.Criteria;
 using CalnoVia.Html;
 using CalnoVia.Text;
 using CalnoVia.Xml;
@@ -28,6 +29,7 @@ namespace GedSite
         private HashSet<string> _filterTagTypes = new(StringComparer.OrdinalIgnoreCase);
         private string _filterPrimary = "both";
         private string _filterWitnessed = "both";
+        private TagPredicateCriteria _criteria;
         private string _sort = "by-date";
         private VirtualTags? _virtualTags;
 
@@ -67,6 +69,8 @@ namespace GedSite
                 }
             }
             _sort = file.GetValueString(valueElement, "item.tag-set-sort");
+            // The event and name filter trees that the tag filter wizard and the file converter write.
+            _criteria = new TagPredicateCriteria(_pc, valueElement);
 
             containerClasses = ("gs-pe-tag-set " + file.GetValueString(valueElement, "item.css-class")).Trim();
 
@@ -147,7 +151,7 @@ namespace GedSite
             {
                 return false;
             }
-            return true;
+            return _criteria.Filter(participant, tag);
         }
 
         private void Sort()
