@@ -109,6 +109,8 @@ public class SiteTests
 		Assert.Contains("<title>Main Page</title>", main);
 		Assert.Contains("href=\"../up/ni1.htm\"", main);
 		Assert.Contains("href=\"../st/gs-site.css", main);
+		// The subtitle is not included unless asked for.
+		Assert.DoesNotContain("gs-site-subtitle", main);
 
 		// A person page: the person, the events as sentences with citation markers, the family,
 		// and the numbered citation list that names the source.
@@ -130,6 +132,15 @@ public class SiteTests
 		Assert.Contains("#gs-container", css);
 		Assert.Contains("#gs-header { background: #1f4e79;", css);
 		Assert.DoesNotContain("<%", css);
+	}
+
+	[Fact]
+	public void TheSiteSubtitleIsOnThePagesWhenIncluded()
+	{
+		string site = MakeSample("subtitle", s => s.Replace("<p k=\"main.site-title\" v=\"The Smith Family\" />",
+			"<p k=\"main.site-title\" v=\"The Smith Family\" /><p k=\"main.include-subtitle\" v=\"1\" /><p k=\"main.site-subtitle\" v=\"Smiths of Springfield\" />"));
+		foreach (string page in new[] { Path.Combine("up", "index.htm"), Path.Combine("g1", "p1.htm") })
+			Assert.Contains("<div class=\"gs-site-subtitle\">Smiths of Springfield</div>", File.ReadAllText(Path.Combine(site, page)));
 	}
 
 	[Fact]
