@@ -144,6 +144,16 @@ public class SiteTests
 	}
 
 	[Fact]
+	public void TheDefaultSentenceShowsTheValueAndTheNoteTheTagHolds()
+	{
+		// With no sentence of its own the settings file takes the default of the definitions.
+		string site = MakeSample("default-sentence", s => System.Text.RegularExpressions.Regex.Replace(s, "<p k=\"format.default-sentence\"[^>]*>", ""));
+		string people = File.ReadAllText(Path.Combine(site, "g1", "p1.htm"));
+		Assert.Contains("occupation Blacksmith from 1872 to 1915 in Springfield", people);
+		Assert.Contains("note. John Smith kept the blacksmith's shop on Main Street for more than forty years.<br/>He was known", people);
+	}
+
+	[Fact]
 	public void MakeSiteFromTheCommandLineEndsWithAnErrorCodeWhenTheDataFileIsMissing()
 	{
 		string folder = NewFolder("mx-missing");
