@@ -190,6 +190,38 @@ public class SiteTests
 		Assert.Contains("Smith, John</a>", Page(Path.Combine("wi", "ni1.htm")));
 	}
 
+	[Fact]
+	public void AncestryExhibitsDownloadedIntoTheMediaFolderAreShownAndCopied()
+	{
+		// Mary's exhibit has Ancestry's address, Anna's an empty FILE; Download Media put both
+		// into the media folder under their object IDs.
+		string folder = CopySample("ancestry");
+		Directory.CreateDirectory(Path.Combine(folder, "media"));
+		foreach (string id in new[] { "1111", "2222" })
+			File.Copy(Path.Combine(folder, "sample-photo.png"), Path.Combine(folder, "media", id + ".jpg"));
+		string ged = File.ReadAllText(Path.Combine(folder, "sample.ged"))
+			.Replace("1 FAMS @F1@\n0 @I3@", "1 OBJE @M2@\n1 FAMS @F1@\n0 @I3@").Replace("2 PEDI adopted\n", "2 PEDI adopted\n1 OBJE @M3@\n")
+			.Replace("0 TRLR", "0 @M2@ OBJE\n1 FILE https://mediasvc.ancestry.com/v2/image/namespaces/1093/media/1111.jpg?client=Trees\n2 FORM jpg\n2 TITL Mary\n1 _OID 1111\n"
+				+ "0 @M3@ OBJE\n1 FILE\n2 FORM jpg\n2 TITL Anna\n1 _OID 2222\n0 TRLR");
+		File.WriteAllText(Path.Combine(folder, "sample.ged"), ged);
+		string gsfile = Path.Combine(folder, "sample.gsfile");
+		File.WriteAllText(gsfile, File.ReadAllText(gsfile)
+			.Replace("<p k=\"gendex.gendex\"", "<p k=\"exhibits.media-folder\" v=\"" + Path.Combine(folder, "media") + "\" /><p k=\"gendex.gendex\"")
+			.Replace("<p k=\"user-items.user-items\" v=\"\">", "<p k=\"user-items.user-items\" v=\"\"><p k=\"item-exhibit-gallery\"><p k=\"item.enabled\" v=\"1\" />"
+				+ "<p k=\"item.filename\" v=\"gallery\" /><p k=\"item.pageset\" v=\"pageset-userpage\" /><p k=\"item-gallery-exhibits.parent-person\" v=\"1\" /></p>"));
+		Assert.Equal(0, MakeSiteAndExit(folder, "sample.gsfile"));
+		string site = Path.Combine(folder, "sample-o");
+
+		string people = File.ReadAllText(Path.Combine(site, "g1", "p1.htm"));
+		string gallery = File.ReadAllText(Path.Combine(site, "up", "gallery.htm"));
+		foreach (string id in new[] { "1111", "2222" })
+		{
+			Assert.Contains("<img src=\"../ex/" + id + ".jpg\"", people);
+			Assert.Contains("<a href=\"../ex/" + id + ".jpg\" class=\"gs-lightbox\">", gallery);
+			Assert.True(File.Exists(Path.Combine(site, "ex", id + ".jpg")));
+		}
+	}
+
 	static PropertiesContext NewContext(string folder, string settings)
 	{
 		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));

@@ -854,7 +854,10 @@ public sealed class GedcomConverter
 		bool isUrl = path.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || path.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
 		string fullPath = path.Length == 0 || isUrl ? path : GetFullPath(path);
 
-		ExhibitType type = path.Length == 0 ? ExhibitType.Text : Exhibit.GetTypeFromFileName(form.Length > 0 && Path.GetExtension(path).Length == 0 ? "." + form : path);
+		// The kind comes from the file name without a web address's query ("<id>.jpg?client=Trees"),
+		// else from FORM; an object with neither file nor FORM is text.
+		string name = isUrl ? path.Split('?', '#')[0] : path;
+		ExhibitType type = name.Length == 0 && form.Length == 0 ? ExhibitType.Text : Exhibit.GetTypeFromFileName(form.Length > 0 && Path.GetExtension(name).Length == 0 ? "." + form : name);
 		Exhibit exhibit = type == ExhibitType.Image ? new ImageExhibit(_nextExhibitID++) { RawFilePath = fullPath } : new Exhibit(_nextExhibitID++, type);
 		exhibit.Title = title;
 		exhibit.Format = form;
@@ -862,7 +865,7 @@ public sealed class GedcomConverter
 			exhibit.Url = path;
 		else
 			exhibit.FilePath = fullPath;
-		exhibit.IsExternal = path.Length > 0;
+		exhibit.IsExternal = type != ExhibitType.Text || path.Length > 0;
 		string note = string.Join("\n", record.ChildrenOf("NOTE").Select(ResolveNote));
 		if (note.Length > 0)
 		{
@@ -887,7 +890,7 @@ public sealed class GedcomConverter
 		if (exhibit.Attributes.TryGetValue("OID", out string? oid))
 		{
 			exhibit.Attributes["RemoteId"] = oid;
-			exhibit.Attributes["RemoteType"] = form.Length > 0 ? form : Path.GetExtension(path).TrimStart('.');
+			exhibit.Attributes["RemoteType"] = form.Length > 0 ? form : Path.GetExtension(name).TrimStart('.');
 		}
 		if (exhibit is ImageExhibit shortTitled)
 			shortTitled.ShortTitle = record.ChildValue("_STITL");
