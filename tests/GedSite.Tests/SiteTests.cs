@@ -222,6 +222,22 @@ public class SiteTests
 		}
 	}
 
+	[Fact]
+	public void NameIconsGoOnTheSubjectParentAndChildNamesOfThePersonPage()
+	{
+		static string Icon(string place) => "<p k=\"item-name-icon\"><p k=\"item.enabled\" v=\"1\" /><p k=\"item-name-icon.image\" v=\"ui/" + place
+			+ ".png\" /><p k=\"item-name-icon.loc-" + place + "-name\" v=\"1\" /></p>";
+		string site = MakeSample("name-icons", s => s
+			.Replace("<p k=\"citation-repositories\"", "<p k=\"name-icons.name-icons\" v=\"\">" + Icon("subject") + Icon("parent") + Icon("child") + "</p><p k=\"citation-repositories\"")
+			.Replace("<p k=\"pe-item-tag-set-body\">", "<p k=\"pe-item-parent-section\"><p k=\"item.enabled\" v=\"1\" /></p><p k=\"pe-item-tag-set-body\">"));
+		string people = File.ReadAllText(Path.Combine(site, "g1", "p1.htm"));
+
+		// Each place has its own icon: John's heading, John as William's father, William as John's child.
+		Assert.Contains("<h2 class=\"gs-person-name\">John Smith<img class=\"gs-name-icon-after\" alt=\"\" src=\"../ui/subject.png\">", people);
+		Assert.Contains("<span class=\"gs-pe-parent-name\"><a href=\"#i1\">John Smith</a><img class=\"gs-name-icon-after\" alt=\"\" src=\"../ui/parent.png\"></span>", people);
+		Assert.Contains("<span class=\"gs-pe-child-name\"><a href=\"#i3\">William Henry Smith</a><img class=\"gs-name-icon-after\" alt=\"\" src=\"../ui/child.png\"></span>", people);
+	}
+
 	static PropertiesContext NewContext(string folder, string settings)
 	{
 		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));

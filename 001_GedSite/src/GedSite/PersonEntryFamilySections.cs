@@ -561,7 +561,7 @@ namespace GedSite
         // family section filter.
         bool isParent = GetChildrenCount(person) > 0;
         string label = GetChildLabel(subject, participant);
-        return new FormatDataPersonChild(participant, _oc.PersonLink.GetLinkOrName(person.ID, name), lifespan, participant.IsPrimary, showNonPrimary, number, isParent, label);
+        return new FormatDataPersonChild(participant, _oc.NameIcons.GetIcons(NameIconContext.ChildName, person, _oc.PersonLink.GetLinkOrName(person.ID, name)), lifespan, participant.IsPrimary, showNonPrimary, number, isParent, label);
       }
       else // partner
       {

@@ -40,7 +40,7 @@ namespace GedSite
         {
             string name = parent.Name.Format(null, CalnoVia.Utility.PartsFormatType.Inner);
             string lifespan = _oc.DateFormats.FamilySectionLifespan.Format(parent.Birth, parent.Death);
-            return new FormatDataPersonParent(parent, _oc.PersonLink.GetLinkOrName(parent.ID, name), lifespan, _pc.GetStringsValue(labelKey));
+            return new FormatDataPersonParent(parent, _oc.NameIcons.GetIcons(NameIconContext.ParentName, parent, _oc.PersonLink.GetLinkOrName(parent.ID, name)), lifespan, _pc.GetStringsValue(labelKey));
         }
     }
 }

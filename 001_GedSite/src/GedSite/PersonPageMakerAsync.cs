@@ -465,7 +465,7 @@ namespace GedSite
                 personEntry.AddFormatData(personEntrySubject);
             }
 
-            FormatDataPersonSubject fdps = new(person, person.Name.Format(null), _outputContext.DateFormats.SubjectLifespan.Format(person.Birth, person.Death));
+            FormatDataPersonSubject fdps = new(person, _outputContext.NameIcons.GetIcons(NameIconContext.SubjectName, person, person.Name.Format(null)), _outputContext.DateFormats.SubjectLifespan.Format(person.Birth, person.Death));
             HtmlBuilder output = new()
             {
                 IsXHtml = page.Html.IsXHtml
