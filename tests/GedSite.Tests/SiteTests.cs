@@ -238,6 +238,22 @@ public class SiteTests
 		Assert.Contains("<span class=\"gs-pe-child-name\"><a href=\"#i3\">William Henry Smith</a><img class=\"gs-name-icon-after\" alt=\"\" src=\"../ui/child.png\"></span>", people);
 	}
 
+	[Fact]
+	public void APersonWithNoExhibitGetsTheFirstEnabledSilhouette()
+	{
+		static string Silhouette(string enabled, string image) => "<p k=\"pe-item-silhouette\"><p k=\"item.enabled\" v=\"" + enabled
+			+ "\" /><p k=\"pe-item-silhouette.image\" v=\"ui/" + image + ".png\" /><p k=\"pe-item-silhouette.width\" v=\"40\" />"
+			+ "<p k=\"pe-item-silhouette.height\" v=\"50\" /><p k=\"pe-item-silhouette.tool-tip\" v=\"No photo\" /></p>";
+		string site = MakeSample("silhouette", s => s.Replace("<p k=\"item.title\" v=\"Person Exhibits\" />", "<p k=\"item.title\" v=\"Person Exhibits\" />"
+			+ "<p k=\"pe-item-silhouettes\" v=\"\">" + Silhouette("0", "off") + Silhouette("1", "first") + Silhouette("1", "second") + "</p>"));
+		string people = File.ReadAllText(Path.Combine(site, "g1", "p1.htm"));
+
+		// Mary has no exhibit, John has his photo.
+		string silhouette = "<div class=\"gs-exhibits gs-exhibits-person\"><img class=\"gs-silhouette\" src=\"../ui/first.png\" alt=\"\" width=\"40\" height=\"50\" title=\"No photo\"></div>";
+		Assert.Contains(silhouette, people.Substring(people.IndexOf("id=\"i2\"")));
+		Assert.DoesNotContain(silhouette, people.Substring(0, people.IndexOf("id=\"i2\"")));
+	}
+
 	static PropertiesContext NewContext(string folder, string settings)
 	{
 		var runtime = new FolderSet(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime"));
