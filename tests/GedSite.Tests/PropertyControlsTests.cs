@@ -70,6 +70,30 @@ public class PropertyControlsTests
 		Assert.Equal("item-page:Welcome[item-heading:Top[]]", Saved());
 	}
 
+	[Fact]
+	public void AThemeColourClearedInTheEditorTakesTheThemesValue()
+	{
+		EnsureDisplay();
+		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
+		var file = new PropertyFile();
+		file.SetPropertyValue("theme.theme", "Simple Blue");
+		file.SetPropertyValue("theme-backcolor.page-background-color", "#123456");
+		// As an older Save left a cleared colour.
+		file.SetPropertyValue("theme-backcolor.header-background-color", "");
+		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths(), new FolderSet(runtime));
+		using var window = new Form();
+		var editor = new PropertiesControl { Dock = DockStyle.Fill };
+		window.Controls.Add(editor);
+		window.Show();
+		editor.Initialize(pc);
+		editor.Group = "theme-backcolor";
+		editor.SetPropertyValue("theme-backcolor.page-background-color", "");
+		Assert.Null(file.GetValueElement("theme-backcolor.page-background-color"));
+		new GedSiteTheme(pc).Load(false);
+		Assert.Equal("#eef1f5", file.GetValueString("theme-backcolor.page-background-color"));
+		Assert.Equal("#1f4e79", file.GetValueString("theme-backcolor.header-background-color"));
+	}
+
 	/// <summary>
 	/// Answers the next item window: sets its title, when given, and presses OK or Cancel.
 	/// </summary>

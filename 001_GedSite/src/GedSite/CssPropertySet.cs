@@ -33,7 +33,7 @@ internal abstract class CssPropertySet
 
     /// <summary>
     /// Finds the set's folder and puts the values of its property file into the settings. With
-    /// overwrite false a value the settings file already holds is kept.
+    /// overwrite false a value the settings file already holds is kept; an empty one is not set.
     /// </summary>
     public void Load(bool overwrite)
     {
@@ -56,7 +56,7 @@ internal abstract class CssPropertySet
             if (node is XmlElement element && element.Name == "p" && element.HasAttribute("v"))
             {
                 string key = element.GetAttribute("k");
-                if (overwrite || _pc.File.GetValueElement(key) == null)
+                if (overwrite || _pc.File.GetValueString(key, false).Length == 0)
                 {
                     _pc.File.SetPropertyValue(key, element.GetAttribute("v"));
                 }

@@ -15,6 +15,7 @@ public class PropertiesControl : UserControl
     private const string kBooleanClass = "boolean";
     private const string kFileClass = "file";
     private const string kTreeClass = "tree";
+    private const string kColorClass = "color";
 
     private readonly SplitContainer _split;
     private readonly TreeView _groupTree;
@@ -297,6 +298,15 @@ public class PropertiesControl : UserControl
         if (control is PropertyControlTree)
         {
             file.Changed = true;
+        }
+        else if (value.Length == 0 && control?.Definition.Class == kColorClass)
+        {
+            // A cleared colour is not set, so the theme's value or the default applies.
+            if (file.GetValueElement(CurrentElement, key) is XmlElement element)
+            {
+                CurrentElement.RemoveChild(element);
+                file.Changed = true;
+            }
         }
         else
         {
