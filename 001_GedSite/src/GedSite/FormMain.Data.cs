@@ -83,6 +83,9 @@ namespace GedSite
             if (filePath.Length == 0)
             {
                 log.Info("The settings name no data file");
+                // -m makes nothing then; it tells why, as for a missing file.
+                if (_startup.MakePending)
+                    ShowMakeMessage(MessageBoxIcon.Error, GetName("ui.error-no-data-file"));
                 DataLoaded?.Invoke(this, new RunWorkerCompletedEventArgs(null, null, true));
                 return;
             }

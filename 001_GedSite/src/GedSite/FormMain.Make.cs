@@ -25,6 +25,12 @@ namespace GedSite
         /// </summary>
         private bool _makeUserPages = true;
 
+        /// <summary>
+        /// The last data load ended with the data loaded; a make refuses otherwise, as -mx does,
+        /// since it would build an empty site over the old one.
+        /// </summary>
+        private bool _dataLoaded;
+
         private void InitializeMakeMenu()
         {
             _menuFileMakeSite = new ToolStripMenuItem(GetName("ui.menu-file-make-site"), null, (s, e) => MakeSite(), Keys.F5) { Name = "menuFileMakeSite" };
@@ -61,6 +67,7 @@ namespace GedSite
         /// </summary>
         private void FormMain_Make_DataLoaded(object? sender, RunWorkerCompletedEventArgs e)
         {
+            _dataLoaded = e.Error == null && !e.Cancelled;
             if (!_startup.MakePending)
                 return;
             _startup.MakePending = false;
@@ -81,6 +88,12 @@ namespace GedSite
             if (pc == null || IsDataLoading || _siteMaker != null)
             {
                 ExitIfPending(false);
+                return;
+            }
+            if (!_dataLoaded)
+            {
+                log.Error("The site was not made: no data file is loaded");
+                ShowMakeMessage(MessageBoxIcon.Error, GetName("ui.error-data-not-loaded"));
                 return;
             }
 
