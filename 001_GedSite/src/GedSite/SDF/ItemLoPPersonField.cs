@@ -20,7 +20,7 @@ namespace GedSite.SDF
             {
                 field = "Name";
             }
-            field = PropertyMaps.TransformEnum(field, "Name:name:Given Name:given:Surname:surname:Gender:gender:Father:father:Mother:mother:Birth Date:date-birth:Birth Year:year-birth:Death Date:date-death:Death Year:year-death:Last Edited:date-last-edited", "");
+            field = PropertyMaps.TransformEnum(field, "Name:name:Given Name:given-name:Surname:surname:Gender:gender:Father:father:Mother:mother:Birth Date:date-birth:Birth Year:year-birth:Death Date:date-death:Death Year:year-death:Last Edited:date-last-edited", "");
             string customReferenceValue = string.Empty;
             // This runs after the map, which yields "" for values not in its list, so it compares
             // against the mapped result.
