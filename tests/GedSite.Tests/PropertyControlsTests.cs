@@ -95,26 +95,74 @@ public class PropertyControlsTests
 	}
 
 	/// <summary>
+	/// A page with a Box Pedigree given only its subject, and a List of People with a Given Name
+	/// column, added in the editor as a user adds them, then saved and built by the program.
+	/// </summary>
+	[Fact]
+	public void ItemsAddedInTheEditorWithTheDefaultsTheirWindowsShowAreBuilt()
+	{
+		EnsureDisplay();
+		string folder = SampleSite.CopySample("editor-defaults"), path = Path.Combine(folder, "sample.gsfile");
+		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
+		var file = new PropertyFile(path);
+		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths { BasePath = path }, new FolderSet(runtime));
+		pc.LoadNames("en-us");
+		using var window = new Form();
+		var editor = new PropertiesControl { Dock = DockStyle.Fill };
+		window.Controls.Add(editor);
+		window.Show();
+		editor.Initialize(pc);
+		editor.Group = "user-items";
+		var tree = (PropertyControlTree)editor.GetControlByKey("user-items.user-items")!;
+
+		Answer([("item.title", "Tree"), ("item.filename", "tree")]);
+		tree.AddItem("item-page");
+		Answer([("chart.subject", "3")]);
+		tree.AddItem("item-box-pedigree");
+		Answer([("item.title", "Names")], then: lop =>
+		{
+			Answer([("lop-pi.field", "given-name")]);
+			((PropertyControlTree)lop.GetControlByKey("lop-items")!).AddItem("lop-pi");
+		});
+		tree.AddItem("item-lop");
+		file.Save();
+		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
+
+		// The pedigree shows the subject's parents; the list a given name alone in its cell.
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "tree.htm"));
+		Assert.Contains("Mary Jones</a>", page);
+		Assert.Contains(">William Henry<", page);
+	}
+
+	/// <summary>
 	/// Answers the next item window: sets its title, when given, and presses OK or Cancel.
 	/// </summary>
-	private static void Answer(string? title, bool ok = true)
+	private static void Answer(string? title, bool ok = true) => Answer(title is null ? [] : [("item.title", title)], ok);
+
+	/// <summary>
+	/// Answers the next item window that shows the first of the settings: sets them, runs the
+	/// action (which may add sub-items) and presses OK or Cancel.
+	/// </summary>
+	private static void Answer((string Key, string Value)[] values, bool ok = true, Action<PropertiesControl>? then = null)
 	{
 		var timer = new System.Windows.Forms.Timer { Interval = 50 };
 		timer.Tick += (_, _) =>
 		{
-			var form = Application.OpenForms.OfType<FormPropertyEditor>().FirstOrDefault();
-			if (form is null)
+			var control = Application.OpenForms.OfType<FormPropertyEditor>().Select(f => All(f).OfType<PropertiesControl>().Single())
+				.LastOrDefault(c => values.Length == 0 || c.GetControlByKey(values[0].Key) is not null);
+			if (control is null)
 			{
 				return;
 			}
 
 			timer.Dispose();
-			if (title is not null)
+			foreach (var (key, value) in values)
 			{
-				All(form).OfType<PropertiesControl>().Single().SetPropertyValue("item.title", title);
+				control.SetPropertyValue(key, value);
 			}
 
-			All(form).OfType<Button>().Single(b => b.Text == (ok ? "OK" : "Cancel")).PerformClick();
+			then?.Invoke(control);
+			All(control.FindForm()).OfType<Button>().Single(b => b.Text == (ok ? "OK" : "Cancel")).PerformClick();
 		};
 		timer.Start();
 	}

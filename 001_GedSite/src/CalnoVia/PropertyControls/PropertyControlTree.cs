@@ -97,6 +97,7 @@ public partial class PropertyControlTree : PropertyControl
         item.SetAttribute("v", string.Empty);
         parent.AppendChild(item);
         Context.File.EnableItems(item);
+        WriteDefaults(item, Context.Definitions.GetGroup(itemKey));
 
         var edited = _owner.EditItem(item, true);
         LoadTree(edited);
@@ -118,6 +119,28 @@ public partial class PropertyControlTree : PropertyControl
         }
 
         return node is not null;
+    }
+
+    /// <summary>
+    /// Writes the defaults that the item's window shows, of its settings and of its groups that are
+    /// not items, into the new item, since some readers take no default.
+    /// </summary>
+    private void WriteDefaults(XmlElement item, PropertyDefinitionGroup group)
+    {
+        foreach (var member in group.Members)
+        {
+            if (member is PropertyDefinitionGroup subGroup)
+            {
+                if (!subGroup.IsItem)
+                {
+                    WriteDefaults(item, subGroup);
+                }
+            }
+            else if (member.DefaultValue.Length > 0 && Context.File.GetValueElement(item, member.Key) is null)
+            {
+                Context.File.SetPropertyValue(item, member.Key, member.DefaultValue);
+            }
+        }
     }
 
     protected override string GetValue() => string.Empty;
