@@ -122,6 +122,9 @@ namespace GedSite
             else if (!e.Cancelled)
             {
                 log.Info("Loaded {0}: {1} people, {2} families, {3} sources", filePath, Database.People.Count, Database.Families.Count, Database.Sources.Count);
+                // The tag types of the data, offered by name by the editor's tag type lists.
+                PropertiesContext?.AddDataList("tag-types", Database.TagTypes.OrderBy(t => t.Name, StringComparer.OrdinalIgnoreCase)
+                    .Select(t => (IPropertySourceListItem)new PropertySourceListItem(t.Key, t.Name)).ToList());
             }
             DataLoaded?.Invoke(this, e);
         }

@@ -294,6 +294,11 @@ namespace GedSite
             // The input folder holds the user's files for the site; it is made beside the file.
             Directory.CreateDirectory(paths.GetInputFolderPath(file.FilePath));
             var pc = new PropertiesContext(file, GetDefinitions(), paths, GetFolderSet()) { Names = GetUiNames() };
+            // The map link services are the definition files in Scripts\MapLinks, named as the
+            // place links look them up.
+            pc.AddDataList("map-link-services", GetFolderSet().GetSubFolders(@"Scripts\MapLinks", false)
+                .SelectMany(folder => Directory.GetFiles(folder, "*.xml")).Select(Path.GetFileNameWithoutExtension).Distinct(StringComparer.OrdinalIgnoreCase)
+                .Select(name => (IPropertySourceListItem)new PropertySourceListItem(name, name)).ToList());
 
             if (file.Version.CompareTo(ProgramVersion.Version) < 0)
             {

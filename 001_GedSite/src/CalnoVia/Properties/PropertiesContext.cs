@@ -200,4 +200,9 @@ public class PropertiesContext
     /// Registers a named list of choices (e.g. "attributes") that list settings can offer.
     /// </summary>
     public void AddDataList(string name, List<IPropertySourceListItem> items) => _shared.DataLists[name] = items;
+
+    /// <summary>
+    /// The choices of the named data list; none when no list of that name is registered.
+    /// </summary>
+    public List<IPropertySourceListItem> GetDataList(string name) => _shared.DataLists.TryGetValue(name, out var items) ? items : [];
 }

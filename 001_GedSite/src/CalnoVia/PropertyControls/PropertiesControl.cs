@@ -8,7 +8,8 @@ namespace CalnoVia.PropertyControls;
 /// on the right an editor for each setting of the chosen group, bound to the context's
 /// <see cref="PropertiesContext.ParentElement"/>. The chosen group becomes the context's
 /// DefinitionsGroupKey. The control for a setting follows its definition: enum, button, class
-/// "boolean", "file" (or a file-name handler), "tree" (a tree of items), else a line of text.
+/// "boolean", "file" (or a file-name handler), "tree" (a tree of items), "key-list" (a list of
+/// keys), else a line of text.
 /// </summary>
 public class PropertiesControl : UserControl
 {
@@ -16,6 +17,7 @@ public class PropertiesControl : UserControl
     private const string kFileClass = "file";
     private const string kTreeClass = "tree";
     private const string kColorClass = "color";
+    private const string kKeyListClass = "key-list";
 
     private readonly SplitContainer _split;
     private readonly TreeView _groupTree;
@@ -172,7 +174,7 @@ public class PropertiesControl : UserControl
     /// </summary>
     public void SetPropertyValue(string key, string value)
     {
-        if (_controls.TryGetValue(key, out var control) && control is not PropertyControlTree)
+        if (_controls.TryGetValue(key, out var control) && !control.WritesElements)
         {
             control.PropertyValue = value;
         }
@@ -265,7 +267,7 @@ public class PropertiesControl : UserControl
                 continue;
             }
 
-            control.LoadValue(control is PropertyControlTree ? string.Empty : _pc.File.GetValueString(CurrentElement, definition.Key));
+            control.LoadValue(control.WritesElements ? string.Empty : _pc.File.GetValueString(CurrentElement, definition.Key));
             control.ValueCommitted += (_, _) => ChangeValue(control.Key, control.PropertyValue, control);
             _controls[definition.Key] = control;
             _panel.Controls.Add(control);
@@ -284,6 +286,7 @@ public class PropertiesControl : UserControl
             PropertyDefinitionEnum enumeration => new PropertyControlEnum(_pc!, enumeration),
             _ when definition.Class == kBooleanClass => new PropertyControlBoolean(_pc!, definition),
             _ when definition.Class == kTreeClass => new PropertyControlTree(_pc!, definition, this),
+            _ when definition.Class == kKeyListClass => new PropertyControlKeyList(_pc!, definition),
             _ when definition.Class == kFileClass || definition.FilenameHandlerClassName is not null => new PropertyControlFile(_pc!, definition),
             _ => new PropertyControlText(_pc!, definition),
         };
@@ -295,7 +298,7 @@ public class PropertiesControl : UserControl
     private void ChangeValue(string key, string value, PropertyControl? control)
     {
         var file = _pc!.File;
-        if (control is PropertyControlTree)
+        if (control is { WritesElements: true })
         {
             file.Changed = true;
         }
@@ -322,7 +325,7 @@ public class PropertiesControl : UserControl
         {
             var args = new PropertyValueChangedEventArgs(new PropertyValue(key, value));
             PropertyValueChanged?.Invoke(this, args);
-            if (args.PropertyValue.Value != value && control is not PropertyControlTree)
+            if (args.PropertyValue.Value != value && control is not { WritesElements: true })
             {
                 file.SetPropertyValue(CurrentElement, key, args.PropertyValue.Value);
                 control?.LoadValue(args.PropertyValue.Value);

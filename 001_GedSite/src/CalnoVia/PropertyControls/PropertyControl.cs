@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Reflection;
+using System.Xml;
 using CalnoVia.Utility;
 
 namespace CalnoVia.PropertyControls;
@@ -34,6 +35,12 @@ public abstract class PropertyControl : UserControl
     protected PropertiesContext Context { get; }
 
     protected Label Label { get; }
+
+    /// <summary>
+    /// True for a control that writes its value as elements under the setting's element (a tree of
+    /// items, a list of keys) itself; no "v" value is stored for it.
+    /// </summary>
+    public virtual bool WritesElements => false;
 
     /// <summary>
     /// Raised when the value changed through the control or <see cref="PropertyValue"/>.
@@ -306,5 +313,114 @@ public class PropertyControlButton : PropertyControl
             log.Error("Button {0} failed: {1}", Key, error);
             Messenger.ShowMsg(Messenger.MessageSeverity.Error, error.Message);
         }
+    }
+}
+
+/// <summary>
+/// A list of keys, held as &lt;item k="..."/&gt; children of the setting's element, which this
+/// control writes itself. The choices are the data list named by the definition's "list"
+/// attribute, shown by name and stored by key. In the "tag-types" list a name that is not among
+/// the choices (no data loaded, or a type the data lacks) can be typed, and is stored as the key
+/// the readers compare (<see cref="Genealogy.GenTagType.GetKeyFromName"/>).
+/// </summary>
+public class PropertyControlKeyList : PropertyControl
+{
+    private const string kTagTypesList = "tag-types";
+
+    private readonly ListBox _listBox;
+    private readonly ComboBox _comboBox;
+    private readonly List<IPropertySourceListItem> _choices;
+    private readonly List<string> _keys = [];
+
+    public PropertyControlKeyList(PropertiesContext pc, PropertyDefinition definition)
+        : base(pc, definition)
+    {
+        _choices = pc.GetDataList(definition.Attributes["list"] ?? string.Empty);
+        _listBox = new ListBox { Height = 80, Dock = DockStyle.Fill };
+        _comboBox = new ComboBox
+        {
+            Dock = DockStyle.Fill,
+            DropDownStyle = definition.Attributes["list"] == kTagTypesList ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList,
+        };
+        _comboBox.Items.AddRange(_choices.Select(c => c.Name).ToArray<object>());
+        var add = new Button { Text = pc.GetName("ui.keys-add"), AutoSize = true, Dock = DockStyle.Right };
+        add.Click += (_, _) => AddKey();
+        var remove = new Button { Text = pc.GetName("ui.items-delete"), AutoSize = true, Dock = DockStyle.Right };
+        remove.Click += (_, _) => RemoveKey();
+        var row = new Panel { Height = _comboBox.PreferredHeight + 4, Dock = DockStyle.Bottom };
+        row.Controls.AddRange([_comboBox, add, remove]);
+        var panel = new Panel { Height = _listBox.Height + row.Height };
+        panel.Controls.AddRange([_listBox, row]);
+        AddEditor(panel, panel.Height);
+    }
+
+    public override bool WritesElements => true;
+
+    protected override string GetValue() => string.Join(",", _keys);
+
+    /// <summary>
+    /// Shows the items of the setting's element; the value given is not used.
+    /// </summary>
+    protected override void SetValue(string value)
+    {
+        _keys.Clear();
+        var element = Context.File.GetValueElement(Context.ParentElement, Key);
+        if (element is not null)
+        {
+            _keys.AddRange(element.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "item").Select(e => e.GetAttribute("k")));
+        }
+
+        ShowKeys();
+    }
+
+    /// <summary>
+    /// Adds the key of the chosen or typed name at the end of the list, once.
+    /// </summary>
+    private void AddKey()
+    {
+        var name = _comboBox.Text.Trim();
+        var key = _choices.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase))?.Key
+            ?? (name.Length > 0 && _comboBox.DropDownStyle == ComboBoxStyle.DropDown ? Genealogy.GenTagType.GetKeyFromName(name) : null);
+        if (key is not null && !_keys.Contains(key, StringComparer.OrdinalIgnoreCase))
+        {
+            _keys.Add(key);
+            WriteKeys();
+        }
+    }
+
+    private void RemoveKey()
+    {
+        if (_listBox.SelectedIndex >= 0)
+        {
+            _keys.RemoveAt(_listBox.SelectedIndex);
+            WriteKeys();
+        }
+    }
+
+    /// <summary>
+    /// Writes the keys as the items of the setting's element, made when missing, and shows them.
+    /// </summary>
+    private void WriteKeys()
+    {
+        Context.File.SetPropertyValue(Context.ParentElement, Key, string.Empty);
+        var element = Context.File.GetValueElement(Context.ParentElement, Key)!;
+        foreach (var item in element.SelectNodes("item")!.Cast<XmlNode>().ToList())
+        {
+            element.RemoveChild(item);
+        }
+
+        foreach (var key in _keys)
+        {
+            element.AppendChild(new ItemElement(element.OwnerDocument, key).Element);
+        }
+
+        ShowKeys();
+        Commit();
+    }
+
+    private void ShowKeys()
+    {
+        _listBox.Items.Clear();
+        _listBox.Items.AddRange(_keys.Select(k => _choices.FirstOrDefault(c => string.Equals(c.Key, k, StringComparison.OrdinalIgnoreCase))?.Name ?? k).ToArray<object>());
     }
 }

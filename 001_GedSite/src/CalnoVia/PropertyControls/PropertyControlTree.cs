@@ -58,6 +58,8 @@ public partial class PropertyControlTree : PropertyControl
         UpdateButtons();
     }
 
+    public override bool WritesElements => true;
+
     /// <summary>
     /// Whether list items show their full text as a tool tip; set from the user's settings.
     /// </summary>
