@@ -134,6 +134,46 @@ public class PropertyControlsTests
 		Assert.Contains(">William Henry<", page);
 	}
 
+	[Fact]
+	public void ASelectedTagsListSetInTheEditorIsWrittenAsItemsAndTheTagSetShowsOnlyThoseTags()
+	{
+		EnsureDisplay();
+		string folder = SampleSite.CopySample("key-list");
+		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
+		var file = new PropertyFile(Path.Combine(folder, "sample.gsfile"));
+		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths(), new FolderSet(runtime));
+		pc.LoadNames("en-us");
+		pc.AddDataList("tag-types", [new PropertySourceListItem("db.tag-type-birth", "Birth")]);
+		var tagSet = (XmlElement)file.DocumentElement.SelectSingleNode("//p[@k='pe-item-tag-set-body']")!;
+		pc.ParentElement = tagSet;
+		pc.DefinitionsGroupKey = "pe-item-tag-set-tag-filter";
+		using var window = new Form();
+		var editor = new PropertiesControl { Dock = DockStyle.Fill };
+		window.Controls.Add(editor);
+		window.Show();
+		editor.Initialize(pc);
+		editor.SetPropertyValue("item.tag-filter-type", "selected");
+		var list = (PropertyControlKeyList)editor.GetControlByKey("item.tag-filter-tag-list")!;
+		var names = All(list).OfType<ComboBox>().Single();
+		var add = All(list).OfType<Button>().Single(b => b.Text == "Add");
+
+		// Birth is chosen from the data's tag types; Death, which the list lacks, is typed.
+		names.SelectedIndex = 0;
+		add.PerformClick();
+		names.Text = "Death";
+		add.PerformClick();
+		Assert.Equal(new[] { "db.tag-type-birth", "db.tag-type-death" },
+			file.GetValueElement(tagSet, "item.tag-filter-tag-list")!.SelectNodes("item/@k")!.Cast<XmlNode>().Select(a => a.Value));
+		file.Save();
+
+		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "g1", "p1.htm"));
+		Assert.Contains("birth on 12 Mar 1850", page);
+		Assert.Contains("death on 3 Nov 1920", page);
+		Assert.DoesNotContain("occupation from 1872", page);
+		Assert.DoesNotContain("Oak Ridge Cemetery", page);
+	}
+
 	/// <summary>
 	/// Answers the next item window: sets its title, when given, and presses OK or Cancel.
 	/// </summary>

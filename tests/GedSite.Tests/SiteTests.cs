@@ -398,6 +398,10 @@ public sealed class NewItemsSite
 		var events = Add(file.GetValueElement(map, "item-map-items")!, "item-map-events");
 		file.SetPropertyValue(events, "item-map-events.icon-file", "mapicon-dark-red.png");
 
+		// The map link services, as the editor's key list leaves them.
+		file.SetPropertyValue("places.map-link-services", "");
+		file.GetValueElement("places.map-link-services")!.AppendChild(new ItemElement(file.DocumentElement.OwnerDocument!, "osm"));
+
 		file.Save();
 		Assert.Equal(0, MakeSiteAndExit(folder, path));
 		Site = folder;
@@ -443,6 +447,13 @@ public class NewItemsTests : IClassFixture<NewItemsSite>
 	public void AListColumnConvertedFromAnSdfFileIsBuilt()
 	{
 		Assert.Contains("12 Mar 1850", _site.Page(Path.Combine("births-o", "up", "births.htm")));
+	}
+
+	[Fact]
+	public void APlaceWithCoordinatesLinksToTheChosenMapLinkService()
+	{
+		Assert.Contains("Springfield, Sangamon, Illinois, USA<a class=\"gs-pl gs-pl-osm\" href=\"https://www.openstreetmap.org/?mlat=39.8017&mlon=-89.6436#map=14/39.8017/-89.6436\"",
+			_site.Page(Path.Combine("sample-o", "g1", "p1.htm")));
 	}
 
 	[Fact]
