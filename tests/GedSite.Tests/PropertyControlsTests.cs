@@ -28,15 +28,10 @@ public class PropertyControlsTests
 	public void ItemsAddedCancelledEditedAndDeletedInTheItemTreeLeaveTheFileAsAnswered()
 	{
 		EnsureDisplay();
-		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
 		var file = new PropertyFile();
-		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths(), new FolderSet(runtime));
-		pc.LoadNames("en-us");
+		var pc = NewContext(file, new GedSitePaths());
 		using var window = new Form();
-		var editor = new PropertiesControl { Dock = DockStyle.Fill };
-		window.Controls.Add(editor);
-		window.Show();
-		editor.Initialize(pc);
+		var editor = ShowEditor(window, pc);
 		editor.Group = "user-items";
 		var tree = (PropertyControlTree)editor.GetControlByKey("user-items.user-items")!;
 		var view = All(tree).OfType<TreeView>().Single();
@@ -74,18 +69,14 @@ public class PropertyControlsTests
 	public void AThemeColourClearedInTheEditorTakesTheThemesValue()
 	{
 		EnsureDisplay();
-		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
 		var file = new PropertyFile();
 		file.SetPropertyValue("theme.theme", "Simple Blue");
 		file.SetPropertyValue("theme-backcolor.page-background-color", "#123456");
 		// As an older Save left a cleared colour.
 		file.SetPropertyValue("theme-backcolor.header-background-color", "");
-		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths(), new FolderSet(runtime));
+		var pc = NewContext(file, new GedSitePaths());
 		using var window = new Form();
-		var editor = new PropertiesControl { Dock = DockStyle.Fill };
-		window.Controls.Add(editor);
-		window.Show();
-		editor.Initialize(pc);
+		var editor = ShowEditor(window, pc);
 		editor.Group = "theme-backcolor";
 		editor.SetPropertyValue("theme-backcolor.page-background-color", "");
 		Assert.Null(file.GetValueElement("theme-backcolor.page-background-color"));
@@ -103,15 +94,10 @@ public class PropertyControlsTests
 	{
 		EnsureDisplay();
 		string folder = SampleSite.CopySample("editor-defaults"), path = Path.Combine(folder, "sample.gsfile");
-		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
 		var file = new PropertyFile(path);
-		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths { BasePath = path }, new FolderSet(runtime));
-		pc.LoadNames("en-us");
+		var pc = NewContext(file, new GedSitePaths { BasePath = path });
 		using var window = new Form();
-		var editor = new PropertiesControl { Dock = DockStyle.Fill };
-		window.Controls.Add(editor);
-		window.Show();
-		editor.Initialize(pc);
+		var editor = ShowEditor(window, pc);
 		editor.Group = "user-items";
 		var tree = (PropertyControlTree)editor.GetControlByKey("user-items.user-items")!;
 
@@ -139,19 +125,14 @@ public class PropertyControlsTests
 	{
 		EnsureDisplay();
 		string folder = SampleSite.CopySample("key-list");
-		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
 		var file = new PropertyFile(Path.Combine(folder, "sample.gsfile"));
-		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), new GedSitePaths(), new FolderSet(runtime));
-		pc.LoadNames("en-us");
+		var pc = NewContext(file, new GedSitePaths());
 		pc.AddDataList("tag-types", [new PropertySourceListItem("db.tag-type-birth", "Birth")]);
 		var tagSet = (XmlElement)file.DocumentElement.SelectSingleNode("//p[@k='pe-item-tag-set-body']")!;
 		pc.ParentElement = tagSet;
 		pc.DefinitionsGroupKey = "pe-item-tag-set-tag-filter";
 		using var window = new Form();
-		var editor = new PropertiesControl { Dock = DockStyle.Fill };
-		window.Controls.Add(editor);
-		window.Show();
-		editor.Initialize(pc);
+		var editor = ShowEditor(window, pc);
 		editor.SetPropertyValue("item.tag-filter-type", "selected");
 		var list = (PropertyControlKeyList)editor.GetControlByKey("item.tag-filter-tag-list")!;
 		var names = All(list).OfType<ComboBox>().Single();
@@ -177,6 +158,29 @@ public class PropertyControlsTests
 	/// <summary>
 	/// Answers the next item window: sets its title, when given, and presses OK or Cancel.
 	/// </summary>
+	/// <summary>
+	/// A context over the file with the program's definitions and its en-us names.
+	/// </summary>
+	private static PropertiesContext NewContext(PropertyFile file, GedSitePaths paths)
+	{
+		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
+		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), paths, new FolderSet(runtime));
+		pc.LoadNames("en-us");
+		return pc;
+	}
+
+	/// <summary>
+	/// The settings editor over the context, in the shown window.
+	/// </summary>
+	private static PropertiesControl ShowEditor(Form window, PropertiesContext pc)
+	{
+		var editor = new PropertiesControl { Dock = DockStyle.Fill };
+		window.Controls.Add(editor);
+		window.Show();
+		editor.Initialize(pc);
+		return editor;
+	}
+
 	private static void Answer(string? title, bool ok = true) => Answer(title is null ? [] : [("item.title", title)], ok);
 
 	/// <summary>
