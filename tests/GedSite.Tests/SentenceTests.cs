@@ -56,6 +56,10 @@ public class SentenceTests
 			Sentence(oc, john, john.Birth, template));
 		Assert.Equal("William Henry Smith Jr. was born in 1876 in Springfield, Sangamon, Illinois, USA to John Smith and Mary Jones.",
 			Sentence(oc, william, william.Birth, template));
+		// A failed note group leaves the full stop outside the date's closing bracket.
+		Person anna = Database.People[4];
+		Assert.Equal("Anna Smith death 1960 (in the spring of 1960).",
+			Sentence(oc, anna, anna.Death, oc.File.GetValueString("format.default-sentence")));
 		// The separator is written only after text: a table cell of a date and a place.
 		Assert.Equal("3 Nov 1920, Springfield, Sangamon, Illinois, USA",
 			Sentence(oc, john, john.Death, "<[D:NP]><[+:, ][L:NP]>"));

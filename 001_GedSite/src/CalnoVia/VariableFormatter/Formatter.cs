@@ -4,8 +4,8 @@ namespace CalnoVia.VariableFormatter;
 
 /// <summary>
 /// Runs a parsed template: appends its text and variables to a builder, after whatever the
-/// builder already holds. A group is dropped when a variable inside it emits nothing; of a
-/// group's alternatives the first that succeeds stands. A variable that fails outside any group
+/// builder already holds. A group is dropped when a variable inside it emits nothing, and its
+/// later items are not run; of a group's alternatives the first that succeeds stands. A variable that fails outside any group
 /// loses only its own text, and a failed inner group does not fail the outer one.
 /// </summary>
 public class Formatter
@@ -65,6 +65,14 @@ public class Formatter
                     i = dispatcher.GetSwitchHandler(context, switchStart).GetCaseIndex(context);
                     break;
                 case IEmitter item:
+                    // Once a group has failed its remaining items do not run: an item such as an
+                    // end-of-sentence mark can change the text before the group's start, which
+                    // cutting the group back would not undo.
+                    if (groups.Any(g => g.Failed))
+                    {
+                        i++;
+                        break;
+                    }
                     if (!item.Emit(context) && groups.Count > 0)
                         groups.Peek().Failed = true;
                     i++;
