@@ -120,6 +120,41 @@ public class PropertyControlsTests
 		Assert.Contains(">William Henry<", page);
 	}
 
+	/// <summary>
+	/// An Exhibit Gallery added in the editor, with the exhibits of people ticked and two of its sizes
+	/// changed in its window, shows John Smith's photo in boxes and a thumbnail of those sizes.
+	/// </summary>
+	[Fact]
+	public void AnExhibitGalleryAddedInTheEditorShowsThePeoplesExhibitsAtItsWindowsSizes()
+	{
+		EnsureDisplay();
+		string folder = SampleSite.CopySample("editor-gallery"), path = Path.Combine(folder, "sample.gsfile");
+		var file = new PropertyFile(path);
+		var pc = NewContext(file, new GedSitePaths { BasePath = path });
+		using var window = new Form();
+		var editor = ShowEditor(window, pc);
+		editor.Group = "user-items";
+		// The window's groups are chosen in its tree, as a user does, and set in their editors.
+		Answer([("item.title", "Photos"), ("item.filename", "photos")], then: gallery =>
+		{
+			var groups = All(gallery).OfType<TreeView>().Single().Nodes[0].Nodes;
+			Assert.Equal(new[] { "Gallery Header", "Exhibit Filters" }, groups.Cast<TreeNode>().Select(n => n.Text));
+			groups[0].TreeView.SelectedNode = groups[0];
+			gallery.SetPropertyValue("item-gallery-header.box-width", "120");
+			gallery.SetPropertyValue("item-gallery-header.thumb-width", "24");
+			groups[1].TreeView.SelectedNode = groups[1];
+			gallery.SetPropertyValue("item-gallery-exhibits.parent-person", "1");
+		});
+		((PropertyControlTree)editor.GetControlByKey("user-items.user-items")!).AddItem("item-exhibit-gallery");
+		file.Save();
+		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
+
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "photos.htm"));
+		Assert.Contains(".gs-img-gallery{width:120px;height:200px}", page);
+		Assert.Contains("width=\"24\" height=\"16\"", page);
+		Assert.Contains(">John Smith at his forge</a>", page);
+	}
+
 	[Fact]
 	public void ASelectedTagsListSetInTheEditorIsWrittenAsItemsAndTheTagSetShowsOnlyThoseTags()
 	{
