@@ -1,4 +1,6 @@
 using System.Xml;
+using CalnoVia.Genealogy;
+using CalnoVia.Genealogy.Criteria;
 using CalnoVia.Properties;
 using CalnoVia.Utility;
 using GedSite.SDF;
@@ -175,5 +177,37 @@ public class SdfTests
 		Assert.Contains("Mary Jones</a>", page);
 		Assert.DoesNotContain("[S]", page);
 		Assert.Contains("<table><tr><th>Name</th></tr><tr><td>John</td></tr></table>", File.ReadAllText(Path.Combine(folder, "sample-o", "up", "rows.htm")));
+	}
+
+	/// <summary>
+	/// An old list of people that excludes flag Branch values A and B, and a recent index of two
+	/// weeks, converted: the list keeps the other people and the index those changed in two weeks.
+	/// </summary>
+	[Fact]
+	public void AnOldExcludeFlagFilterAndAWeeksIndexKeepTheRightPeople()
+	{
+		string folder = SampleSite.NewFolder("sdf-filters");
+		string sdfPath = Path.Combine(folder, "old.sdf"), gsPath = Path.Combine(folder, "old.gsfile");
+		File.WriteAllText(sdfPath, "<sdf><s><n>User Items</n><p><n>Items</n>" +
+			"<ui-item t=\"LoP\"><title>Others</title><enabled>1</enabled><flag-label>Branch</flag-label><flag-include>Exclude</flag-include><flag-values>AB</flag-values></ui-item>" +
+			"<ui-item t=\"Custom Index\" st=\"1\"><title>Recent</title><enabled>1</enabled><since-type>Number of Weeks</since-type><periods>2</periods></ui-item>" +
+			"</p></s></sdf>");
+		File.WriteAllText(gsPath, kNewFile);
+		ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
+		ApplicationInformation.LogsFolderPath = kLogsFolderPath;
+		var pc = new PropertiesContext(new PropertyFile(gsPath), new PropertyDefinitions(), new GedSitePaths { BasePath = gsPath }, null!);
+		new SdfConverter(pc, sdfPath).Convert();
+
+		// Branch A changed 3 days ago, C 10 days ago, B 20 days ago; the fourth has neither.
+		var people = Enumerable.Range(1, 4).Select(id => new Person(id)).ToList();
+		for (int i = 0; i < 3; i++)
+		{
+			people[i].Attributes["Branch"] = "ACB".Substring(i, 1);
+			people[i].ChangeDate = new DateTimeDepth(DateTime.Now.AddDays(-new[] { 3, 10, 20 }[i]), DateDepth.Date);
+		}
+		int[] Kept(XmlNode tree) => people.Where(CriteriaTree.GetFilter(pc, (XmlElement)tree).Evaluate).Select(p => p.ID).ToArray();
+		var trees = pc.File.DocumentElement.SelectNodes("//p[@k='criteria-tree']")!;
+		Assert.Equal(new[] { 2, 4 }, Kept(trees[0]!));
+		Assert.Equal(new[] { 1, 2 }, Kept(trees[1]!));
 	}
 }

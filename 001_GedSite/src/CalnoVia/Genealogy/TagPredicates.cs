@@ -85,7 +85,8 @@ public sealed class TagPredicateHasSpouse : ITagPredicate
 
 /// <summary>
 /// Compares text by an operator: contains, not-contains, equals, not-equals, starts-with,
-/// ends-with, empty, not-empty, matches (a regular expression); case is ignored.
+/// not-starts-with, ends-with, not-ends-with, empty, not-empty, matches (a regular expression),
+/// not-matches; each "not-" operator is the negation of the one it names; case is ignored.
 /// </summary>
 public sealed class TextPredicate
 {
@@ -97,7 +98,7 @@ public sealed class TextPredicate
 	{
 		_filter = filter ?? string.Empty;
 		_value = value ?? string.Empty;
-		if (_filter == "matches")
+		if (_filter == "matches" || _filter == "not-matches")
 		{
 			try
 			{
@@ -120,10 +121,13 @@ public sealed class TextPredicate
 			"equals" => string.Equals(text, _value, StringComparison.OrdinalIgnoreCase),
 			"not-equals" => !string.Equals(text, _value, StringComparison.OrdinalIgnoreCase),
 			"starts-with" => text.StartsWith(_value, StringComparison.OrdinalIgnoreCase),
+			"not-starts-with" => !text.StartsWith(_value, StringComparison.OrdinalIgnoreCase),
 			"ends-with" => text.EndsWith(_value, StringComparison.OrdinalIgnoreCase),
+			"not-ends-with" => !text.EndsWith(_value, StringComparison.OrdinalIgnoreCase),
 			"empty" => text.Length == 0,
 			"not-empty" => text.Length > 0,
 			"matches" => _regex?.IsMatch(text) ?? false,
+			"not-matches" => !(_regex?.IsMatch(text) ?? false),
 			_ => true,
 		};
 	}

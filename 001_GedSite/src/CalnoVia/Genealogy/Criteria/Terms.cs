@@ -168,7 +168,7 @@ internal static class Ages
 
 /// <summary>
 /// When the person's record last changed (criteria.date-operator: before, after, between, within
-/// the last date-count date-unit days, months or years).
+/// the last date-count date-unit days, weeks, months or years).
 /// </summary>
 internal sealed class TermPersonLastEdited : CriteriaTerm
 {
@@ -213,6 +213,7 @@ internal sealed class TermPersonLastEdited : CriteriaTerm
 				DateTime since = _unit switch
 				{
 					"days" or "day" => DateTime.Now.AddDays(-_count),
+					"weeks" or "week" => DateTime.Now.AddDays(-7 * _count),
 					"months" or "month" => DateTime.Now.AddMonths(-_count),
 					_ => DateTime.Now.AddYears(-_count),
 				};
