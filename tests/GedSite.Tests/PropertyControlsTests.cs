@@ -86,8 +86,9 @@ public class PropertyControlsTests
 	}
 
 	/// <summary>
-	/// A page with a Box Pedigree given only its subject, and a List of People with a Given Name
-	/// column, added in the editor as a user adds them, then saved and built by the program.
+	/// A page with a Box Pedigree given only its subject, a List of People with a Given Name
+	/// column, and an Exhibit Gallery with the exhibits of people ticked and two of its sizes
+	/// changed, added in the editor as a user adds them, then saved and built by the program.
 	/// </summary>
 	[Fact]
 	public void ItemsAddedInTheEditorWithTheDefaultsTheirWindowsShowAreBuilt()
@@ -111,29 +112,6 @@ public class PropertyControlsTests
 			((PropertyControlTree)lop.GetControlByKey("lop-items")!).AddItem("lop-pi");
 		});
 		tree.AddItem("item-lop");
-		file.Save();
-		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
-
-		// The pedigree shows the subject's parents; the list a given name alone in its cell.
-		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "tree.htm"));
-		Assert.Contains("Mary Jones</a>", page);
-		Assert.Contains(">William Henry<", page);
-	}
-
-	/// <summary>
-	/// An Exhibit Gallery added in the editor, with the exhibits of people ticked and two of its sizes
-	/// changed in its window, shows John Smith's photo in boxes and a thumbnail of those sizes.
-	/// </summary>
-	[Fact]
-	public void AnExhibitGalleryAddedInTheEditorShowsThePeoplesExhibitsAtItsWindowsSizes()
-	{
-		EnsureDisplay();
-		string folder = SampleSite.CopySample("editor-gallery"), path = Path.Combine(folder, "sample.gsfile");
-		var file = new PropertyFile(path);
-		var pc = NewContext(file, new GedSitePaths { BasePath = path });
-		using var window = new Form();
-		var editor = ShowEditor(window, pc);
-		editor.Group = "user-items";
 		// The window's groups are chosen in its tree, as a user does, and set in their editors.
 		Answer([("item.title", "Photos"), ("item.filename", "photos")], then: gallery =>
 		{
@@ -145,11 +123,16 @@ public class PropertyControlsTests
 			groups[1].TreeView.SelectedNode = groups[1];
 			gallery.SetPropertyValue("item-gallery-exhibits.parent-person", "1");
 		});
-		((PropertyControlTree)editor.GetControlByKey("user-items.user-items")!).AddItem("item-exhibit-gallery");
+		tree.AddItem("item-exhibit-gallery");
 		file.Save();
 		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
 
-		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "photos.htm"));
+		// The pedigree shows the subject's parents; the list a given name alone in its cell.
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "tree.htm"));
+		Assert.Contains("Mary Jones</a>", page);
+		Assert.Contains(">William Henry<", page);
+		// The gallery shows the people's exhibits in boxes and thumbnails of its window's sizes.
+		page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "photos.htm"));
 		Assert.Contains(".gs-img-gallery{width:120px;height:200px}", page);
 		Assert.Contains("width=\"24\" height=\"16\"", page);
 		Assert.Contains(">John Smith at his forge</a>", page);

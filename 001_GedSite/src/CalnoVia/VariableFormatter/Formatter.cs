@@ -5,8 +5,9 @@ namespace CalnoVia.VariableFormatter;
 /// <summary>
 /// Runs a parsed template: appends its text and variables to a builder, after whatever the
 /// builder already holds. A group is dropped when a variable inside it emits nothing, and its
-/// later items are not run; of a group's alternatives the first that succeeds stands. A variable that fails outside any group
-/// loses only its own text, and a failed inner group does not fail the outer one.
+/// later items are not run; of a group's alternatives the first that succeeds stands. A variable
+/// that fails outside any group loses only its own text, and a failed inner group does not fail
+/// the outer one.
 /// </summary>
 public class Formatter
 {
