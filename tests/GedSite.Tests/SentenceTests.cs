@@ -74,6 +74,9 @@ public class SentenceTests
 		Assert.Equal("12 Mar 1850, Springfield, Sangamon, Illinois, USA", Cell(john, john.Birth, "date place"));
 		Assert.Equal("1876, 1950, John Smith", Cell(william, william.Birth, "year-birth year-death father"));
 		Assert.Equal("Smith, William H. Jr.", Cell(william, william.Birth, "name-rev-mi"));
+		// Age columns are read from the birth and death, not from the row's tag.
+		Assert.Equal("70 | 70 years", Cell(john, john.Birth, "age-death") + " | " + Cell(john, john.Birth, "age-ad"));
+		Assert.Equal("", Cell(john, john.Birth, "age-l"));
 
 		// Free text: text codes are replaced, words in brackets that are no codes stay.
 		oc.SetProperty("parish", "St Mary's");

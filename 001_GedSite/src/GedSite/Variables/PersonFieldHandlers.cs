@@ -1,4 +1,5 @@
 using CalnoVia.Genealogy;
+using CalnoVia.Genealogy.Criteria;
 using CalnoVia.Text;
 using CalnoVia.Utility;
 using CalnoVia.VariableFormatter;
@@ -274,22 +275,41 @@ internal sealed class LifespanHandler : PersonValueHandler
 
 /// <summary>
 /// A: the person's age at the tag: the age recorded with the tag, else the years from the birth to
-/// the tag's date, in words when "tags.expand-age" is on.
+/// the tag's date, in words when "tags.expand-age" is on. Options (the List of People's age
+/// columns, which have no tag): AD the age at death; L the age today of a living person; LAD the
+/// one of the two that applies; NAD the age at death as a bare number.
 /// </summary>
 internal sealed class AgeHandler : PersonValueHandler
 {
     private const string kMemoAge = "Age";
 
     private readonly AgeTextFormatter _formatter;
+    private readonly string _option;
 
     public AgeHandler(FormatterContext context, string parameters)
         : base(context, parameters)
     {
         _formatter = new AgeTextFormatter(((VariableContext)context.AppContext).OutputContext);
+        _option = new CodeAndParameters(parameters).Code.ToUpperInvariant();
     }
 
     public override string GetPersonValue(FormatterContext context, Participant participant)
     {
+        Person person = participant.Person;
+        if (_option is "AD" or "L" or "LAD" or "NAD")
+        {
+            GenDateRange? birth = person.Birth?.Date;
+            int? years = _option switch
+            {
+                "AD" or "NAD" => Ages.Years(birth, person.Death?.Date),
+                "L" => person.Living ? Ages.Years(birth, DateTime.Now) : null,
+                _ => person.Living ? Ages.Years(birth, DateTime.Now) : Ages.Years(birth, person.Death?.Date),
+            };
+            if (years is null or < 0)
+                return string.Empty;
+            return _option == "NAD" ? years.Value.ToString() : _formatter.FormatAgeText($"{years}y");
+        }
+
         Tag tag = ((VariableContext)context.AppContext).Tag;
         string age = tag?.Memo[kMemoAge] ?? string.Empty;
         if (age.Length == 0 && tag is not null && tag.Date.IsRegular && participant.Person.Birth?.Date.IsRegular == true)
