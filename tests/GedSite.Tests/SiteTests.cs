@@ -239,6 +239,25 @@ public class SiteTests
 	}
 
 	[Fact]
+	public void ALinksEntryShowsItsUrlLinkToEveryoneAndItsPersonLinkWhereItsFilterMatches()
+	{
+		// One person a page; the person link to William is for Anna (ID 4) only.
+		string site = MakeSample("links", s => s.Replace("\"page-sizes.people-per-page\" v=\"100\"", "\"page-sizes.people-per-page\" v=\"1\"")
+			.Replace("<p k=\"person-entry.pe-items\" v=\"\">", "<p k=\"person-entry.pe-items\" v=\"\"><p k=\"pe-item-links\"><p k=\"item.enabled\" v=\"1\" />"
+				+ "<p k=\"pe-item-links-list\" v=\"\"><p k=\"pe-item-link\"><p k=\"item.enabled\" v=\"1\" /><p k=\"item.title\" v=\"Family Site\" />"
+				+ "<p k=\"item.url\" v=\"https://example.org/\" /></p><p k=\"pe-item-link-person\"><p k=\"item.enabled\" v=\"1\" /><p k=\"item.title\" v=\"Brother\" />"
+				+ "<p k=\"item.id\" v=\"3\" /><p k=\"criteria-tree\" v=\"\"><p k=\"criteria-person-id\"><p k=\"item.enabled\" v=\"1\" />"
+				+ "<p k=\"criteria.count-numeric\" v=\"4\" /><p k=\"criteria-person-id.operator\" v=\"eq\" /></p></p></p></p></p>"));
+		string john = File.ReadAllText(Path.Combine(site, "g1", "p1.htm"));
+		string anna = File.ReadAllText(Path.Combine(site, "g1", "p4.htm"));
+
+		Assert.Contains("<a href=\"https://example.org/\">Family Site</a>", john);
+		Assert.DoesNotContain("Brother", john);
+		Assert.Contains("<a href=\"https://example.org/\">Family Site</a>", anna);
+		Assert.Contains("<a href=\"../g1/p3.htm#i3\">Brother</a>", anna);
+	}
+
+	[Fact]
 	public void APersonWithNoExhibitGetsTheFirstEnabledSilhouette()
 	{
 		static string Silhouette(string enabled, string image) => "<p k=\"pe-item-silhouette\"><p k=\"item.enabled\" v=\"" + enabled

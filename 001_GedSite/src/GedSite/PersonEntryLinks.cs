@@ -1,16 +1,20 @@
 using System.Xml;
 
+using CalnoVia.Xml;
+using GedSite.PersonEntries;
+
 namespace GedSite
 {
     /// <summary>
-    /// The subject's web links: person attributes whose value is an http or https address, each as a
-    /// link named by the attribute.
+    /// The subject's links: the entry's enabled URL and person links, in their order, each shown
+    /// where its People filter matches the subject.
     /// </summary>
     internal sealed class PersonEntryLinks : PersonEntry
     {
         private string _label = string.Empty;
         private FormatDataListType _listType;
         private bool _openNewContainer;
+        private readonly List<ItemConditionalLink> _links = [];
 
         public override void Initialize(OutputContext outputContext, XmlElement valueElement, int id)
         {
@@ -18,17 +22,23 @@ namespace GedSite
             InitializeLabels(valueElement, out _label, out _);
             _listType = FormatDataList.GetListType(_pc, valueElement);
             _openNewContainer = GetOpenNewContainer(_pc, valueElement);
+            foreach (XmlElement linkElement in valueElement.GetNodeList("p[@k='pe-item-links-list']/p"))
+            {
+                if (_pc.File.GetValueBoolean(linkElement, "item.enabled", false))
+                {
+                    _links.Add(new ItemConditionalLink(outputContext, _pc, linkElement));
+                }
+            }
         }
 
         public override void AddFormatData(PersonEntrySubject subject)
         {
             var links = new List<string>();
-            foreach (var attribute in subject.Person.Attributes)
+            foreach (var item in _links)
             {
-                string value = attribute.Value.Trim();
-                if (value.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || value.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+                if (item.TryGetLink(subject.Person, out string link))
                 {
-                    links.Add("<a href=\"" + System.Web.HttpUtility.HtmlAttributeEncode(value) + "\">" + System.Web.HttpUtility.HtmlEncode(attribute.Key) + "</a>");
+                    links.Add(link);
                 }
             }
             if (links.Count > 0)
