@@ -179,7 +179,7 @@ public class PropertyControlsTests
 	/// <summary>
 	/// A context over the file with the program's definitions and its en-us names.
 	/// </summary>
-	private static PropertiesContext NewContext(PropertyFile file, GedSitePaths paths)
+	internal static PropertiesContext NewContext(PropertyFile file, GedSitePaths paths)
 	{
 		var runtime = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Runtime");
 		var pc = new PropertiesContext(file, new PropertyDefinitions(Path.Combine(runtime, "Properties", "definitions.xml")), paths, new FolderSet(runtime));
@@ -190,7 +190,7 @@ public class PropertyControlsTests
 	/// <summary>
 	/// The settings editor over the context, in the shown window.
 	/// </summary>
-	private static PropertiesControl ShowEditor(Form window, PropertiesContext pc)
+	internal static PropertiesControl ShowEditor(Form window, PropertiesContext pc)
 	{
 		var editor = new PropertiesControl { Dock = DockStyle.Fill };
 		window.Controls.Add(editor);
@@ -244,6 +244,6 @@ public class PropertyControlsTests
 		Environment.SetEnvironmentVariable("DISPLAY", ":" + _xvfb.StandardOutput.ReadLine());
 	}
 
-	private static IEnumerable<Control> All(Control parent)
+	internal static IEnumerable<Control> All(Control parent)
 		=> parent.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
 }

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using System.Xml;
 using CalnoVia.Genealogy;
 using CalnoVia.Genealogy.Criteria;
@@ -209,5 +210,31 @@ public class SdfTests
 		var trees = pc.File.DocumentElement.SelectNodes("//p[@k='criteria-tree']")!;
 		Assert.Equal(new[] { 2, 4 }, Kept(trees[0]!));
 		Assert.Equal(new[] { 1, 2 }, Kept(trees[1]!));
+	}
+
+	/// <summary>
+	/// An old calendar whose events exclude flag Branch values A and B, converted and its events
+	/// opened in the editor: the People tree shows the criterion by its title and kind.
+	/// </summary>
+	[Fact]
+	public void AnOldFlagFilterShowsItsCriterionInTheEditorsTree()
+	{
+		PropertyControlsTests.EnsureDisplay();
+		string folder = SampleSite.NewFolder("sdf-flag-tree");
+		string sdfPath = Path.Combine(folder, "old.sdf"), gsPath = Path.Combine(folder, "old.gsfile");
+		File.WriteAllText(sdfPath, "<sdf><s><n>User Items</n><p><n>Items</n><ui-item t=\"Calendar\"><title>Days</title><enabled>1</enabled><subitems>" +
+			"<cal-item t=\"events\"><title>Others</title><flag-label>Branch</flag-label><flag-include>Exclude</flag-include><flag-values>AB</flag-values></cal-item>" +
+			"</subitems></ui-item></p></s></sdf>");
+		File.WriteAllText(gsPath, kNewFile);
+		ApplicationInformation.RtPath ??= new RuntimeConfigurationPath("Runtime");
+		ApplicationInformation.LogsFolderPath = kLogsFolderPath;
+		var pc = PropertyControlsTests.NewContext(new PropertyFile(gsPath), new GedSitePaths { BasePath = gsPath });
+		new SdfConverter(pc, sdfPath).Convert();
+
+		pc.ParentElement = (XmlElement)pc.File.DocumentElement.SelectSingleNode("//p[@k='item-calendar-events']")!;
+		pc.DefinitionsGroupKey = "item-calendar-events";
+		using var window = new Form();
+		var tree = PropertyControlsTests.ShowEditor(window, pc).GetControlByKey("criteria-tree")!;
+		Assert.Equal("Branch Does not match [AB] (Person Attribute)", PropertyControlsTests.All(tree).OfType<TreeView>().Single().Nodes[0].Text);
 	}
 }
