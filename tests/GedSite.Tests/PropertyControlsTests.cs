@@ -138,6 +138,43 @@ public class PropertyControlsTests
 		Assert.Contains(">John Smith at his forge</a>", page);
 	}
 
+	/// <summary>
+	/// A List of People added in the editor and given a People filter (Descendant of John Smith)
+	/// in its window lists his children and not him, his wife or anyone else.
+	/// </summary>
+	[Fact]
+	public void AListOfPeopleGivenAPeopleFilterInTheEditorListsOnlyThosePeople()
+	{
+		EnsureDisplay();
+		string folder = SampleSite.CopySample("lop-filter"), path = Path.Combine(folder, "sample.gsfile");
+		var file = new PropertyFile(path);
+		var pc = NewContext(file, new GedSitePaths { BasePath = path });
+		using var window = new Form();
+		var editor = ShowEditor(window, pc);
+		editor.Group = "user-items";
+		var tree = (PropertyControlTree)editor.GetControlByKey("user-items.user-items")!;
+
+		Answer([("item.title", "Children"), ("item.filename", "children")]);
+		tree.AddItem("item-page");
+		Answer([("item.title", "Children")], then: lop =>
+		{
+			Answer([("lop-pi.field", "name")]);
+			((PropertyControlTree)lop.GetControlByKey("lop-items")!).AddItem("lop-pi");
+			Answer([("criteria.subject", "1")]);
+			((PropertyControlTree)lop.GetControlByKey("criteria-tree")!).AddItem("criteria-descendant-of");
+		});
+		tree.AddItem("item-lop");
+		file.Save();
+		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
+
+		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "children.htm"));
+		Assert.Contains(">William Henry Smith", page);
+		Assert.Contains(">Anna Smith</a>", page);
+		Assert.DoesNotContain(">John Smith</a>", page);
+		Assert.DoesNotContain(">Mary Jones</a>", page);
+		Assert.DoesNotContain(">Clara Brown</a>", page);
+	}
+
 	[Fact]
 	public void ASelectedTagsListSetInTheEditorIsWrittenAsItemsAndTheTagSetShowsOnlyThoseTags()
 	{
