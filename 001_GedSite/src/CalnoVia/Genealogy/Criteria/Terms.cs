@@ -48,19 +48,20 @@ internal sealed class TermPersonList : CriteriaTerm
 }
 
 /// <summary>
-/// The person's gender (criteria.gender: M, F, or U for unknown).
+/// The person's gender (criteria.gender: M, F, or U for unknown, or genders joined by "-or-", as in
+/// "female-or-male").
 /// </summary>
 internal sealed class TermPersonGender : CriteriaTerm
 {
-	private readonly char _gender;
+	private readonly char[] _genders;
 
 	public TermPersonGender(PropertiesContext pc, XmlElement element)
 	{
 		string gender = new Values(pc, element).String("criteria.gender").Trim().ToUpperInvariant();
-		_gender = gender.Length == 0 ? '?' : gender[0];
+		_genders = gender.Length == 0 ? ['?'] : gender.Split(["-OR-"], StringSplitOptions.RemoveEmptyEntries).Select(g => g[0]).ToArray();
 	}
 
-	protected override bool Test(Person person) => _gender is 'M' or 'F' ? person.Gender == _gender : person.Gender is not ('M' or 'F');
+	protected override bool Test(Person person) => _genders.Any(g => g is 'M' or 'F' ? person.Gender == g : person.Gender is not ('M' or 'F'));
 }
 
 /// <summary>
