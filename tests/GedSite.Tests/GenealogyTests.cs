@@ -152,6 +152,7 @@ public class GenealogyTests
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Pick(""));
 		Assert.Equal(new[] { 2, 4, 5 }, Pick("<p k=\"criteria-person-gender\"><p k=\"criteria.gender\" v=\"F\"/></p>"));
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Pick("<p k=\"criteria-person-gender\"><p k=\"criteria.gender\" v=\"female-or-male\"/></p>"));
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Pick("<p k=\"criteria-person-gender\"><p k=\"item.enabled\" v=\"0\"/><p k=\"criteria.gender\" v=\"F\"/></p>"));
 		Assert.Equal(new[] { 6 }, Pick("<p k=\"criteria-person-living\"/>"));
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Pick("<p k=\"criteria-person-living\"><p k=\"criteria.operator-not\" v=\"1\"/></p>"));
 		Assert.Equal(new[] { 1, 2, 3, 5 }, Pick("<p k=\"criteria-ancestor-of\"><p k=\"criteria.subject\" v=\"6\"/><p k=\"criteria.include-spouses\" v=\"1\"/></p>"));

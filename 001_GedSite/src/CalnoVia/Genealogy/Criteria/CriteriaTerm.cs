@@ -236,7 +236,8 @@ public static class CriteriaTree
 	}
 
 	/// <summary>
-	/// The terms among the element's children; settings that are not terms are skipped.
+	/// The terms among the element's children; settings that are not terms, and terms switched off
+	/// in the window (item.enabled 0), are skipped.
 	/// </summary>
 	public static List<CriteriaTerm> GetTerms(PropertiesContext pc, XmlElement element)
 	{
@@ -248,8 +249,10 @@ public static class CriteriaTree
 			string key = child.GetAttribute("k");
 			if (!factories.TryGetValue(key, out Func<PropertiesContext, XmlElement, CriteriaTerm>? factory))
 				continue;
-			CriteriaTerm term = factory(pc, child);
 			CriteriaTerm.Values values = new(pc, child);
+			if (values.Child("item.enabled") != null && !values.Bool("item.enabled"))
+				continue;
+			CriteriaTerm term = factory(pc, child);
 			if (values.Bool("criteria.operator-not") || values.String("criteria.operator-not").Equals("not", StringComparison.OrdinalIgnoreCase))
 				term.IsNot = !term.IsNot;
 			terms.Add(term);
