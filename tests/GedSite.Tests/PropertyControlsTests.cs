@@ -87,7 +87,7 @@ public class PropertyControlsTests
 
 	/// <summary>
 	/// A page with a Box Pedigree given only its subject, a List of People with a Given Name
-	/// column, and an Exhibit Gallery with the exhibits of people ticked and two of its sizes
+	/// column and a People filter (Descendant of John Smith), and an Exhibit Gallery with the exhibits of people ticked and two of its sizes
 	/// changed, added in the editor as a user adds them, then saved and built by the program.
 	/// </summary>
 	[Fact]
@@ -110,6 +110,8 @@ public class PropertyControlsTests
 		{
 			Answer([("lop-pi.field", "given-name")]);
 			((PropertyControlTree)lop.GetControlByKey("lop-items")!).AddItem("lop-pi");
+			Answer([("criteria.subject", "1")]);
+			((PropertyControlTree)lop.GetControlByKey("criteria-tree")!).AddItem("criteria-descendant-of");
 		});
 		tree.AddItem("item-lop");
 		// The window's groups are chosen in its tree, as a user does, and set in their editors.
@@ -127,52 +129,20 @@ public class PropertyControlsTests
 		file.Save();
 		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
 
-		// The pedigree shows the subject's parents; the list a given name alone in its cell.
+		// The pedigree shows the subject's parents; the list a given name alone in its cell, for
+		// John Smith's children and not for him, his wife or anyone else.
 		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "tree.htm"));
 		Assert.Contains("Mary Jones</a>", page);
 		Assert.Contains(">William Henry<", page);
+		Assert.Contains(">Anna<", page);
+		Assert.DoesNotContain(">John<", page);
+		Assert.DoesNotContain(">Mary<", page);
+		Assert.DoesNotContain(">Clara<", page);
 		// The gallery shows the people's exhibits in boxes and thumbnails of its window's sizes.
 		page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "photos.htm"));
 		Assert.Contains(".gs-img-gallery{width:120px;height:200px}", page);
 		Assert.Contains("width=\"24\" height=\"16\"", page);
 		Assert.Contains(">John Smith at his forge</a>", page);
-	}
-
-	/// <summary>
-	/// A List of People added in the editor and given a People filter (Descendant of John Smith)
-	/// in its window lists his children and not him, his wife or anyone else.
-	/// </summary>
-	[Fact]
-	public void AListOfPeopleGivenAPeopleFilterInTheEditorListsOnlyThosePeople()
-	{
-		EnsureDisplay();
-		string folder = SampleSite.CopySample("lop-filter"), path = Path.Combine(folder, "sample.gsfile");
-		var file = new PropertyFile(path);
-		var pc = NewContext(file, new GedSitePaths { BasePath = path });
-		using var window = new Form();
-		var editor = ShowEditor(window, pc);
-		editor.Group = "user-items";
-		var tree = (PropertyControlTree)editor.GetControlByKey("user-items.user-items")!;
-
-		Answer([("item.title", "Children"), ("item.filename", "children")]);
-		tree.AddItem("item-page");
-		Answer([("item.title", "Children")], then: lop =>
-		{
-			Answer([("lop-pi.field", "name")]);
-			((PropertyControlTree)lop.GetControlByKey("lop-items")!).AddItem("lop-pi");
-			Answer([("criteria.subject", "1")]);
-			((PropertyControlTree)lop.GetControlByKey("criteria-tree")!).AddItem("criteria-descendant-of");
-		});
-		tree.AddItem("item-lop");
-		file.Save();
-		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
-
-		string page = File.ReadAllText(Path.Combine(folder, "sample-o", "up", "children.htm"));
-		Assert.Contains(">William Henry Smith", page);
-		Assert.Contains(">Anna Smith</a>", page);
-		Assert.DoesNotContain(">John Smith</a>", page);
-		Assert.DoesNotContain(">Mary Jones</a>", page);
-		Assert.DoesNotContain(">Clara Brown</a>", page);
 	}
 
 	[Fact]
