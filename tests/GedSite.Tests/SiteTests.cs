@@ -334,6 +334,8 @@ public class SiteTests
 		// Without the criteria tree everyone but the living person is in.
 		var everyone = NewContext(folder, string.Empty);
 		Assert.Equal(Enumerable.Range(2, 11).ToArray(), Included(everyone, true));
+		// The living person has no page, so where others' pages name her there is no link.
+		Assert.Equal(string.Empty, new OutputContext(everyone).PersonLink.GetFullHRef(1));
 
 		// With no properties loaded the build is a preview: the living person stays out and only
 		// the first ten of those still included are kept; the criteria tree is not applied.

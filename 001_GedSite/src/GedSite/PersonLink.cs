@@ -74,7 +74,7 @@ namespace GedSite
 
 			// These people have no page to link to, so callers get an empty string and
 			// GetLinkOrName shows plain text.
-			if (person.Included == PersonIncluded.IncludedButPageNotIncluded)
+			if (person.Included != PersonIncluded.Included)
 			{
 				// Pretend the person doesn't exist if their name is not displayed anywhere else.
 				return string.Empty;
@@ -108,7 +108,7 @@ namespace GedSite
 				return string.Empty;
 			}
 
-			if (person.Included == PersonIncluded.IncludedButPageNotIncluded)
+			if (person.Included != PersonIncluded.Included)
 			{
 				// Pretend the person doesn't exist if their name is not displayed anywhere else.
 				return string.Empty;

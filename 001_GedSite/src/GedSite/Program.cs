@@ -284,7 +284,7 @@ namespace GedSite
             foreach (var file in Directory.EnumerateFiles(Log4netFactory.CustomProperties["LogFolderPath"]))
             {
                 // Any file name containing "-p" is removed, not only names that hold a process id.
-                if (file.Contains("-p"))
+                if (Path.GetFileName(file).Contains("-p"))
                 {
                     delete.Add(file);
                 }
