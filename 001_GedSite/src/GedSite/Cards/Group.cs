@@ -45,9 +45,9 @@ namespace GedSite.Cards
 				// that passes its filter wins, whether or not it renders output.
 				if(item.Filter(context.Participant, context.Tag))
 					{
-					// The returned flag replaces priorOutput, so the group's result follows its
-					// last rendered member rather than accumulating.
-					priorOutput= item.RenderItem(context, renderer, priorOutput);
+					// The returned flag is combined with priorOutput, so the group's result
+					// accumulates output from all rendered members.
+					priorOutput= item.RenderItem(context, renderer, priorOutput) || priorOutput;
 
 					if(_areAlternatives)
 						{
