@@ -282,12 +282,11 @@ namespace GedSite.Charts
 		}
 
 		/// <summary>
-		/// The final line is skipped as a source; AddSubjectPartner still searches every line, that
-		/// one included.
+		/// Every line is used as a source; AddSubjectPartner searches every other line.
 		/// </summary>
 		private static void AddSubjectPartners(List<List<ChartCouple>> lines)
 		{
-			for (int i = 0; i < lines.Count - 1; ++i)
+			for (int i = 0; i < lines.Count; ++i)
 				AddSubjectPartner(lines, i);
 		}
 
