@@ -351,10 +351,10 @@ namespace GedSite.Charts
 			BoxRelationshipPerson box = new BoxRelationshipPerson(partner, ChartRole.Spouse, sponsor, anchor++, 0, 0);
 			if (partner != null && _oc.PersonFilter.ShowPersonByArea(partner, PersonFilterArea.PartnerName))
 			{
-				// The first line sets Partner1. Boxes have no pixel coordinates yet, so Left is
-				// still 0, and in practice this branch is always taken. The else path would fill
-				// Partner1 with an empty placeholder before setting Partner2.
-				if (chartPerson.Top > 1 || chartPerson.Left == 0)
+				// A child in its sponsor's column sets Partner1; a child in another column sets
+				// Partner2. The else path fills Partner1 with an empty placeholder, if it is still
+				// unset, before setting Partner2.
+				if (chartPerson.Column == sponsor.Column)
 				{
 					sponsor.Partner1 = box;
 					AddPartner(sponsor, box);
