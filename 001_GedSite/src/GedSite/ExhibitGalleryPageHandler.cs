@@ -31,7 +31,8 @@ namespace GedSite
         readonly PageSet _pageSet;
         readonly HtmlBuilder _html;
         /// <summary>
-        /// Both content blocks are converted to HTML paragraphs once here and added to every page.
+        /// Both content blocks are converted to HTML paragraphs once here; the first-page content
+        /// is added to page one only and the all-pages content to every page.
         /// </summary>
         readonly string _firstPageContent;
         readonly string _allPagesContent;
@@ -180,8 +181,11 @@ namespace GedSite
 
             AddPageLinks(page);
 
-            // First-page content is added to every page.
-            page.Content.Append(_firstPageContent);
+            // First-page content is added to page one only.
+            if (pageNumber == 1)
+            {
+                page.Content.Append(_firstPageContent);
+            }
             page.Content.Append(_allPagesContent);
 
             // This opening div is closed in PageEnd, and items added between the two calls go
