@@ -325,8 +325,8 @@ namespace GedSite
         }
 
         /// <summary>
-        /// Every descendant whose key starts with a part name plus "." gets the bare part name with
-        /// "-sidemenu" in place of "-sidebar", and its suffix is dropped.
+        /// Every descendant whose key starts with a part name plus "." gets the part name with
+        /// "-sidemenu" in place of "-sidebar", and its suffix is kept.
         /// </summary>
         private void ChangeSideBarProperties()
         {
@@ -338,7 +338,7 @@ namespace GedSite
                 string newKey = partItems[i].Replace("-sidebar", "-sidemenu");
                 foreach (XmlElement node in nodes)
                 {
-                    node.SetAttribute("k", newKey);
+                    node.SetAttribute("k", newKey + node.GetAttribute("k").Substring(partItems[i].Length));
                     ChangeCount++;
                 }
             }
