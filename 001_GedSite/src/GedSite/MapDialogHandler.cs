@@ -6,6 +6,7 @@ using CalnoVia.Utility;
 using CalnoVia.Windows;
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -243,15 +244,15 @@ namespace GedSite
                 if (_pc.DefinitionsGroupKey.Equals("item-map-map"))
                 {
                     PropertiesControl control = _pc.PropertiesControl as PropertiesControl;
-                    control.SetPropertyValue("item-map-map.center-latitude", lat.ToString());
-                    control.SetPropertyValue("item-map-map.center-longitude", lon.ToString());
+                    control.SetPropertyValue("item-map-map.center-latitude", lat.ToString(CultureInfo.InvariantCulture));
+                    control.SetPropertyValue("item-map-map.center-longitude", lon.ToString(CultureInfo.InvariantCulture));
                     control.SetPropertyValue("item-map-map.map-type", frm.MapType);
                     control.SetPropertyValue("item-map-map.map-zoom", frm.MapZoom.ToString());
                 }
                 else
                 {
-                    _pc.File.SetPropertyValue(_pc.ParentElement, "item-map-map.center-latitude", lat.ToString());
-                    _pc.File.SetPropertyValue(_pc.ParentElement, "item-map-map.center-longitude", lon.ToString());
+                    _pc.File.SetPropertyValue(_pc.ParentElement, "item-map-map.center-latitude", lat.ToString(CultureInfo.InvariantCulture));
+                    _pc.File.SetPropertyValue(_pc.ParentElement, "item-map-map.center-longitude", lon.ToString(CultureInfo.InvariantCulture));
                     _pc.File.SetPropertyValue(_pc.ParentElement, "item-map-map.map-type", frm.MapType);
                     _pc.File.SetPropertyValue(_pc.ParentElement, "item-map-map.map-zoom", frm.MapZoom.ToString());
                 }
