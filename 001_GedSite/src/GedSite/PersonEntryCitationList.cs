@@ -128,13 +128,14 @@ internal sealed class PersonEntryCitationList : PersonEntry
 		
 		if (citation.Exhibits?.Count > 0)
 		{
-			var captionHtml = new CalnoVia.Html.HtmlBuilder();
+			var captionHtml = new CalnoVia.Html.HtmlBuilder { IsXHtml = html.IsXHtml };
 			
-			_oc.ExhibitsHandler.AddCitationExhibits(html, person, citation, ExhibitPage.BeforeYourCitationIsPending);
+			_oc.ExhibitsHandler.AddCitationExhibits(captionHtml, person, citation, ExhibitPage.BeforeYourCitationIsPending);
 			
 			if (captionHtml.StringBuilder.Length > 0)
 			{
 				captionHtml.StringBuilder.Replace("\"gs-img ", "\"gs-img gs-img-pre ");
+				html.Append(captionHtml.ToString());
 			}
 		}
 	}
@@ -167,13 +168,14 @@ internal sealed class PersonEntryCitationList : PersonEntry
 		var source = citation.SourceID >= 0 ? Database.Sources.GetItemOrNull(citation.SourceID) : null;
 		if (citation.Exhibits?.Count > 0 || source?.Exhibits?.Count > 0)
 		{
-			var captionHtml = new CalnoVia.Html.HtmlBuilder();
+			var captionHtml = new CalnoVia.Html.HtmlBuilder { IsXHtml = html.IsXHtml };
 			
-			_oc.ExhibitsHandler.AddCitationAndSourceExhibits(html, person, citation, ExhibitPage.BeforeYourCitationIsPending);
+			_oc.ExhibitsHandler.AddCitationAndSourceExhibits(captionHtml, person, citation, ExhibitPage.BeforeYourCitationIsPending);
 			
 			if (captionHtml.StringBuilder.Length > 0)
 			{
 				captionHtml.StringBuilder.Replace("\"gs-img ", "\"gs-img gs-img-pre ");
+				html.Append(captionHtml.ToString());
 			}
 		}
 	}
