@@ -49,15 +49,19 @@ namespace GedSite
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 
             // Start a new thread for the splash screen.
+            using var splashReady = new ManualResetEventSlim(false);
             var t = new Thread(() =>
             {
                 // The splash form is created and run on its own STA thread, so the main thread can
                 // load settings and build FormMain while the splash stays responsive.
-                formSplash = new FormSplash();
-                System.Windows.Forms.Application.Run(formSplash);
+                var splash = new FormSplash();
+                splash.Shown += (_, _) => splashReady.Set();
+                formSplash = splash;
+                System.Windows.Forms.Application.Run(splash);
             });
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
+            splashReady.Wait();
 
             // Settings and application properties must be set before InitializeLogging, which
             // reads ApplicationInformation.RtPath and UserApplicationFolder.
