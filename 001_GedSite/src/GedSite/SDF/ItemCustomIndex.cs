@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.Xml;
 
 using GedSite.Common;
@@ -151,9 +152,9 @@ namespace GedSite.SDF
 			// included; for example 03/15/2020 becomes "14 Mar 2020".
 			d = d.AddDays( -1 );
 
-			// The month name comes from the current culture because no culture is passed to
-			// ToString.
-			string date = d.ToString( "dd MMM yyyy" );
+			// The month name comes from the invariant culture, so it is the same on every
+			// machine.
+			string date = d.ToString( "dd MMM yyyy", CultureInfo.InvariantCulture );
 #pragma warning restore IDE0017 // Simplify object initialization
 
 			PropertyElement dateCriteriaElement = new( owner, "criteria-tree",
