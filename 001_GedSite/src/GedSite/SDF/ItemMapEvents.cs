@@ -86,11 +86,11 @@ namespace GedSite.SDF
 
         string ssValue = ssCriterionElement.GetChildValue("v", "");
 
-        // A criterion is written only when part, operator and comparand are all non-empty, so "Is
-        // Empty" entries with no value are dropped.
+        // A criterion is written only when part and operator are non-empty and, unless the operator
+        // is "Is Empty" or "Is Not Empty", the comparand is non-empty.
         if (!ssFilter.IsNullOrEmpty()
           && !gsOption.IsNullOrEmpty()
-          && !ssValue.IsNullOrEmpty())
+          && (!ssValue.IsNullOrEmpty() || gsOption == "empty" || gsOption == "not-empty"))
         {
           gsCriteriaElement.AppendChild(
             new PropertyElement(gsDoc, "criteria-tag-place-part", new PropertyElement[] {
