@@ -54,7 +54,7 @@ namespace GedSite.SDF
 				{ ".ptd",        ".gs-img-text" },
 				{ ".sect-ls",    ".gs-pe-gil" },
 				{ ".sect-sn",    ".gs-sn" },
-				{ ".sed  ",      ".gs-img" },
+				{ ".sed",        ".gs-img" },
 				{ ".sinfo",      ".gs-pe-gil" },
 				{ ".spi",        ".gs-img" },
 				{ ".spicenter",  ".gs-img-center" },
