@@ -126,10 +126,12 @@ namespace GedSite
                         var title = _pc.File.GetValueString(node, "item.title");
                         var text = _pc.File.GetValueString(node, "item.text-only");
 
-                        // Dictionary.Add throws on a duplicate title, and titles are compared
-                        // ignoring case, so two enabled data items titled "Notes" and "notes" make
-                        // the constructor fail.
-                        items.Add(title, text);
+                        // Titles are compared ignoring case; when two enabled data items share a
+                        // title, such as "Notes" and "notes", the first one is kept.
+                        if (!items.ContainsKey(title))
+                        {
+                            items.Add(title, text);
+                        }
                     }
                 }
             }
