@@ -66,6 +66,8 @@ public class DefinitionsTests
 		// The image dialog copies the picked image into the input folder.
 		Directory.CreateDirectory(Path.Combine(folder, "sample-i", "ui"));
 		File.Copy(Path.Combine(folder, "sample-photo.png"), Path.Combine(folder, "sample-i", given["item.image"]));
+		// One person a page, so relatives sit on other pages and the family explorer has them to show.
+		file.SetPropertyValue("page-sizes.people-per-page", "3");
 		file.Save();
 		Assert.Equal(0, SampleSite.MakeSiteAndExit(folder, "sample.gsfile"));
 

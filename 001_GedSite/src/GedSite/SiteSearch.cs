@@ -424,9 +424,9 @@ internal sealed class SiteSearch
 				reference = AddReference(person.ID, person, subject);
 			}
 		}
-		// In explorer mode, marks the subject as having relatives whenever a relative is
-		// considered, even if no reference is made.
-		if (this._mode == SiteSearchMode.FamilyExplorer && !this._hasRelatives.Contains(subject.ID))
+		// In explorer mode, marks the subject as having relatives whenever a reference is
+		// made.
+		if (reference != null && this._mode == SiteSearchMode.FamilyExplorer && !this._hasRelatives.Contains(subject.ID))
 		{
 			this._hasRelatives.Add(subject.ID);
 		}
