@@ -161,8 +161,8 @@ namespace GedSite
         {
             double pc = 100.0 * lastItem / pager.ItemCount;
             _worker.ReportProgress((int)Math.Truncate(pc));
-            // This closes the open character's surname list and then the outer list. The character
-            // item itself is left for the markup builder to handle.
+            // This closes the open character's surname list, its list item and then the outer list.
+            _html.TagClose();
             _html.TagClose();
             _html.TagClose();
             _listIsOpen = false;
@@ -179,10 +179,12 @@ namespace GedSite
 
         private void RenderSurnameCharacter(string groupKey, bool isContinuation)
         {
-            // Only the nested list is closed here. The previous character's list item is not
-            // explicitly closed.
+            // The nested list and the previous character's list item are closed here.
             if (_listIsOpen)
+            {
                 _html.TagClose();
+                _html.TagClose();
+            }
             string id = string.Empty;
             if (!isContinuation)
                 id = HtmlUtility.GetAttribute("id", "ci" + Convert.ToInt32(groupKey[0]));
