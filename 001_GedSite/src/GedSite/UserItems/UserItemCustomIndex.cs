@@ -69,7 +69,7 @@ namespace GedSite.UserItems
             this.TitlePrefix = title.Wrap(string.Empty, " - ");
 
             PropertyFile f = pc.File;
-            this.AddReferences = GetValueBoolean(f, valueElement, "page-sizes.add-references-off", "item.add-references-off");
+            this.AddReferences = !GetValueBoolean(f, valueElement, "page-sizes.add-references-off", "item.add-references-off");
             this.SurnamesPerPage = GetValueInt(f, valueElement, "page-sizes.surnames-per-page", "item.surnames-per-page");
             this.SurnameIndexReserve = GetValueInt(f, valueElement, "page-sizes.surname-index-reserve", "item.surname-index-reserve");
             this.NamesPerIndexPage = GetValueInt(f, valueElement, "page-sizes.names-per-index-page", "item.names-per-index-page");
