@@ -529,11 +529,11 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
       AddVariableMapInfo(variableMap, new("CUR~WITN>", "S", true));
       AddVariableMapInfo(variableMap, new("CUR~WITN>NAME", "S:N", false));
       AddVariableMapInfo(variableMap, new("CUR~WITN>NAME[N]", "S:NAMES:%:N", false));
-      AddVariableMapInfo(variableMap, new("CUR~WITN>NAME.TYPE", "C:NAMES:1:TL", false));
-      AddVariableMapInfo(variableMap, new("CUR~WITN>NAME[N].TYPE", "C:NAMES:%:TL", false));
+      AddVariableMapInfo(variableMap, new("CUR~WITN>NAME.TYPE", "S:NAMES:1:TL", false));
+      AddVariableMapInfo(variableMap, new("CUR~WITN>NAME[N].TYPE", "S:NAMES:%:TL", false));
       AddVariableMapInfo(variableMap, new("CUR~WITN.NAME", "S:N", false));
-      AddVariableMapInfo(variableMap, new("CUR~WITN.NAME.TYPE", "C:NAMES:1:TL", false));
-      AddVariableMapInfo(variableMap, new("CUR~WITN.NAME[N].TYPE", "C:NAMES:%:TL", false));
+      AddVariableMapInfo(variableMap, new("CUR~WITN.NAME.TYPE", "S:NAMES:1:TL", false));
+      AddVariableMapInfo(variableMap, new("CUR~WITN.NAME[N].TYPE", "S:NAMES:%:TL", false));
       AddVariableMapInfo(variableMap, new("CUR~WITN>FAMC>HUSB", "S:FATHER", true));
       AddVariableMapInfo(variableMap, new("CUR~WITN>FAMC>WIFE", "S:MOTHER", true));
       AddVariableMapInfo(variableMap, new("CUR~WITN>SEX", "S:GENDER", false));
