@@ -227,7 +227,7 @@ namespace GedSite
 					Participant partner = family.Participants.GetSpouseOf(subject);
 					// A partner hidden from person text by the privacy filter gets no death tag,
 					// so the filter is not bypassed.
-					if (partner != null && partner.Person.Death != null && partner.Person.Death.Participants.Get(subject) == null && _outputContext.PersonFilter.ShowPersonByArea(partner.Person, PersonFilterArea.PersonText))
+					if (partner != null && partner.Person.Death != null && partner.Person.Death.Participants.Get(subject) == null && _outputContext.PersonFilter.ShowPersonByArea(partner.Person, PersonFilterArea.PersonText) && (family.Marriage != null ? AddSpouseDeath : AddPartnerDeath))
 					{
 						// A family with a marriage event yields a spouse death; without one, a
 						// partner death. Each kind uses its own tag type.
