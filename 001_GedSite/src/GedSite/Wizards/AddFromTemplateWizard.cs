@@ -1,4 +1,5 @@
 using System.IO;
+using System.Security;
 using System.Text.RegularExpressions;
 using System.Xml;
 
@@ -24,13 +25,13 @@ namespace GedSite.Wizards
       base.Apply(context, dataElement);
 
       string xml = File.ReadAllText(context.FolderSet.GetFilePath("Templates\\" + _template));
-      // Replaces every [%key%] marker in the template with that wizard value before parsing; a
-      // value containing XML markup can make LoadXml throw.
+      // Replaces every [%key%] marker in the template with that wizard value, XML-escaped,
+      // before parsing.
       var getter = new Regex(@"\[%([^]]+)%\]");
       xml = getter.Replace(xml, m =>
       {
         var key = m.Groups[1].Value;
-        return context.File.GetValueString(dataElement, key);
+        return SecurityElement.Escape(context.File.GetValueString(dataElement, key));
       });
 
       var doc = new XmlDocument();
