@@ -274,6 +274,7 @@ namespace CalnoVia.FTP
 
 			// DeleteTree works on the current remote directory, so the folder must be entered
 			// first.
+			string startDirectory = _ftp.GetCurrentRemoteDir();
 			if( !this.SetCurrentDirectory( remoteFolderPath ) ) // move into the folder to remove
 				return false;
 
@@ -282,8 +283,8 @@ namespace CalnoVia.FTP
 			this.LogFtpResponse( success );
 			if( !success ) return false;
 
-			// move back to the parent
-			if( !this.SetCurrentDirectory( ".." ) ) // move back to the parent
+			// move back to the starting directory
+			if( !this.SetCurrentDirectory( startDirectory ) ) // move back to the starting directory
 				return false;
 
 			// remove the directory
