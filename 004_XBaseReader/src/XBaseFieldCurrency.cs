@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Linq;
 
 namespace XBaseReader;
 
@@ -33,17 +34,17 @@ public sealed class XBaseFieldCurrency : XBaseField<float?>
 	/// <param name="byteReader">The binary reader.</param>
 	public override void Read(IByteReader byteReader)
 	{
-		// A zero first byte gives null.
+		// An all-zero field gives null.
 		Span<byte> fieldBytes = byteReader.ReadBytes(Length);
-		if (fieldBytes[0] == 0)
+		if (fieldBytes.ToArray().All(b => b == 0))
 		{
 			Value = null;
 			return;
 		}
-		// Reads the first 8 bytes as an unsigned little-endian integer, so Length must be at least
-		// 8 or ToUInt64 throws. The value is scaled by 10,000: a raw 12345678 gives 1234.5678,
+		// Reads the first 8 bytes as a signed little-endian integer, so Length must be at least
+		// 8 or ToInt64 throws. The value is scaled by 10,000: a raw 12345678 gives 1234.5678,
 		// within float precision.
-		ulong value = BitConverter.ToUInt64(fieldBytes.ToArray(), 0);
+		long value = BitConverter.ToInt64(fieldBytes.ToArray(), 0);
 		Value = (float)value / 10000;
 	}
 
