@@ -221,10 +221,11 @@ namespace CalnoVia.FTP
 		{
 			this.LogWriteLine( "Removing folder '{0}' (dummy)", remoteFolderPath );
 
-			// Checks that the folder can be entered and the parent reached again, so a missing
-			// folder still reports failure; this is not logged.
+			// Checks that the folder can be entered and the starting directory reached again, so a
+			// missing folder still reports failure; this is not logged.
+			string startDirectory = this.ftp.GetCurrentRemoteDir();
 			bool success = this.ftp.ChangeRemoteDir( remoteFolderPath );
-			if( success ) success = this.ftp.ChangeRemoteDir( ".." ); // back to parent
+			if( success ) success = this.ftp.ChangeRemoteDir( startDirectory ); // back to the starting directory
 			return success;
 		}
 
