@@ -155,6 +155,7 @@ public class GedSiteFileConverterTests
 			"<p k='citation-repositories' v=''><p k='citation-repository' v=''/></p>" +
 			"<p k='language.site-language' v='en-uk'/>" +
 			"<p k='media.use-shared-libraries' v='1'/>" +
+			"<p k='styles-nav-sidebar.color' v='red'/><p k='styles-nav-sidebar.selector' v='#gs-menu'/>" +
 			"<p k='user-items.user-items' v=''><p k='item-link-fixed'><p k='item.url-fixed'>../s/s1.htm</p></p></p>";
 		var paths = new GedSitePaths { BasePath = Path.Combine(Path.GetTempPath(), "gs-conv-none", "site.gsfile") };
 
@@ -170,6 +171,9 @@ public class GedSiteFileConverterTests
 		Assert.True(old.GetValueBoolean("publish.use-shared-libraries", false));
 		Assert.Equal("en-uk", old.GetValueString("language.sentence-language", false));
 		Assert.Equal("all-references", old.GetValueString("names.name-links", false));
+		// Side bar styles become side menu styles, each keeping its own setting.
+		Assert.Equal("red", old.GetValueString("styles-nav-sidemenu.color", false));
+		Assert.Equal("#gs-menu", old.GetValueString("styles-nav-sidemenu.selector", false));
 
 		var current = LoadFile("<gsfile version='" + ProgramVersion.Version + "'>" + kBody + "</gsfile>");
 		string before = current.DocumentElement.OuterXml;

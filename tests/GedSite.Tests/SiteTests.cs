@@ -124,7 +124,9 @@ public class SiteTests
 		Assert.DoesNotContain("id=\"i6\"", people);
 
 		// The name index and the source page.
-		Assert.Contains("Smith, John</a> (12 Mar 1850 - 3 Nov 1920)", Page(Path.Combine("up", "ni1.htm")));
+		Assert.Contains("<li id=\"i1\"><a href=\"../g1/p1.htm#i1\">Smith, John</a> (12 Mar 1850 - 3 Nov 1920)", Page(Path.Combine("up", "ni1.htm")));
+		// Each surname character's list and item are closed before the next character, and the index list at the end.
+		Assert.Contains("Jones</a></li></ul></li><li id=\"ci83\">S<ul class=\"gs-surname-list\"><li><a href=\"../up/ni1.htm#s3\">Smith</a></li></ul></li></ul>", Page(Path.Combine("up", "si1.htm")));
 		Assert.Contains("Springfield Parish Register", Page(Path.Combine("sp", "s1.htm")));
 
 		// The style sheet is compiled: base styles first, the theme's settings filled in.
@@ -400,6 +402,14 @@ public sealed class NewItemsSite
 		file.SetPropertyValue(data, "chart.subject", "3");
 		file.SetPropertyValue(data, "wizard-chart-type.type", "indented");
 		new WizardFactory().GetWizard(pc, data).Apply(pc, data);
+		data = file.DocumentElement.OwnerDocument!.CreateElement("p");
+		data.SetAttribute("k", "wizard-add-lop-early-death");
+		file.SetPropertyValue(data, "item.title", "Deaths & Burials");
+		file.SetPropertyValue(data, "criteria.count-years", "90");
+		new WizardFactory().GetWizard(pc, data).Apply(pc, data);
+		// Two data items whose titles differ only in case.
+		foreach (string title in new[] { "Notes", "notes" })
+			file.SetPropertyValue(Add(file.GetValueElement("user-items.user-items")!, "item-data"), "item.title", title);
 
 		// The table, moved up before the body item, takes the tags first.
 		var peItems = file.GetValueElement("person-entry.pe-items")!;
@@ -452,6 +462,12 @@ public class NewItemsTests : IClassFixture<NewItemsSite>
 	public void AChartMadeByAWizardIsBuilt()
 	{
 		Assert.Contains("Smith Pedigree", _site.Page(Path.Combine("sample-o", "up", "chart-001.htm")));
+	}
+
+	[Fact]
+	public void AListMadeByATemplateWizardKeepsTheTitleAsTyped()
+	{
+		Assert.Contains("<title>Deaths &amp; Burials</title>", _site.Page(Path.Combine("sample-o", "up", "lop-early-death.htm")));
 	}
 
 	[Fact]
