@@ -80,7 +80,7 @@ public class PropertiesTests
 	{
 		string folder = SampleSite.RepoFolder;
 		string copy = Path.Combine(Path.GetTempPath(), "gs-save-" + Guid.NewGuid().ToString("N") + ".gsfile");
-		foreach (string path in new[] { Path.Combine(folder, "samples", "sample.gsfile"), Path.Combine(folder, "001_GedSite", "Runtime", "Templates", "new.gsfile") })
+		foreach (string path in new[] { Path.Combine(folder, "samples", "sample.gsfile"), Path.Combine(folder, "GedSite", "Runtime", "Templates", "new.gsfile") })
 		{
 			var file = new PropertyFile(path);
 			Assert.Equal(ProgramVersion.Version, file.Version);

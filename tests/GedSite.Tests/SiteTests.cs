@@ -58,7 +58,7 @@ internal static class SampleSite
 	/// </summary>
 	public static int MakeSiteAndExit(string folder, string settings)
 	{
-		string exe = Path.Combine(RepoFolder, "001_GedSite", "bin", "Debug", "net48", "GedSite.exe");
+		string exe = Path.Combine(RepoFolder, "GedSite", "bin", "Debug", "net48", "GedSite.exe");
 		var start = new ProcessStartInfo("xvfb-run", $"-a mono \"{exe}\" \"{Path.Combine(folder, settings)}\" -mx")
 		{
 			UseShellExecute = false,
