@@ -512,7 +512,7 @@ namespace GedSite
             var nodes = _file.DocumentElement.GetNodeList(@"//p[@k='" + oldKey + "']");
             foreach (XmlElement node in nodes)
             {
-                ((XmlElement)node).SetAttribute("k", newKey);
+                node.SetAttribute("k", newKey);
                 ChangeCount++;
             }
         }
