@@ -78,8 +78,8 @@ namespace GedSite
                     // whose edits are not added to ChangeCount.
                     if (versionString.LessThan("004.006.002"))
                     {
-                        var x = new TagSetFilterConverter(_file);
-                        x.ConvertTagSetFilterCriteria();
+                        var converter = new TagSetFilterConverter(_file);
+                        converter.ConvertTagSetFilterCriteria();
                     }
                     if (versionString.LessThan("004.007.000"))
                         ChangeTagGroupToEventGroup();
