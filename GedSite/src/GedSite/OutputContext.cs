@@ -378,13 +378,13 @@ namespace GedSite
 
         internal static DateFormatterContext GetDateFormatterContext(PropertiesContext pc)
         {
-            var person1FormatInformation =
+            var date1FormatInformation =
                 new DateInformationFromStrings(pc, false);
-            var person2FormatInformation =
+            var date2FormatInformation =
                 new DateInformationFromStrings(pc, true);
             return new DateFormatterContext(
                 GedSiteDateFormats.GetDateFormat(pc, pc.ParentElement, "dates.person-entry-date-format"),
-                person1FormatInformation, person2FormatInformation);
+                date1FormatInformation, date2FormatInformation);
         }
 
         internal string GetProperty(string name)
