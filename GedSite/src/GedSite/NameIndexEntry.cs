@@ -28,8 +28,7 @@ namespace GedSite
         {
             get
             {
-                char c = SurnameIndexCharacter;
-                return $"{c}{Surname}";
+                return $"{SurnameIndexCharacter}{Surname}";
             }
         }
 
