@@ -85,8 +85,7 @@ public sealed class DateInformationFromStrings : GenDateFormatInformation
         IsSecondDate = secondDate;
         for (int month = 1; month <= 12; month++)
         {
-            string name = GetString(pc, "strings-dates-months.m" + month.ToString("00"), MonthNames[month - 1]);
-            MonthNames[month - 1] = name;
+            MonthNames[month - 1] = GetString(pc, "strings-dates-months.m" + month.ToString("00"), MonthNames[month - 1]);
         }
         for (int day = 0; day < 7; day++)
         {
