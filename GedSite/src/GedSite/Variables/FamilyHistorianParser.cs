@@ -194,15 +194,15 @@ sealed internal class FamilyHistorianParser : Parser, IIdentifierResolver
          // Builds the role variable piece by piece. For example, "role(single):GIVEN=Witness"
          // becomes "R:" + "Witness" + ":1" + ":N" + ":NAMEUSED", which is
          // "R:Witness:1:N:NAMEUSED". With "other" the prefix is "RO:", and "(plural)" adds ":2+".
-         adapterName = ((string)g[(int)RoleReGroups.RoleOrOther].Value).StartsWith("role")
+         adapterName = g[(int)RoleReGroups.RoleOrOther].Value.StartsWith("role")
             ? "R:"
             : "RO:";
 
          adapterName += g[(int)RoleReGroups.RoleName];
-         adapterName += ((string)g[(int)RoleReGroups.SingleOrPlural].Value).EqualsIgnoreCase("(single)")
+         adapterName += g[(int)RoleReGroups.SingleOrPlural].Value.EqualsIgnoreCase("(single)")
             ? ":1"
             : string.Empty;
-         adapterName += ((string)g[(int)RoleReGroups.SingleOrPlural].Value).EqualsIgnoreCase("(plural)")
+         adapterName += g[(int)RoleReGroups.SingleOrPlural].Value.EqualsIgnoreCase("(plural)")
             ? ":2+"
             : string.Empty;
          adapterName += ":N";
