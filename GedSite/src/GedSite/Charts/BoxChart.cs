@@ -361,8 +361,8 @@ namespace GedSite.Charts
 			(
 				BoxChartNavigationDirection.Up,
 				chartPerson.Duplicate!,
-				chartPerson.Top - kNavigationButtonSize / 2,
-				chartPerson.Left + chartPerson.Width - kNavigationButtonSize / 2,
+				chartPerson.Top - kNavigationHalfButtonSize,
+				chartPerson.Left + chartPerson.Width - kNavigationHalfButtonSize,
 				"gs-c-nav-dup"
 			);
 		}
