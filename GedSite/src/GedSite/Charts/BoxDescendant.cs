@@ -197,11 +197,11 @@ namespace GedSite.Charts
                         }
 
                         // The current person is after the prior person
-                        int downTop = priorPeer.Top + this.BoxHeight + 8;
+                        int downTop = priorPeer.Top + this.BoxHeight + kNavigationVerticalSpacer;
                         AddNavigationLink(BoxChartNavigationDirection.Down, person, downTop,
                             person.Left - navLeft, "");     // title
 
-                        int upBottom = person.Top - 8 - this.NavigationButtonHeight;
+                        int upBottom = person.Top - kNavigationVerticalSpacer - this.NavigationButtonHeight;
                         AddNavigationLink(BoxChartNavigationDirection.Up, priorPeer, upBottom,
                             person.Left - navLeft, "");     // title
 
@@ -215,11 +215,11 @@ namespace GedSite.Charts
                         }
 
                         // The current person is after the prior child
-                        downTop = priorChild.Top + this.BoxHeight + 8;
+                        downTop = priorChild.Top + this.BoxHeight + kNavigationVerticalSpacer;
                         AddNavigationLink(BoxChartNavigationDirection.Down, person, downTop,
                             person.Left - navLeft, "");     // title
 
-                        upBottom = person.Top - 8 - this.NavigationButtonHeight;
+                        upBottom = person.Top - kNavigationVerticalSpacer - this.NavigationButtonHeight;
                         AddNavigationLink(BoxChartNavigationDirection.Up, priorChild, upBottom,
                             person.Left - navLeft, "");     // title
 

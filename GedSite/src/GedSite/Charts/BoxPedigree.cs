@@ -163,8 +163,8 @@ namespace GedSite.Charts
                             {
                                 break;
                             }
-                            AddNavigationLink(BoxChartNavigationDirection.Down, box.BoxSponsor, box.Top + box.Height + 8, box.Left - left, "");
-                            AddNavigationLink(BoxChartNavigationDirection.Up, box, box.BoxSponsor.Top - 8 - NavigationButtonHeight, box.Left - left, "");
+                            AddNavigationLink(BoxChartNavigationDirection.Down, box.BoxSponsor, box.Top + box.Height + kNavigationVerticalSpacer, box.Left - left, "");
+                            AddNavigationLink(BoxChartNavigationDirection.Up, box, box.BoxSponsor.Top - kNavigationVerticalSpacer - NavigationButtonHeight, box.Left - left, "");
                         }
                         break;
                     case ChartRole.Mother:
@@ -173,8 +173,8 @@ namespace GedSite.Charts
                             {
                                 break;
                             }
-                            AddNavigationLink(BoxChartNavigationDirection.Up, box.BoxSponsor, box.Top - 8 - NavigationButtonHeight, box.Left - left, "");
-                            AddNavigationLink(BoxChartNavigationDirection.Down, box, box.BoxSponsor.Top + box.BoxSponsor.Height + 8, box.Left - left, "");
+                            AddNavigationLink(BoxChartNavigationDirection.Up, box.BoxSponsor, box.Top - kNavigationVerticalSpacer - NavigationButtonHeight, box.Left - left, "");
+                            AddNavigationLink(BoxChartNavigationDirection.Down, box, box.BoxSponsor.Top + box.BoxSponsor.Height + kNavigationVerticalSpacer, box.Left - left, "");
                         }
                         break;
                 }
