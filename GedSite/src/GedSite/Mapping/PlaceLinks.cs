@@ -311,9 +311,9 @@ namespace GedSite.Mapping
 		{
 			// The map links already built are passed on so the place page can show them. Only the
 			// call that first creates a place's page uses them.
-			string logo = GetPlacePageHRef(place, sb.ToString());
+			string href = GetPlacePageHRef(place, sb.ToString());
 
-			sb.Append($"<a class=\"gs-pl gs-pl-{kPlaceInfoClassSuffix}\" href=\"{logo}\" target=\"_top\" title=\"{_placeInfoLinkTitle}\">{_placeInfoLinkText}</a>");
+			sb.Append($"<a class=\"gs-pl gs-pl-{kPlaceInfoClassSuffix}\" href=\"{href}\" target=\"_top\" title=\"{_placeInfoLinkTitle}\">{_placeInfoLinkText}</a>");
 		}
 
 		private string GetPlacePageHRef(Place place, string links)
