@@ -98,11 +98,11 @@ namespace GedSite.Cards
 			{
 			// Lower-cased, so the comparison is case-insensitive and ignores surrounding
 			// whitespace.
-			string templateUpper= template.Trim().ToLower();
-			if(templateUpper == "[citations]"
-				|| templateUpper == "[exhibits]"
-				|| templateUpper == "[exhibits-embedded]"
-				|| templateUpper == "[exhibits-linked]"
+			string templateLower= template.Trim().ToLower();
+			if(templateLower == "[citations]"
+				|| templateLower == "[exhibits]"
+				|| templateLower == "[exhibits-embedded]"
+				|| templateLower == "[exhibits-linked]"
 				)
 				{
 				return true;
