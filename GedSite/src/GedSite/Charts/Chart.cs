@@ -172,7 +172,7 @@ namespace GedSite.Charts
 
 		private void InitializePersonFilter()
 			{
-			XmlElement element = (XmlElement)_valueElement.SelectSingleElement("p[@k='criteria-tree']");
+			XmlElement element = _valueElement.SelectSingleElement("p[@k='criteria-tree']");
 
 			if (element == null)
 				{
