@@ -57,15 +57,13 @@ public class PrimaryImage {
 		html = WrapWithPersonLink(_oc, person, html);
 
 		// The div is sized to the thumbnail, or 0x0 when no thumbnail could be made.
-		var result = $"<div {_classAttribute} style=\"width:{imageWidth}px;height:{imageHeight}px\">{html}</div>";
-		return result;
+		return $"<div {_classAttribute} style=\"width:{imageWidth}px;height:{imageHeight}px\">{html}</div>";
 	}
 
 	private static string WrapWithPersonLink(OutputContext outputContext, Person person, string text) {
 		var href = outputContext.PersonLink.GetFullHRef(person.ID);
 		if (!string.IsNullOrEmpty(href)) {
-			var result = ($"<a href=\"{href}\">{text}</a>");
-			return result;
+			return ($"<a href=\"{href}\">{text}</a>");
 		}
 
 		return text;
