@@ -176,8 +176,7 @@ class ImageEmbed : ImageHandler {
 		// is not emitted as a class.
 		userCssClass = userCssClass.Replace("gs-img-scaled", "").Trim();
 		if (!string.IsNullOrEmpty(userCssClass)) sb.Append(' ').Append(userCssClass);
-		var result = sb.ToString().GetClassAttribute();
-		return result;
+		return sb.ToString().GetClassAttribute();
 	}
 
 	private ImageRenderOptions GetImageRenderOptions() {
