@@ -104,7 +104,7 @@ namespace GedSite.SDF
 			for (int i = 1; i < 16; i++)
 			{
 				string tagName = "User-user-f" + (i).ToString();
-				XmlElement ssParent = sdf.DocumentElement.SelectSingleElement("s[n=\"" + tagName + "\"]") as XmlElement;
+				XmlElement ssParent = sdf.DocumentElement.SelectSingleElement("s[n=\"" + tagName + "\"]");
 				ConvertFreeform(pc, ssParent, i, gsUserStyles);
 			}
 		}
@@ -295,7 +295,7 @@ namespace GedSite.SDF
 			for (int i = 1; i < 6; i++)
 			{
 				string tagName = "User-user-u" + (i).ToString();
-				XmlElement ssParent = sdf.DocumentElement.SelectSingleElement("s[n=\"" + tagName + "\"]") as XmlElement;
+				XmlElement ssParent = sdf.DocumentElement.SelectSingleElement("s[n=\"" + tagName + "\"]");
 				ConvertStructured(pc, ssParent, i, userstyles);
 			}
 		}
