@@ -182,9 +182,7 @@ namespace GedSite.Mapping
 		private GedSite.ScriptLibrary.IScriptText? GetPageScript(string scriptFileName)
 		{
 			CalnoVia.Scripting.PrepareWithTemplate prepareWithTemplate = new CalnoVia.Scripting.PrepareWithTemplate(_propertiesContext.FolderSet, @"Templates\script-file-template.cs");
-			GedSite.ScriptLibrary.IScriptText? scriptLine = GedSite.Scripting.ScriptManager.GetTextFileScript(GetPageScriptPath(@"Scripts\Content", scriptFileName + ".cs"), prepareWithTemplate);
-
-			return scriptLine;
+			return GedSite.Scripting.ScriptManager.GetTextFileScript(GetPageScriptPath(@"Scripts\Content", scriptFileName + ".cs"), prepareWithTemplate);
 		}
 
 		private GedSite.ScriptLibrary.PlaceNotePosition GetNotePosition()
