@@ -231,8 +231,7 @@ public static class CriteriaTree
 	{
 		if (criteriaTree == null)
 			return new TermTrue();
-		TermAndOr term = new TermAndOr(pc, criteriaTree, false) { IsAnd = true };
-		return term;
+		return new TermAndOr(pc, criteriaTree, false) { IsAnd = true };
 	}
 
 	/// <summary>
