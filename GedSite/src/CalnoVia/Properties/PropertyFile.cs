@@ -130,14 +130,13 @@ public class PropertyFile
     /// </summary>
     public PropertyFile Clone()
     {
-        var copy = new PropertyFile
+        return new PropertyFile
         {
             _document = (XmlDocument)_document.Clone(),
             FilePath = FilePath,
             Changed = Changed,
             Definitions = Definitions,
         };
-        return copy;
     }
 
     #endregion
