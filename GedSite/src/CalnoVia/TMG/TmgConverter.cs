@@ -513,7 +513,6 @@ namespace CalnoVia.TMG;
 		private void ConvertExhibits()
 		{
 			string folder = Path.GetDirectoryName(Path.GetFullPath(_projectFilePath)) ?? ".";
-			var sourcesById = Sources;
 			foreach (var record in _tables.Exhibits.OrderBy(e => e.Sort))
 			{
 				string file = new[] { record.ImageFile, record.VideoFile, record.AudioFile, record.TextFile }.FirstOrDefault(f => !string.IsNullOrWhiteSpace(f))?.Trim() ?? string.Empty;
@@ -545,7 +544,7 @@ namespace CalnoVia.TMG;
 					exhibit.AddReferer(person);
 				if (record.EventId != 0 && PersonConverter.GetEvent(record.EventId) is Tag tag)
 					exhibit.AddReferer(tag);
-				if (record.SourceId != 0 && sourcesById.TryGetValue(record.SourceId, out Source? source))
+				if (record.SourceId != 0 && Sources.TryGetValue(record.SourceId, out Source? source))
 					exhibit.AddReferer(source);
 				if (record.CitationId != 0)
 				{
