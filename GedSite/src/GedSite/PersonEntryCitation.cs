@@ -15,63 +15,63 @@ internal class PersonEntryCitation
 	/// Format arguments are {0} the anchor target and {1} the visible reference number; any
 	/// replacement format must accept both placeholders.
 	/// </summary>
-	private static string hf = "<a href=\"#{0}\">{1}</a>";
+	private static string _citationLinkFormat = "<a href=\"#{0}\">{1}</a>";
 
 	public static string CitationLinkFormat
 	{
 		[System.Diagnostics.DebuggerStepThrough]
 		get
 		{
-			return hf;
+			return _citationLinkFormat;
 		}
 		set
 		{
-			hf = value;
+			_citationLinkFormat = value;
 		}
 	}
 
-	private static string hg = "<sup>";
+	private static string _referencesOpen = "<sup>";
 
 	public static string ReferencesOpen
 	{
 		[System.Diagnostics.DebuggerStepThrough]
 		get
 		{
-			return hg;
+			return _referencesOpen;
 		}
 		set
 		{
-			hg = value;
+			_referencesOpen = value;
 		}
 	}
 
-	private static string hh = ",";
+	private static string _referenceSeparator = ",";
 
 	public static string ReferenceSeparator
 	{
 		[System.Diagnostics.DebuggerStepThrough]
 		get
 		{
-			return hh;
+			return _referenceSeparator;
 		}
 		set
 		{
-			hh = value;
+			_referenceSeparator = value;
 		}
 	}
 
-	private static string hi = "</sup>";
+	private static string _referencesClose = "</sup>";
 
 	public static string ReferencesClose
 	{
 		[System.Diagnostics.DebuggerStepThrough]
 		get
 		{
-			return hi;
+			return _referencesClose;
 		}
 		set
 		{
-			hi = value;
+			_referencesClose = value;
 		}
 	}
 

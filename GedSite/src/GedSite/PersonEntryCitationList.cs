@@ -13,18 +13,18 @@ internal sealed class PersonEntryCitationList : PersonEntry
 	private bool _embedFirst;
 	private bool _addSourceExhibits;
 	
-	private bool hj;
+	private bool _showHeading;
 
 	public bool ShowHeading
 	{
 		[System.Diagnostics.DebuggerStepThrough]
 		get
 		{
-			return hj;
+			return _showHeading;
 		}
 		private set
 		{
-			hj = value;
+			_showHeading = value;
 		}
 	}
 	
