@@ -82,36 +82,36 @@ internal class PersonEntryCitation
 			return;
 		}
 		// No citations means no markup at all, not even an empty open/close pair.
-		int num = tag.Citations.Count;
-		if (num == 0)
+		int citationsCount = tag.Citations.Count;
+		if (citationsCount == 0)
 		{
 			return;
 		}
-		// Sized for the worst case; only the first num2 slots are filled because citations whose
+		// Sized for the worst case; only the first count slots are filled because citations whose
 		// formatted text is empty return -1 and are skipped.
-		int[] array = new int[num];
-		int num2 = 0;
+		int[] citationReferenceNumbers = new int[citationsCount];
+		int index = 0;
 		foreach (Citation citation in tag.Citations)
 		{
-			int num3 = Add(outputContext, subject, citation);
-			if (num3 >= 0)
+			int referenceNumber = Add(outputContext, subject, citation);
+			if (referenceNumber >= 0)
 			{
-				array[num2++] = num3;
+				citationReferenceNumbers[index++] = referenceNumber;
 			}
 		}
 		// When every citation was skipped, count is 0 and the open and close markers are still
 		// written with nothing between them.
-		int count = num2;
+		int count = index;
 		sb.Append(ReferencesOpen);
-		num2 = 0;
-		while (num2 < count)
+		index = 0;
+		while (index < count)
 		{
-			if (num2 > 0)
+			if (index > 0)
 			{
 				sb.Append(ReferenceSeparator);
 			}
-			sb.Append(GetLink(subject.Person.ID, array[num2]));
-			num2++;
+			sb.Append(GetLink(subject.Person.ID, citationReferenceNumbers[index]));
+			index++;
 		}
 		sb.Append(ReferencesClose);
 	}
@@ -126,32 +126,32 @@ internal class PersonEntryCitation
 		{
 			return;
 		}
-		int num = tag.Citations.Count;
-		if (num == 0)
+		int citationsCount = tag.Citations.Count;
+		if (citationsCount == 0)
 		{
 			return;
 		}
-		int[] array = new int[num];
-		int num2 = 0;
+		int[] citationReferenceNumbers = new int[citationsCount];
+		int index = 0;
 		foreach (Citation citation in tag.Citations)
 		{
-			int num3 = Add(outputContext, citation);
-			if (num3 >= 0)
+			int referenceNumber = Add(outputContext, citation);
+			if (referenceNumber >= 0)
 			{
-				array[num2++] = num3;
+				citationReferenceNumbers[index++] = referenceNumber;
 			}
 		}
-		int count = num2;
+		int count = index;
 		sb.Append(ReferencesOpen);
-		num2 = 0;
-		while (num2 < count)
+		index = 0;
+		while (index < count)
 		{
-			if (num2 > 0)
+			if (index > 0)
 			{
 				sb.Append(ReferenceSeparator);
 			}
-			sb.Append(GetLink(outputContext.CitationReferences, array[num2]));
-			num2++;
+			sb.Append(GetLink(outputContext.CitationReferences, citationReferenceNumbers[index]));
+			index++;
 		}
 		sb.Append(ReferencesClose);
 	}
