@@ -133,15 +133,15 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 			{
 				sb.Append(", ");
 			}
-			string partsFormat = descendantNode.Person.Name.Format(null);
+			string name = descendantNode.Person.Name.Format(null);
 			string hRef = _linked ? _oc.PersonLink.GetHRef(_oc.CurrentPersonPage, descendantNode.Person.ID) : string.Empty;
 			if (string.IsNullOrEmpty(hRef))
 			{
-				sb.Append(partsFormat);
+				sb.Append(name);
 			}
 			else
 			{
-				sb.Append($"<a href=\"{hRef}\">{partsFormat}</a>");
+				sb.Append($"<a href=\"{hRef}\">{name}</a>");
 			}
 			if (!_generationFormat.Equals("none"))
 			{
@@ -155,7 +155,7 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 	{
 		// Starts from the subject's surname, so a full name is shown only where the surname
 		// changes from the one last shown.
-		string partsName = subject.Person.Name.Parts["Surname"];
+		string lastSurname = subject.Person.Name.Parts["Surname"];
 		sb.Append("<span class=\"" + _baseClass + " gs-dline-name\">");
 		for (int i = 1; i < line.Count; i++)
 		{
@@ -166,10 +166,10 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 			}
 			TagName name = descendantNode.Person.Name;
 			string text;
-			if (showSurname && !name.Parts["Surname"].Equals(partsName))
+			if (showSurname && !name.Parts["Surname"].Equals(lastSurname))
 			{
 				text = name.Format(null);
-				partsName = name.Parts["Surname"];
+				lastSurname = name.Parts["Surname"];
 			}
 			else
 			{
