@@ -297,9 +297,7 @@ namespace GedSite
             }
 
 			string value = _pc.File.GetValueString(PropertyKey.Combine(key, subKey));
-			string text = _oc.ResolveTextCodes(value);
-
-			return text;
+			return _oc.ResolveTextCodes(value);
         }
 
 		#endregion

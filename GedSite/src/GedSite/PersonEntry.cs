@@ -93,8 +93,7 @@ namespace GedSite
 
         protected static bool GetOpenNewContainer(PropertiesContext propertiesContext, XmlElement valueElement)
         {
-            bool flag = propertiesContext.File.GetValueBoolean(valueElement, "item.pe-new-container", false);
-            return flag;
+            return propertiesContext.File.GetValueBoolean(valueElement, "item.pe-new-container", false);
         }
     }
 

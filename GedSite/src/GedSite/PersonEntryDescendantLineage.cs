@@ -87,7 +87,6 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 		var sb = CalnoVia.Text.StringBuilderPool.Get();
 		try
 		{
-			string text;
 			switch (_format)
 			{
 				case "daboville":
@@ -112,8 +111,7 @@ internal sealed class PersonEntryDescendantLineage : PersonEntry
 					FormatFirst(line, sb, subject, true);
 					break;
 			}
-			text = sb.ToString();
-			return text;
+			return sb.ToString();
 		}
 		finally
 		{

@@ -21,8 +21,7 @@ namespace GedSite
             base.Initialize(outputContext, valueElement, id);
 
             bool removeLeadingWhiteSpace = _pc.File.GetValueBoolean(valueElement, "item.body-remove-leading-whitespace", false);
-            string a = string.Format("{0} - Remove leading white space = {1}", Title, removeLeadingWhiteSpace);
-            log.Info(a);
+            log.Info(string.Format("{0} - Remove leading white space = {1}", Title, removeLeadingWhiteSpace));
 
             // The leading-white-space setting is stored once here and applied to every sentence
             // start this item writes.

@@ -86,8 +86,6 @@ namespace GedSite
 
 		private PersonFilterGroup GetFilterGroup(PersonFilterGroup group)
 		{
-			PersonFilterGroup retval = group;
-
 			// Only with people.limit-details on do Detail and VitalFacts get their own settings.
 			if (!limitDetails)
 			{
@@ -102,7 +100,7 @@ namespace GedSite
 				}
 			}
 
-			return retval;
+			return group;
 		}
 	}
 }

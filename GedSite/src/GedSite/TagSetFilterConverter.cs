@@ -71,8 +71,7 @@ internal sealed class TagSetFilterConverter
 
     private static TagSetFilterConverterOptions GetOptionsFromTagSet(XmlElement tagSet)
     {
-        TagSetFilterConverterOptions options = new(tagSet);
-        return options;
+        return new TagSetFilterConverterOptions(tagSet);
     }
 
     /// <summary>

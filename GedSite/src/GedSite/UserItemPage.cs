@@ -103,8 +103,7 @@ namespace GedSite
 
         string EmitSection(XmlNodeList elements, Page page, string section)
         {
-            HtmlBuilder html = EmitSectionToHtml(elements, page, section);
-            return html.ToString();
+            return EmitSectionToHtml(elements, page, section).ToString();
         }
 
         /// <summary>
