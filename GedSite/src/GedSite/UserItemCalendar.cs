@@ -342,9 +342,9 @@ namespace GedSite
 		private void ProcessEvent(StringBuilder sb, TagEvent tagEvent)
 		{
 			sb.Append('{');
-			sb.Append('y').JsonAppend(':', (int)tagEvent.Date.Date1.Year).Append(',');
-			sb.Append('m').JsonAppend(':', (int)tagEvent.Date.Date1.Month).Append(',');
-			sb.Append('d').JsonAppend(':', (int)tagEvent.Date.Date1.Day).Append(',');
+			sb.Append('y').JsonAppend(':', tagEvent.Date.Date1.Year).Append(',');
+			sb.Append('m').JsonAppend(':', tagEvent.Date.Date1.Month).Append(',');
+			sb.Append('d').JsonAppend(':', tagEvent.Date.Date1.Day).Append(',');
 			
 			// participants
 			sb.Append('p').Append(":[");
