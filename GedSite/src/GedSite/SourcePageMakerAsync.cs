@@ -72,7 +72,7 @@ namespace GedSite
             {
                 Directory.CreateDirectory(folder);
             }
-            double z = 0.0;
+            double progress = 0.0;
             // Each page adds an equal share of 100. For example, with 8 pages delta is 12.5, and
             // the reported progress goes 12, 25, 37, and so on.
             double delta = 100.0 / pagedSources.Count;
@@ -86,7 +86,7 @@ namespace GedSite
 
                 RenderPage(pagedSources, sourcePage);
 
-                worker.ReportProgress((int)Math.Truncate(z += delta));
+                worker.ReportProgress((int)Math.Truncate(progress += delta));
 
                 if (worker.CancellationPending)
                 {

@@ -140,8 +140,8 @@ namespace GedSite
         private void CopyInputFolderContent(BackgroundWorker worker, DoWorkEventArgs e)
         {
             this._progressForm.Message = this._pc.GetName("ui.copying-input-folder-contents");
-            UserContentCopierAsync Async = new UserContentCopierAsync(this._pc);
-            Async.DoWork(worker, e);
+            UserContentCopierAsync copier = new UserContentCopierAsync(this._pc);
+            copier.DoWork(worker, e);
         }
 
         private void AddBaseStyles(StringBuilder sb)

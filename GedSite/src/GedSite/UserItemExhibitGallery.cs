@@ -232,8 +232,8 @@ namespace GedSite
 			case "caption":
 				// Caption sorting follows the project-wide caption preference, not a setting on
 				// this item.
-				ImageCaptionPreference _preference = ImageExhibit.GetCaptionPreferenceFromKey(_pc.File.GetValueString("exhibits.caption-preference"));
-				exhibits.Sort(ExhibitReference.SortCaptionComparison(_preference));
+				ImageCaptionPreference preference = ImageExhibit.GetCaptionPreferenceFromKey(_pc.File.GetValueString("exhibits.caption-preference"));
+				exhibits.Sort(ExhibitReference.SortCaptionComparison(preference));
 				break;
 
 			case "date":

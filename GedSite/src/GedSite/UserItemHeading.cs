@@ -61,16 +61,16 @@ namespace GedSite
 			if (key.Equals("item-heading"))
 			{
 				var heading = _pc.File.GetValueString(_valueElement, "item.heading-level");
-				string text2 = GetTitle();
+				string title = GetTitle();
 				// The anchor markup goes inside the heading so the link target sits on the heading
 				// itself.
 				if (!aName.IsNullOrEmpty())
-					text2 = aName + text2;
+					title = aName + title;
 				html.TagOpenStart(heading);
 				if (_oc.PropertiesContext.File.GetValueBoolean(_valueElement, "item.page-break", false))
 					html.AttributeClass("gs-page-break");
 				html.TagOpenEnd()
-				.Append(text2)
+				.Append(title)
 				.TagClose();
 			}
 			else if (!aName.IsNullOrEmpty())

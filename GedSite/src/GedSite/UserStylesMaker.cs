@@ -25,9 +25,9 @@ namespace GedSite
 
         private void EmitStyle(StringBuilder sb, XmlElement userStyle)
         {
-            foreach (XmlElement user_stylePropertyElement in userStyle.GetNodeList("p"))
+            foreach (XmlElement propertyElement in userStyle.GetNodeList("p"))
             {
-                string key = user_stylePropertyElement.GetAttribute("k");
+                string key = propertyElement.GetAttribute("k");
                 if (key.StartsWith("user-style.selector-"))
                 {
                     string suffix = key.Substring("user-style.selector-".Length);
