@@ -121,11 +121,11 @@ namespace GedSite
             {
                 PersonEntryFactory factory = PersonEntryFactory.GetFactory();
 
-                var tagSets = _pc.File.GetValueElement("person-entry.pe-items").GetNodeList("p");
+                var itemElements = _pc.File.GetValueElement("person-entry.pe-items").GetNodeList("p");
 
 				List<XmlElement> peElements = [];
 				int displaySequence = 0;
-				foreach (XmlElement peElement in tagSets)
+				foreach (XmlElement peElement in itemElements)
                 {
                     if (_pc.File.GetValueBoolean(peElement, "item.enabled", false))
                     {

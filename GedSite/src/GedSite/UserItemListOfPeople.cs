@@ -233,10 +233,10 @@ namespace GedSite
 
         void AddHtmlToPageMultiTable(HtmlBuilder html)
         {
-            int switchTable = 0;
+            int personIndex = 0;
             _personChangedEventArgs = new LopPersonChangedEventArgs(html, _lopItems.Count);
             TableOpen(html, false);
-            while (switchTable < _people.Count)
+            while (personIndex < _people.Count)
             {
                 // Starts a new table once the current one holds PeoplePerTable rows; TableOpen
                 // resets the counter to zero. Tables after the first are marked as continuations.
@@ -245,7 +245,7 @@ namespace GedSite
                     TableClose(html);
                     TableOpen(html, true);
                 }
-                AddPersonRow(html, _people[switchTable++]);
+                AddPersonRow(html, _people[personIndex++]);
                 CurrentTablePeople++;
             }
             TableClose(html);

@@ -207,14 +207,14 @@ namespace GedSite
 					new Participant(subject, ParticipantCode.Witness, false, _witnessRole), 
 					new Participant(principal, ParticipantCode.Principal, true, kRolePrincipal),
 				};
-			TagEvent childEvent = new TagEvent(tagType)
+			TagEvent virtualEvent = new TagEvent(tagType)
 				{
 					Participants = participants, 
 					Date = tagEvent.Date, 
 					SortDate = tagEvent.SortDate, 
 					Place = tagEvent.Place
 				};
-			return childEvent;
+			return virtualEvent;
 		}
 
 		private void AddPartnerDeathTags(List<TagSetTag> tags, Person subject, List<Family> families)
@@ -233,13 +233,13 @@ namespace GedSite
 						// partner death. Each kind uses its own tag type.
 						if (family.Marriage != null)
 						{
-							TagEvent childEvent = GetEvent(_deathOfSpouse, partner.Person.Death, subject, partner.Person);
+							TagEvent spouseDeath = GetEvent(_deathOfSpouse, partner.Person.Death, subject, partner.Person);
 							if (IsFormerSpouse(subject, partner.Person))
 							{
-								childEvent.Memo["Former"] = "T";
+								spouseDeath.Memo["Former"] = "T";
 							}
 
-							tags.Add(new TagSetTag(childEvent));
+							tags.Add(new TagSetTag(spouseDeath));
 						}
 						else
 						{
