@@ -316,16 +316,16 @@ namespace GedSite
                 ListClose(html);
             }
 
-            if (currentListItem == true && previousListItem == false)
-            {
-                ListOpen(html);
-            }
-
             bool previousTableRow = previousItem?.TableRow ?? false;
             bool currentTableRow = currentItem?.TableRow ?? false;
             if (previousTableRow == true && currentTableRow == false)
             {
                 TableClose(html);
+            }
+
+            if (currentListItem == true && previousListItem == false)
+            {
+                ListOpen(html);
             }
 
             if (currentTableRow == true && previousTableRow == false)
