@@ -7,7 +7,7 @@ namespace XBaseReader;
 /// Represents the currency field type, when the value may be null.
 /// </summary>
 [DebuggerDisplay("CurrencyOrNull ({Value})")]
-public sealed class XBaseFieldCurrency : XBaseField<float?>
+public sealed class XBaseFieldCurrency : XBaseField<decimal?>
 {
 	private int _decimalCount;
 
@@ -43,9 +43,9 @@ public sealed class XBaseFieldCurrency : XBaseField<float?>
 		}
 		// Reads the first 8 bytes as a signed little-endian integer, so Length must be at least
 		// 8 or ToInt64 throws. The value is scaled by 10,000: a raw 12345678 gives 1234.5678,
-		// within float precision.
+		// exactly, as decimal keeps every digit.
 		long value = BitConverter.ToInt64(fieldBytes.ToArray(), 0);
-		Value = (float)value / 10000;
+		Value = (decimal)value / 10000;
 	}
 
 	public override string ToString()

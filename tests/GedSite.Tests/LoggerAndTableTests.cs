@@ -42,6 +42,7 @@ public class XBaseTableTests
 		[XBaseColumn(Field = "BORN", Index = 2)] public DateTime? Born { get; set; }
 		[XBaseColumn(Field = "LIVING", Index = 3)] public bool Living { get; set; }
 		[XBaseColumn(Field = "NOTE", Index = 4)] public string Note { get; set; } = "";
+		[XBaseColumn(Field = "FEE", Index = 5)] public decimal? Fee { get; set; }
 	}
 
 	private static void Column(BinaryWriter w, string name, char type, int length, int decimals = 0)
@@ -63,13 +64,13 @@ public class XBaseTableTests
 	{
 		string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gs-dbf-" + Guid.NewGuid().ToString("N"))).FullName;
 		string dbf = Path.Combine(folder, "people.dbf");
-		int recordLength = 1 + 10 + 3 + 8 + 1 + 4;
+		int recordLength = 1 + 10 + 3 + 8 + 1 + 4 + 8;
 		using (var w = new BinaryWriter(File.Create(dbf)))
 		{
 			w.Write((byte)0x30);
 			w.Write(new byte[] { 124, 1, 1 });
 			w.Write(3);
-			w.Write((ushort)(32 + 5 * 32 + 1));
+			w.Write((ushort)(32 + 6 * 32 + 1));
 			w.Write((ushort)recordLength);
 			w.Write(new byte[20]);
 			Column(w, "NAME", 'C', 10);
@@ -77,10 +78,11 @@ public class XBaseTableTests
 			Column(w, "BORN", 'D', 8);
 			Column(w, "LIVING", 'L', 1);
 			Column(w, "NOTE", 'M', 4);
+			Column(w, "FEE", 'Y', 8, 4);
 			w.Write((byte)0x0D);
-			w.Write((byte)' '); w.Write(Text("Ann", 10)); w.Write(Text(" 42", 3)); w.Write(Text("19800315", 8)); w.Write((byte)'T'); w.Write(1);
-			w.Write((byte)'*'); w.Write(Text("Gone", 10)); w.Write(Text("  1", 3)); w.Write(Text("", 8)); w.Write((byte)'F'); w.Write(0);
-			w.Write((byte)' '); w.Write(Text("Bob", 10)); w.Write(Text("  7", 3)); w.Write(Text("", 8)); w.Write((byte)'F'); w.Write(0);
+			w.Write((byte)' '); w.Write(Text("Ann", 10)); w.Write(Text(" 42", 3)); w.Write(Text("19800315", 8)); w.Write((byte)'T'); w.Write(1); w.Write(123456789012L);
+			w.Write((byte)'*'); w.Write(Text("Gone", 10)); w.Write(Text("  1", 3)); w.Write(Text("", 8)); w.Write((byte)'F'); w.Write(0); w.Write(0L);
+			w.Write((byte)' '); w.Write(Text("Bob", 10)); w.Write(Text("  7", 3)); w.Write(Text("", 8)); w.Write((byte)'F'); w.Write(0); w.Write(0L);
 		}
 		using (var w = new BinaryWriter(File.Create(Path.Combine(folder, "people.fpt"))))
 		{
@@ -94,7 +96,7 @@ public class XBaseTableTests
 		List<PersonRecord> people;
 		using (var table = new XBaseTable(dbf))
 		{
-			Assert.Equal(5, table.Columns.Count);
+			Assert.Equal(6, table.Columns.Count);
 			Assert.Equal(XBaseColumnType.Memo, table.Columns[4].ColumnType);
 			people = table.Read<PersonRecord>().ToList();
 		}
@@ -105,10 +107,12 @@ public class XBaseTableTests
 		Assert.Equal(new DateTime(1980, 3, 15), people[0].Born);
 		Assert.True(people[0].Living);
 		Assert.Equal("A long note", people[0].Note);
+		Assert.Equal(12345678.9012m, people[0].Fee);
 		Assert.Equal("Bob", people[1].Name);
 		Assert.Null(people[1].Born);
 		Assert.False(people[1].Living);
 		Assert.Equal("", people[1].Note);
+		Assert.Null(people[1].Fee);
 		Directory.Delete(folder, true);
 	}
 }
